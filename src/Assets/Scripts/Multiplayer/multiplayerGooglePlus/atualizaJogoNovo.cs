@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class atualizaJogoNovo : MonoBehaviour {
+	
+	
+	void OnClick () {
+		Prime31.GPGMultiplayer.leaveRoom();
+		Application.LoadLevel("Tiers");
+	}
+	
+}

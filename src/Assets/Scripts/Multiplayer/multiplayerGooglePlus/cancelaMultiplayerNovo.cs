@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class cancelaMultiplayerNovo : MonoBehaviour {
+	
+	void OnClick () {
+		Prime31.GPGMultiplayer.leaveRoom();
+		Application.LoadLevel("Tiers");
+	}
+	
+}

@@ -1,0 +1,95 @@
+using UnityEngine;
+using Prime31;
+
+public class compraEstrelas : MonoBehaviour {
+
+	public string idProduto;
+	public int estrelas;
+	public string nome;
+	public string preco;
+
+	void OnClick()
+	{
+		if(idProduto == "gld05a")
+		{
+			idProduto = "gld04aTemp";
+		}
+		
+		if(idProduto == "gld04a")
+		{
+			idProduto = "gld05aTemp";
+		}
+		
+		if(idProduto == "gld05aTemp")
+		{
+			idProduto = "gld05a";
+		}
+		
+		if(idProduto == "gld04aTemp")
+		{
+			idProduto = "gld04a";
+		}
+		
+		GameObject.Find("Trava").transform.localScale = new Vector3(770f,1638f,1f);
+		GameObject.Find("Disco").transform.localScale = new Vector3(94f,94f,1f);
+		
+		IAP.purchaseConsumableProduct(idProduto, (bool didSucceed, string error) =>
+                                              {
+			if(!didSucceed)
+			{
+				GameObject.Find("Trava").transform.localScale = new Vector3(0.001f,0.001f,0.001f);
+				GameObject.Find("Disco").transform.localScale = new Vector3(0.001f,0.001f,0.001f);
+			}
+			
+			else
+			{
+				PlayerPrefs.SetInt("estrelas",PlayerPrefs.GetInt("estrelas")+estrelas);
+				PlayerPrefs.SetInt("statsEstrelas" ,PlayerPrefs.GetInt("statsEstrelas")+estrelas);
+				
+				GameObject.Find("Trava").transform.localScale = new Vector3(0.001f,0.001f,0.001f);
+				GameObject.Find("Disco").transform.localScale = new Vector3(0.001f,0.001f,0.001f);
+				
+				PlayerPrefs.SetInt("compra",1);
+				
+				PlayerPrefs.Save();
+
+				AbrePrompt ();
+			}
+			
+		});
+	}
+
+	void AbrePrompt()
+	{
+		if(GameObject.Find("PromptPadrao") != null)
+		{
+			Destroy(GameObject.Find ("PromptPadrao"));
+		}
+		
+		GameObject myPrefabInstance = Instantiate(Resources.Load("UI/PromptPadrao")) as GameObject;
+		myPrefabInstance.name = "PromptPadrao";
+		myPrefabInstance.transform.parent = GameObject.Find("Camera").transform;
+		myPrefabInstance.transform.localPosition = new Vector3(0,0,-538);
+		myPrefabInstance.transform.localScale = new Vector3(1f,1f,1f);
+		
+		carregaPrompt ();
+		
+		GameObject.Find ("PromptBox").transform.localScale = new Vector3(0,0,0);
+		iTween.ScaleTo(GameObject.Find("PromptBox"), iTween.Hash("scale", new Vector3(1f, 1f, 1f), "time", 0.5f, "easetype", "easeOutBack"));
+	    
+	}
+
+	void carregaPrompt()
+	{
+		GameObject prefab = Resources.Load("UI/CompraEfetuada") as GameObject;
+		GameObject obj = Instantiate(prefab) as GameObject;
+		obj.transform.parent = GameObject.Find("PromptBox").transform;
+		obj.name = "CompraEfetuada";
+		obj.transform.localPosition = new Vector3(0,0,0);
+		obj.transform.localScale = new Vector3(1f,1f,1f);
+		
+		GameObject.Find ("ValorBanner").GetComponent<UILabel>().text = estrelas.ToString();
+		GameObject.Find ("NomeBanner").GetComponent<UILabel>().text = nome;
+		GameObject.Find("IconeBanner").GetComponent<UISprite>().spriteName = "ESTRELA";
+	}
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class guitaNaoPermitida : MonoBehaviour 
+{
+	
+	void OnClick() 
+	{
+		if (base.name == "IrMinhaBanda") 
+		{
+			GameObject.Find("ObjTelaLoading").GetComponent<telaLoading> ().qualFase = "LojaGuitarras";
+			GameObject.Find("ObjTelaLoading").GetComponent<telaLoading> ().StartCoroutine ("carregaLoading");
+		} 
+		else 
+		{
+			DestroyImmediate (GameObject.Find ("GuitaNaoPermitida"));
+		}
+
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class jogarDificil : MonoBehaviour 
+{
+	
+	void OnClick() 
+	{
+		DestroyImmediate (GameObject.Find ("PromptPadrao"));
+		GameObject.Find ("Jogar").GetComponent<jogarGP>().OnClick ();
+	}
+}

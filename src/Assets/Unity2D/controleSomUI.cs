@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class controleSomUI : MonoBehaviour
+{
+
+		public int cont = 1;
+
+		void Awake ()
+		{
+				DontDestroyOnLoad (this);
+		}
+}

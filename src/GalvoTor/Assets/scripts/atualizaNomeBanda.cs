@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class atualizaNomeBanda : MonoBehaviour {
+
+	public string nomeTemporario;
+	
+	void Start () {
+		
+		GetComponent<UILabel>().text = PlayerPrefs.GetString("nomeBanda");
+		
+	}
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+
+public class chartboostLose : MonoBehaviour
+{
+	void Start()
+	{
+		Heyzap.HZIncentivizedAd.fetch();
+		
+	}
+	
+	
+}

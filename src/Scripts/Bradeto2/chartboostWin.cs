@@ -1,0 +1,11 @@
+using UnityEngine;
+
+
+public class chartboostWin : MonoBehaviour
+{
+	void Start()
+	{
+		Heyzap.HZIncentivizedAd.fetch();
+	}
+	
+}

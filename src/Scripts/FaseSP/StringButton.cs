@@ -1,0 +1,7 @@
+using UnityEngine;
+ 
+public class StringButton : MonoBehaviour
+{
+	public Color Color;
+	public int Key;
+}

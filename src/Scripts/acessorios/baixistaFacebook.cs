@@ -1,0 +1,276 @@
+using UnityEngine;
+using Prime31;
+using System.Collections.Generic;
+
+public class baixistaFacebook : MonoBehaviour {
+		
+	private variaveisMusicos componente;
+	private carregaMusicos objeto;
+	
+	private string mensagem;
+
+	private int jaEhFace;
+
+	public somaPontos objPontos;
+		
+	void OnEnable()
+    {
+        FacebookManager.dialogCompletedWithUrlEvent += dialogCompletedWithUrlEvent;
+    }
+
+
+    void OnDisable()
+    {
+        // Remove all the event handlers
+        FacebookManager.dialogCompletedWithUrlEvent -= dialogCompletedWithUrlEvent;
+    }
+	
+	void OnClick(){
+		
+			componente = GetComponent<variaveisMusicos>();
+			objeto = GameObject.Find("Main Camera").GetComponent<carregaMusicos>();
+			objPontos = GameObject.Find ("ObjPontos").GetComponent<somaPontos>();
+
+		
+			objeto.tipoMusico = componente.tipoMusico;
+
+			objeto.musico = componente.nome;
+
+			objeto.tipoMoeda = "CompraDinheiro";
+
+
+			if(GameObject.Find("ObjCarregaXML")){
+
+					GameObject objeto = GameObject.Find("ObjCarregaXML");
+
+					carregaXML texto = objeto.GetComponent<carregaXML>();
+
+					string arq = texto.xmldoc.SelectSingleNode("rockLife/telas/string[@id='facebook5']/text").InnerText;
+
+			 		mensagem = arq;
+
+			}
+
+
+
+		
+			var parameters = new Dictionary<string,string>();
+			parameters.Add("message",mensagem);
+
+			         		if( FacebookCombo.isSessionValid() ) {
+					          FacebookCombo.showDialog( "apprequests", parameters );
+					        }else{
+
+
+									AbrePrompt();
+
+						    	}
+		
+		
+		
+	}
+	
+	void dialogCompletedWithUrlEvent( string dados ){
+
+			
+							
+
+										  bool habilitado = FacebookCombo.isSessionValid();
+
+		        					if(habilitado &&  GameObject.Find("baixistasNomeFace")){
+
+											
+
+											string[] destinatario = dados.Split(new string[]{"to%5B0%5D="}, System.StringSplitOptions.None);
+
+											if(destinatario.Length < 2){
+												return;
+											}
+
+											string destinatarioDefinitivo = destinatario[1].ToString().Trim();
+
+
+											if(destinatarioDefinitivo.Contains("&to%5B1%5D")){
+
+												string[] destinatario2 = destinatario[1].ToString().Trim().Split (new string[] {"&to%5B1%5D="}, System.StringSplitOptions.None);
+
+												destinatarioDefinitivo = destinatario2[0].ToString().Trim();
+
+											}
+
+											if(destinatarioDefinitivo.Contains("to%5B1%5D")){
+
+												string[] destinatario2 = destinatario[1].ToString().Trim().Split (new string[] {"to%5B1%5D="}, System.StringSplitOptions.None);
+
+												destinatarioDefinitivo = destinatario2[0].ToString().Trim();
+
+											}
+
+											if(destinatarioDefinitivo.Contains("&request")){
+
+													string[] destinatario2 = destinatario[1].ToString().Trim().Split (new string[] {"&request="}, System.StringSplitOptions.None);
+
+													
+													destinatarioDefinitivo = destinatario2[0].ToString().Trim();
+											}
+
+											
+											StartCoroutine( Facebook.instance.fetchImageAtUrl( "https://graph.facebook.com/v2.0/" + destinatarioDefinitivo + "/picture?width=164&height=164", ( tex ) =>
+											{
+
+
+												GameObject.Find("baixistasFace").GetComponent<UITexture>().material.mainTexture=tex;
+											} ) );
+
+											if(PlayerPrefs.GetString("baixistasEmUso") != "FACEBOOK"){
+
+												PlayerPrefs.SetString("baixistasJogo",PlayerPrefs.GetString("baixistasEmUso"));
+
+											}
+											else{
+												
+												jaEhFace = 1;
+												
+											}
+
+
+												PlayerPrefs.SetString("baixistasEmUso","FACEBOOK");
+
+												
+												
+												PlayerPrefs.SetString("baixistasFacebook",destinatarioDefinitivo);
+												
+												Facebook.instance.graphRequest( destinatarioDefinitivo, HTTPVerb.GET, enviou );
+
+
+												objPontos.pontosBaterista = objPontos.pontosBaterista + 20;
+												objPontos.AtualizaPontos();
+				         }
+
+									    
+																 
+			
+	}
+	
+	void enviou(string error, object result ){
+		
+				Dictionary<string, object> dic = result as Dictionary<string, object>;
+				string first_name = dic["first_name"] as string;
+
+												
+
+											PlayerPrefs.SetString("baixistasNome",first_name);
+											
+											
+											Debug.Log("NOME AMIGO FACE: "+first_name+" ------------------------------------------------------------------------------------saidsaifhudshfuadhf");
+											
+
+
+											if(GameObject.Find("baixistasNomeFace")){
+
+													GameObject.Find("baixistasNomeFace").GetComponent<UILabel>().text = first_name;
+													GameObject.Find("baixistasConvidar").GetComponent<UILabel>().text = string.Empty;
+											
+																if(jaEhFace != 1){
+
+																		foreach(GameObject obj in GameObject.FindGameObjectsWithTag("Marcas")){
+																				
+																					if(obj.name == "Marcado"){
+																					
+																								obj.GetComponent<UISprite>().color = new Color(1f,1f,1f,0f);
+																					}
+																				
+
+																		}
+																		int valor = GameObject.Find(PlayerPrefs.GetString("baixistasJogo")).GetComponent<variaveisMusicos>().id;
+
+																		
+																		for(int i=1;i<=valor;i++){
+																				
+																						
+																						GameObject.Find(objeto.tipoMusico+i).collider.enabled = false;
+																						
+																						
+																						foreach (Transform child in GameObject.Find(objeto.tipoMusico+i).transform){
+																								
+								  												if(child.name == "Background"){
+																										
+																										child.GetComponent<UISprite>().color = new Color(0.6f,0.6f,0.6f,1f);
+																								}
+																								
+																								if(child.name == "Moeda"){
+																									
+																									
+																										
+																										child.GetComponent<UISprite>().color = new Color(1f,1f,1f,0f);
+																								}
+																								
+																								if(child.name == "Valor"){
+																									
+																										child.GetComponent<UILabel>().text = string.Empty;
+																								}
+	
+																						}
+																																
+																				
+																		}
+
+
+																}
+
+
+											}
+		
+		
+		
+	}
+
+
+	void AbrePrompt(){
+						
+
+						if(GameObject.Find("PromptPadrao")){
+
+										 Destroy (GameObject.Find("PromptPadrao"));
+									
+
+						}
+
+
+							GameObject obj = Instantiate(Resources.Load("UI/PromptPadrao")) as GameObject;
+	
+						
+						obj.name = "PromptPadrao";
+						obj.transform.parent = GameObject.Find("Camera").transform;
+						
+						obj.transform.localPosition = new Vector3 (0, 0, -300);
+						obj.transform.localScale = new Vector3 (1, 1, 1);
+	
+						carregaPrompt();
+						
+						
+						GameObject.Find("PromptBox").transform.localScale = new Vector3(0,0,0);
+						iTween.ScaleTo( GameObject.Find("PromptBox"), iTween.Hash("scale", new Vector3(1f, 1f, 1f), "time", 0.5f, "easetype", "easeOutBack" ) );
+																								
+																								
+																
+
+	}
+	
+		void carregaPrompt(){
+	
+										GameObject tempObj = Resources.Load("UI/ConectaFacebook") as GameObject;
+								    GameObject telaAtiva = Instantiate(tempObj) as GameObject;
+					
+								telaAtiva.transform.parent = GameObject.Find("PromptBox").transform;
+								
+								telaAtiva.name = "ConectaFacebook";
+								
+								telaAtiva.transform.localPosition = new Vector3 (0, 0, 0);
+								telaAtiva.transform.localScale = new Vector3 (1, 1, 1);
+		
+	
+		}
+
+
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class desconectadoGC : MonoBehaviour {
+	
+	void OnClick(){
+		iTween.ScaleTo(GameObject.Find("PromptBox"), iTween.Hash("scale", new Vector3(0, 0, 0), "time", .5f, "easetype", "easeInBack", "oncomplete", "FechaPrompt", "oncompletetarget", gameObject));
+	}
+	
+	void FechaPrompt(){
+		DestroyImmediate(GameObject.Find("PromptPadrao"));
+		Resources.UnloadUnusedAssets();
+	}
+}
