@@ -223,7 +223,7 @@ public class verificaEntregas : MonoBehaviour {
                         PlayerPrefs.SetInt("cordas"+i, PlayerPrefs.GetInt("cordas"+i+"Comprado"));
                         PlayerPrefs.SetInt("poderCordas"+i, PlayerPrefs.GetInt("poderCordas"+i+"Comprado"));
                         PlayerPrefs.SetString("cordas"+i+"Comprado", null);
-                        objPontos.pontosPalheta = PlayerPrefs.GetInt("poderCordas"+i+"Comprado");
+                        objPontos.pontosCordas = PlayerPrefs.GetInt("poderCordas"+i+"Comprado");
                         PlayerPrefs.SetInt("poderCordas"+i, PlayerPrefs.GetInt("poderCordas"+i+"Comprado"));
                         entregaUpgrade(PlayerPrefs.GetInt("cordas"+i).ToString(),3,i);
                     }
@@ -238,7 +238,7 @@ public class verificaEntregas : MonoBehaviour {
                         PlayerPrefs.SetInt("palhetas"+i, PlayerPrefs.GetInt("palhetas"+i+"Comprado"));
                         PlayerPrefs.SetInt("poderPalhetas"+i, PlayerPrefs.GetInt("poderPalhetas"+i+"Comprado"));
                         PlayerPrefs.SetString("palhetas"+i+"Comprado", null);
-                        objPontos.pontosCordas = PlayerPrefs.GetInt("poderPalhetas"+i+"Comprado");
+                        objPontos.pontosPalheta = PlayerPrefs.GetInt("poderPalhetas"+i+"Comprado");
                         PlayerPrefs.SetInt("poderPalhetas"+i, PlayerPrefs.GetInt("poderPalhetas"+i+"Comprado"));
                         entregaUpgrade(PlayerPrefs.GetInt("palhetas"+i).ToString(),4,i);
                     }

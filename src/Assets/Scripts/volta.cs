@@ -21,6 +21,10 @@ public class volta : MonoBehaviour {
 		switch(nome) {
 		case "JogarAbertura":
 			if(PlayerPrefs.GetInt("tutorial")==0){
+				PlayerPrefs.SetInt("tier", 1);
+				PlayerPrefs.SetInt("estamina", 10);
+				PlayerPrefs.SetInt("smallGigs", 1);
+				PlayerPrefs.SetInt("demoCD", 1);
 				if(PlayerPrefs.HasKey("personagemJogador")){
 					pontos = GameObject.Find("ObjPontos").GetComponent<somaPontos>();
 					pontos.nivel = 1;

@@ -23,7 +23,7 @@ public class SongPlayer : MonoBehaviour {
 	private int pausado;
 	
 	void Start () {
-		numNotas = Song.Notes.Count;
+		if(Song != null) numNotas = Song.Notes.Count;
 		
 		pontos = GameObject.Find("ObjPontos").GetComponent<somaPontos>();
 		

@@ -90,7 +90,7 @@ public class mudaGuitarra : MonoBehaviour {
 		}
 	}
 
-	public void onSlide()
+	public void OnSlide()
 	{
 		tier = GameObject.Find("VariavelTier").GetComponent<variavelTier>().tier;
 		
