@@ -1,0 +1,224 @@
+// Job 3, play a gig: MainMenu starts the Playlist's song, the lanes' keys (StringButton.Key) or touches hit the notes,
+// GuitarGameplay/SongPlayer score them, and the end loads Ganhou or Perdeu. Then the pedals, the pause and tutorial prompt 0.
+using System;
+using UnityEngine;
+using Xunit;
+
+public class GigTests : GameTest
+{
+	static readonly KeyCode[] Teclas = { KeyCode.A, KeyCode.S, KeyCode.D };
+
+	// A 20 s song at 120 bpm (2 beats a second): one note a second from beat 8, lanes 0, 1, 2, 0, 1, 2.
+	static SongData Musica(string nome)
+	{
+		SongData song = ScriptableObject.CreateInstance<SongData>();
+		song.Name = nome;
+		song.BeatsPerMinute = 120;
+		song.BackgroundTrack = AudioClip.Create(nome, 20 * 44100, 1, 44100, false, false);
+		for (int i = 0; i < 6; i++) song.AddNote(8 + 2 * i, i % 3);
+		return song;
+	}
+
+	/// <summary>GuitarUnity as the scripts look it up. Playlist[0] is the tutorial's song.</summary>
+	public static void GuitarUnity(int tutorial, int skill)
+	{
+		PlayerPrefs.SetInt("tutorial", tutorial);
+		PlayerPrefs.SetString("pedaisEmUso", "distorcao");
+		PlayerPrefs.SetInt("pedaisPontos", 30);
+		PlayerPrefs.SetInt("ajudaPro", 2);
+		Host.Prefab("Nota").AddComponent<MeshRenderer>();
+		PromptTutorial();
+		Host.Build("GuitarUnity", () => {
+			Cena.Persistentes();
+			Cena.Obj("BotaoVoltaAndroid", typeof(botaoVoltaAndroid));
+			GameObject guitar = Cena.Obj("Guitar", typeof(GuitarGameplay), typeof(SongPlayer), typeof(KeyboardControl), typeof(MainMenu), typeof(AudioSource));
+			Cena.Filho(guitar, "Guitar Neck", typeof(MeshRenderer));
+			GuitarGameplay gameplay = guitar.GetComponent<GuitarGameplay>();
+			gameplay.NotePrefab = (GameObject)Host.Assets["Nota"];
+			gameplay.Playlist = new[] { Musica("primeiroShow"), Musica("musica") };
+			for (int i = 0; i < 3; i++)
+			{
+				GameObject botao = Cena.Botao("StringButton" + (i + 1), typeof(StringButton));
+				botao.GetComponent<StringButton>().Key = (int)Teclas[i];
+				Cena.Filho(botao, "Flame", typeof(ParticleEmitter));
+				Cena.Filho(botao, "Sparks", typeof(ParticleEmitter), typeof(MeshRenderer));
+				Cena.Obj("Botao" + (i + 1), typeof(UISprite));
+			}
+			Cena.Filho(Cena.Obj("PlayPause"), "Despausa", typeof(BoxCollider), typeof(Despausa));
+			Cena.Botao("Bullet", typeof(UIButton), typeof(bulletTime));
+			Cena.Botao("Ajuda", typeof(UIButton), typeof(ajudaProfissional));
+			foreach (string nome in new[] { "BonusPedal", "Bonus2x" }) Cena.Obj(nome, typeof(MeshRenderer));
+			foreach (string nome in new[] { "particulas", "particulas2x", "Flame2x" }) Cena.Obj(nome, typeof(MeshRenderer), typeof(ParticleEmitter));
+			foreach (string nome in new[] { "FlameCombo", "FlameBarraPoder", "FlameAjuda", "FlameMelhor", "FlameBarra", "FlamePontosBullet", "FlamePontosAjuda" })
+				Cena.Obj(nome, typeof(ParticleEmitter));
+			foreach (string nome in new[] { "BarraMeta", "BarraMusica", "SetaTutorial", "SetaTutorialPedal", "SetaTutorialPro", "FundoAjuda", "FundoPedal", "Contagem", "Combo" })
+				Cena.Obj(nome, typeof(UISprite));
+			foreach (string nome in new[] { "PontosMP", "Pontos", "PontosAjudaTxt", "Melhor", "MetaPontos" }) Cena.Label(nome);
+			foreach (string nome in new[] { "RaioCordasCentro", "RaioCordasEsquerda", "RaioCordasDireita", "Braco", "Preenchimento", "Multiplier", "PontosBullet", "PontosAjuda", "CameraPrompt" })
+				Cena.Obj(nome);
+			Cena.Obj("Dificuldade", typeof(UILabel), typeof(carregaTexto));
+			Cena.Obj("fogo2x", typeof(ParticleSystem));
+			Cena.Obj("Fundo", typeof(UITexture));
+			Cena.Obj("Main Camera", typeof(Camera));
+			Cena.Obj("Topo", typeof(AudioSource));
+		});
+		somaPontos pontos = GameObject.Find("ObjPontos").GetComponent<somaPontos>();
+		pontos.skill = skill;
+		pontos.multiplier = 1.5f;
+	}
+
+	static void PromptTutorial()
+	{
+		GameObject prompt = Host.Prefab("UI/PromptTutorial");
+		Cena.Filho(prompt, "Titulo", typeof(UILabel), typeof(carregaTexto));
+		Cena.Filho(prompt, "Frase", typeof(UILabel), typeof(carregaTexto));
+		GameObject ok = Cena.Filho(prompt, "Ok", typeof(BoxCollider), typeof(botaoTutorial));
+		Cena.Filho(ok, "BackgroundOk", typeof(UISlicedSprite));
+		Cena.Filho(ok, "LabelOk", typeof(UILabel));
+		GameObject retry = Cena.Filho(prompt, "Retry", typeof(BoxCollider));
+		Cena.Filho(retry, "BackgroundRetry", typeof(UISlicedSprite));
+		Cena.Filho(retry, "LabelRetry", typeof(UILabel));
+	}
+
+	static GuitarGameplay Gameplay { get { return Comp<GuitarGameplay>("Guitar"); } }
+	static SongPlayer Player { get { return Comp<SongPlayer>("Guitar"); } }
+
+	// Runs until the note of that beat is on the line (the StringButtons), then taps its lane's key.
+	static void Toca(int lane, float beat)
+	{
+		Assert.True(Host.RunUntil(() => Player.GetCurrentBeat() >= beat - 1f, 15f), "the song never reached beat " + beat);
+		Host.KeyDown(Teclas[lane]);
+		Host.Frames(2);
+		Host.KeyUp(Teclas[lane]);
+		Host.Frame();
+	}
+
+	[Fact]
+	public void NotesHitByTheirLanesScoreAndAGigOverTheGoalSavesTheBestAndLoadsGanhou()
+	{
+		GuitarUnity(20, 60);
+		Host.Frames(3);
+		Assert.True(Player.IsPlaying());
+		Assert.Same(Gameplay.Playlist[1], Player.Song);
+
+		Toca(0, 8);
+		Assert.Equal(1f, Gameplay.GetNumNotesHit());
+		float primeira = Gameplay.GetScore();
+		Assert.True(primeira > 0);
+		Assert.Equal(Mathf.Floor(primeira).ToString(), Texto("Pontos"));
+		for (int i = 1; i < 5; i++) Toca(i % 3, 8 + 2 * i);
+		Assert.Equal(5f, Gameplay.GetNumNotesHit());
+		Assert.True(Gameplay.GetScore() > 60);
+
+		// the last note goes by untouched
+		Assert.True(Host.RunUntil(() => Gameplay.GetNumNotesMissed() == 1, 5f));
+		AteCena("Ganhou", 15f);
+		somaPontos pontos = GameObject.Find("ObjPontos").GetComponent<somaPontos>();
+		Assert.Equal(5f, pontos.acertos);
+		Assert.Equal(1f, pontos.erros);
+		Assert.Equal(6, pontos.possivel);
+		Assert.Equal((int)pontos.pontuacao, PlayerPrefs.GetInt("musica1"));
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void AGigUnderTheGoalLoadsPerdeuAndKeepsTheBetterBest()
+	{
+		GuitarUnity(20, 60);
+		PlayerPrefs.SetInt("musica1", 500);
+		Host.Frames(3);
+		Assert.Equal("BEST: 500", Texto("Melhor"));
+		Toca(0, 8);
+
+		AteCena("Perdeu", 30f);
+		Assert.Equal(5f, GameObject.Find("ObjPontos").GetComponent<somaPontos>().erros);
+		Assert.Equal(500, PlayerPrefs.GetInt("musica1"));
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void BulletTimeSlowsTheSongForAWhileAndProHelpSpendsOneAjudaPro()
+	{
+		GuitarUnity(20, 60);
+		Host.Frames(3);
+
+		Clica("Bullet");
+		Assert.Equal(0.5f, Time.timeScale);
+		Assert.Equal(0.5f, Comp<AudioSource>("Guitar").pitch);
+		Assert.False(Host.Click("Bullet"));
+		Host.RunSeconds(6.2f);	// pedaisPontos 30: 3 s of game time at half speed
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Equal(1f, Comp<AudioSource>("Guitar").pitch);
+
+		Assert.True(Host.RunUntil(() => Player.GetCurrentBeat() > 4f, 5f));
+		Clica("Ajuda");
+		Assert.True(Gameplay.GetNumNotesHit() > 0);
+		Assert.True(Gameplay.GetScore() > 0);
+		Assert.Equal(1, PlayerPrefs.GetInt("ajudaPro"));
+		Assert.False(Host.Click("Ajuda"));
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void EscPausesTheSongAndDespausaPlaysItOn()
+	{
+		GuitarUnity(20, 60);
+		Host.Frames(10);
+
+		Host.KeyDown(KeyCode.Escape);
+		Host.Frame();
+		Host.KeyUp(KeyCode.Escape);
+		float beat = Player.GetCurrentBeat();
+		Host.Frames(30);
+		Assert.False(Player.IsPlaying());
+		Assert.Equal(beat, Player.GetCurrentBeat());
+		Assert.Equal(Vector3.one, GameObject.Find("PlayPause").transform.localScale);
+
+		Clica("Despausa");
+		Host.Frames(30);
+		Assert.True(Player.IsPlaying());
+		Assert.True(Player.GetCurrentBeat() > beat + 1.5f);
+		Assert.Equal(Vector3.zero, GameObject.Find("PlayPause").transform.localScale);
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void TheFirstGigWaitsForThePromptsOkAndPromptZeroHoldsTheSongUntilTheFirstLaneIsTapped()
+	{
+		GuitarUnity(0, 400);
+		Host.Frames(3);
+		somaPontos pontos = GameObject.Find("ObjPontos").GetComponent<somaPontos>();
+		Assert.Equal(1000, pontos.controleTutorial);
+		Assert.False(Player.IsPlaying());
+
+		Host.Click(GameObject.Find("PromptTutorial").transform.Find("Ok").gameObject);
+		Host.Frame();
+		Assert.True(Player.IsPlaying());
+		Assert.Same(Gameplay.Playlist[0], Player.Song);
+
+		Assert.True(Host.RunUntil(() => GameObject.Find("PromptTutorial") != null, 6f));
+		Assert.Equal(0, pontos.controleTutorial);
+		float beat = Player.GetCurrentBeat();
+		Host.KeyDown(KeyCode.A);	// the lane stays shut while the prompt stands
+		Host.Frames(30);
+		Host.KeyUp(KeyCode.A);
+		Assert.False(Player.IsPlaying());
+		Assert.Equal(beat, Player.GetCurrentBeat());
+		Assert.Equal(0f, Gameplay.GetNumNotesHit());
+
+		Host.Click(GameObject.Find("PromptTutorial").transform.Find("Ok").gameObject);
+		Host.Frames(2);
+		Assert.Null(GameObject.Find("PromptTutorial"));
+		Assert.False(Player.IsPlaying());
+
+		Clica("StringButton1");	// the arrow's lane, by touch
+		Host.Frame();
+		Assert.True(Player.IsPlaying());
+		Host.Frame();
+		Assert.Equal(1f, Gameplay.GetNumNotesHit());
+		Host.Frames(5);	// then prompt 1 stops the song again
+		Assert.Equal(1, pontos.controleTutorial);
+		Assert.False(Player.IsPlaying());
+		Assert.Empty(Host.Errors);
+	}
+}
