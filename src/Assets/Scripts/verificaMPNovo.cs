@@ -194,6 +194,7 @@ public class verificaMPNovo : MonoBehaviour {
 			tempo = 60;
 			GameObject.Find("Tempo").GetComponent<UILabel>().text = "60";
 			
+			GPGMultiplayerManager.onRoomConnectedEvent -= onRoomConnectedEvent;
 			GPGMultiplayerManager.onRoomConnectedEvent += onRoomConnectedEvent;
 			GPGMultiplayer.createRoomProgrammatically(1, 1, 0, 1);	
 			InvokeRepeating("cronometro", 1, 1);
