@@ -64,6 +64,9 @@ namespace Prime31
 			signedIn = authorized = false;
 		}
 
+		// test hook: the player authorized the game on an earlier run (attemptSilentAuthentication signs them in)
+		public static void testAuthorizedBefore () { authorized = true; }
+
 		public static bool isSignedIn ()
 		{
 			return signedIn;

@@ -29,7 +29,7 @@ public class iTween : MonoBehaviour
 	Hashtable args;
 	float time, delay, elapsed;
 	LoopType loopType;
-	bool isLocal, started, done;
+	bool isLocal, started, done, ended;
 	object from, to;
 	AudioSource source;
 
@@ -136,7 +136,8 @@ public class iTween : MonoBehaviour
 		float t = time > 0f ? (elapsed - delay) / time : 1f;
 		if (loopType == LoopType.none)
 		{
-			if (t >= 1f) { Apply(1f); Complete(); return; }
+			// as iTween, the end is noticed on the update after the one that reached it (coroutines waiting as long run first)
+			if (t >= 1f) { Apply(1f); if (ended) Complete(); ended = true; return; }
 		}
 		else if (loopType == LoopType.loop) t = t - Mathf.Floor(t);
 		else { t = t % 2f; if (t > 1f) t = 2f - t; }

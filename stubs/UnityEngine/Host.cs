@@ -428,7 +428,7 @@ namespace UnityEngine
 				if (co.done || !routines.Contains(co)) continue;
 				if (co.owner.destroyed || !co.owner.gameObject.activeInHierarchy) { routines.Remove(co); continue; }
 				if (co.endOfFrame != endOfFrame) continue;
-				if (!endOfFrame && (co.resumeFrame > Time.frameCount || co.resumeTime > Time.time || (co.waitFor != null && !co.waitFor.done))) continue;
+				if (!endOfFrame && (co.resumeFrame > Time.frameCount || co.resumeTime > Time.time + 1e-4f || (co.waitFor != null && !co.waitFor.done))) continue;
 				Step(co);
 			}
 		}

@@ -62,7 +62,7 @@ public class botoesOpcoes : MonoBehaviour
 		{
 				leftApp = true;
 				GameObject.Find ("Convide").collider.enabled = true;
-				if (!PlayerPrefs.HasKey ("curtiu")) {
+				if (!PlayerPrefs.HasKey ("curtiuFace")) {
 						PlayerPrefs.SetInt ("dinheiro", PlayerPrefs.GetInt ("dinheiro") + 10);
 						PlayerPrefs.SetInt ("statsDinheiro", PlayerPrefs.GetInt ("statsDinheiro") + 10);
 						PlayerPrefs.SetInt ("curtiuFace", 1);
@@ -74,7 +74,7 @@ public class botoesOpcoes : MonoBehaviour
 
 		void Start ()
 		{
-				if (PlayerPrefs.HasKey ("curtiu")) {
+				if (PlayerPrefs.HasKey ("curtiuFace")) {
 						GameObject.Find ("GanhaIcone").GetComponent<UISprite> ().enabled = false;
 						GameObject.Find ("GanhaDinheiro").GetComponent<UILabel> ().text = string.Empty;
 				}
