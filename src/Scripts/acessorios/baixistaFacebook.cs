@@ -143,7 +143,7 @@ public class baixistaFacebook : MonoBehaviour {
 												Facebook.instance.graphRequest( destinatarioDefinitivo, HTTPVerb.GET, enviou );
 
 
-												objPontos.pontosBaterista = objPontos.pontosBaterista + 20;
+												objPontos.pontosBaixista = objPontos.pontosBaixista + 20;
 												objPontos.AtualizaPontos();
 				         }
 

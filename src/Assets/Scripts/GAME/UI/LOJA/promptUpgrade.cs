@@ -23,7 +23,7 @@ public class promptUpgrade : MonoBehaviour {
 		}
 		componente = GameObject.Find("Estrela"+numero).GetComponent<variaveisProdutos>();
 			
-		if(PlayerPrefs.GetString(tipoUpgrade.ToLower()+"Tempo") != "0" && PlayerPrefs.GetInt(tipoUpgrade.ToLower()+"Comprado") == numero && PlayerPrefs.HasKey(tipoUpgrade.ToLower()+"Tempo")){
+		if(PlayerPrefs.GetString(tipoUpgrade.ToLower() + PlayerPrefs.GetInt("guitarraEmUso")+"Tempo") != "0" && PlayerPrefs.GetInt(tipoUpgrade.ToLower() + PlayerPrefs.GetInt("guitarraEmUso")+"Comprado") == numero && PlayerPrefs.HasKey(tipoUpgrade.ToLower() + PlayerPrefs.GetInt("guitarraEmUso")+"Tempo")){
 			GameObject.Find("CompraProduto").transform.localScale = new Vector3(0,0,0);
 		}
 		else{
