@@ -23,7 +23,7 @@ public class volta : MonoBehaviour {
 			if(PlayerPrefs.GetInt("tutorial")==0){
 				PlayerPrefs.SetInt("tier", 1);
 				PlayerPrefs.SetInt("estamina", 10);
-				foreach(string contador in new string[]{"smallGigs","demoCD","cityShows","indieRec","recordLabel","tour","proShows","videoClip","bigShows","stadiumShows","epicSolos"}) PlayerPrefs.SetInt(contador, 1);
+				foreach(string contador in new string[]{"smallGigs","demoCD","cityShows","indieRec","recordLabel","tour","proShows","videoClip","bigShows","stadiumShows","epicSolos","clashOfStars"}) PlayerPrefs.SetInt(contador, 1);
 				if(PlayerPrefs.HasKey("personagemJogador")){
 					pontos = GameObject.Find("ObjPontos").GetComponent<somaPontos>();
 					pontos.nivel = 1;

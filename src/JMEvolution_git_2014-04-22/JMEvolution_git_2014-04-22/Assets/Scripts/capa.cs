@@ -6,7 +6,7 @@ public class capa : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-	
+		StartCoroutine("Anima");
 	}
 	
 	
