@@ -6,19 +6,6 @@ using Xunit;
 
 public class GigTests : GameTest
 {
-	static readonly KeyCode[] Teclas = { KeyCode.A, KeyCode.S, KeyCode.D };
-
-	// A 20 s song at 120 bpm (2 beats a second): one note a second from beat 8, lanes 0, 1, 2, 0, 1, 2.
-	static SongData Musica(string nome)
-	{
-		SongData song = ScriptableObject.CreateInstance<SongData>();
-		song.Name = nome;
-		song.BeatsPerMinute = 120;
-		song.BackgroundTrack = AudioClip.Create(nome, 20 * 44100, 1, 44100, false, false);
-		for (int i = 0; i < 6; i++) song.AddNote(8 + 2 * i, i % 3);
-		return song;
-	}
-
 	/// <summary>GuitarUnity as the scripts look it up. Playlist[0] is the tutorial's song.</summary>
 	public static void GuitarUnity(int tutorial, int skill)
 	{
@@ -26,41 +13,10 @@ public class GigTests : GameTest
 		PlayerPrefs.SetString("pedaisEmUso", "distorcao");
 		PlayerPrefs.SetInt("pedaisPontos", 30);
 		PlayerPrefs.SetInt("ajudaPro", 2);
-		Host.Prefab("Nota").AddComponent<MeshRenderer>();
 		PromptTutorial();
 		Host.Build("GuitarUnity", () => {
 			Cena.Persistentes();
-			Cena.Obj("BotaoVoltaAndroid", typeof(botaoVoltaAndroid));
-			GameObject guitar = Cena.Obj("Guitar", typeof(GuitarGameplay), typeof(SongPlayer), typeof(KeyboardControl), typeof(MainMenu), typeof(AudioSource));
-			Cena.Filho(guitar, "Guitar Neck", typeof(MeshRenderer));
-			GuitarGameplay gameplay = guitar.GetComponent<GuitarGameplay>();
-			gameplay.NotePrefab = (GameObject)Host.Assets["Nota"];
-			gameplay.Playlist = new[] { Musica("primeiroShow"), Musica("musica") };
-			for (int i = 0; i < 3; i++)
-			{
-				GameObject botao = Cena.Botao("StringButton" + (i + 1), typeof(StringButton));
-				botao.GetComponent<StringButton>().Key = (int)Teclas[i];
-				Cena.Filho(botao, "Flame", typeof(ParticleEmitter));
-				Cena.Filho(botao, "Sparks", typeof(ParticleEmitter), typeof(MeshRenderer));
-				Cena.Obj("Botao" + (i + 1), typeof(UISprite));
-			}
-			Cena.Filho(Cena.Obj("PlayPause"), "Despausa", typeof(BoxCollider), typeof(Despausa));
-			Cena.Botao("Bullet", typeof(UIButton), typeof(bulletTime));
-			Cena.Botao("Ajuda", typeof(UIButton), typeof(ajudaProfissional));
-			foreach (string nome in new[] { "BonusPedal", "Bonus2x" }) Cena.Obj(nome, typeof(MeshRenderer));
-			foreach (string nome in new[] { "particulas", "particulas2x", "Flame2x" }) Cena.Obj(nome, typeof(MeshRenderer), typeof(ParticleEmitter));
-			foreach (string nome in new[] { "FlameCombo", "FlameBarraPoder", "FlameAjuda", "FlameMelhor", "FlameBarra", "FlamePontosBullet", "FlamePontosAjuda" })
-				Cena.Obj(nome, typeof(ParticleEmitter));
-			foreach (string nome in new[] { "BarraMeta", "BarraMusica", "SetaTutorial", "SetaTutorialPedal", "SetaTutorialPro", "FundoAjuda", "FundoPedal", "Contagem", "Combo" })
-				Cena.Obj(nome, typeof(UISprite));
-			foreach (string nome in new[] { "PontosMP", "Pontos", "PontosAjudaTxt", "Melhor", "MetaPontos" }) Cena.Label(nome);
-			foreach (string nome in new[] { "RaioCordasCentro", "RaioCordasEsquerda", "RaioCordasDireita", "Braco", "Preenchimento", "Multiplier", "PontosBullet", "PontosAjuda", "CameraPrompt" })
-				Cena.Obj(nome);
-			Cena.Obj("Dificuldade", typeof(UILabel), typeof(carregaTexto));
-			Cena.Obj("fogo2x", typeof(ParticleSystem));
-			Cena.Obj("Fundo", typeof(UITexture));
-			Cena.Obj("Main Camera", typeof(Camera));
-			Cena.Obj("Topo", typeof(AudioSource));
+			Cena.GuitarUnity(new[] { Cena.Musica("primeiroShow", 20, 6), Cena.Musica("musica", 20, 6) });
 		});
 		somaPontos pontos = GameObject.Find("ObjPontos").GetComponent<somaPontos>();
 		pontos.skill = skill;
@@ -87,9 +43,9 @@ public class GigTests : GameTest
 	static void Toca(int lane, float beat)
 	{
 		Assert.True(Host.RunUntil(() => Player.GetCurrentBeat() >= beat - 1f, 15f), "the song never reached beat " + beat);
-		Host.KeyDown(Teclas[lane]);
+		Host.KeyDown(Cena.Teclas[lane]);
 		Host.Frames(2);
-		Host.KeyUp(Teclas[lane]);
+		Host.KeyUp(Cena.Teclas[lane]);
 		Host.Frame();
 	}
 

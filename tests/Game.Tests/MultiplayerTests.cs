@@ -8,7 +8,6 @@ using Xunit;
 
 public class MultiplayerTests : GameTest
 {
-	static readonly KeyCode[] Teclas = { KeyCode.A, KeyCode.S, KeyCode.D };
 
 	// the stand-in opponent's profile, fields as verificaMPNovo sends them: ... pontos 9, fans 10, ..., versao 15, id 16, rank 17, song 18
 	static string Perfil(string versao, string id, string musica)
@@ -81,54 +80,17 @@ public class MultiplayerTests : GameTest
 		Host.Scenes["Perdeu"] = () => Resultado(true);
 	}
 
-	// A 10 s song at 120 bpm, notes on beats 8, 10, 12 (lanes 0, 1, 2).
-	static SongData Musica(string nome)
-	{
-		SongData song = ScriptableObject.CreateInstance<SongData>();
-		song.Name = nome;
-		song.BeatsPerMinute = 120;
-		song.BackgroundTrack = AudioClip.Create(nome, 10 * 44100, 1, 44100, false, false);
-		for (int i = 0; i < 3; i++) song.AddNote(8 + 2 * i, i);
-		return song;
-	}
-
 	// GuitarUnity as GigTests builds it, with the match's top panel; the persistent objects come along from the Multiplayer screen
 	static void GuitarUnity()
 	{
-		Host.Prefab("Nota").AddComponent<MeshRenderer>();
-		Cena.Obj("BotaoVoltaAndroid", typeof(botaoVoltaAndroid));
-		GameObject guitar = Cena.Obj("Guitar", typeof(GuitarGameplay), typeof(SongPlayer), typeof(KeyboardControl), typeof(MainMenu), typeof(AudioSource));
-		Cena.Filho(guitar, "Guitar Neck", typeof(MeshRenderer));
-		GuitarGameplay gameplay = guitar.GetComponent<GuitarGameplay>();
-		gameplay.NotePrefab = (GameObject)Host.Assets["Nota"];
-		gameplay.Playlist = new SongData[18];
-		for (int i = 0; i < 18; i++) gameplay.Playlist[i] = Musica("musica" + i);
-		for (int i = 0; i < 3; i++)
-		{
-			GameObject botao = Cena.Botao("StringButton" + (i + 1), typeof(StringButton));
-			botao.GetComponent<StringButton>().Key = (int)Teclas[i];
-			Cena.Filho(botao, "Flame", typeof(ParticleEmitter));
-			Cena.Filho(botao, "Sparks", typeof(ParticleEmitter), typeof(MeshRenderer));
-			Cena.Obj("Botao" + (i + 1), typeof(UISprite));
-		}
-		Cena.Filho(Cena.Obj("PlayPause"), "Despausa", typeof(BoxCollider), typeof(Despausa));
-		Cena.Botao("Bullet", typeof(UIButton), typeof(bulletTime));
-		Cena.Botao("Ajuda", typeof(UIButton), typeof(ajudaProfissional));
-		foreach (string nome in new[] { "BonusPedal", "Bonus2x" }) Cena.Obj(nome, typeof(MeshRenderer));
-		foreach (string nome in new[] { "particulas", "particulas2x", "Flame2x" }) Cena.Obj(nome, typeof(MeshRenderer), typeof(ParticleEmitter));
-		foreach (string nome in new[] { "FlameCombo", "FlameBarraPoder", "FlameAjuda", "FlameMelhor", "FlameBarra", "FlamePontosBullet", "FlamePontosAjuda" })
-			Cena.Obj(nome, typeof(ParticleEmitter));
-		foreach (string nome in new[] { "BarraMeta", "BarraMusica", "SetaTutorial", "SetaTutorialPedal", "SetaTutorialPro", "FundoAjuda", "FundoPedal", "Contagem", "Combo", "MeuPersonagem", "MeuPersonagemOP" })
-			Cena.Obj(nome, typeof(UISprite));
-		foreach (string nome in new[] { "PontosMP", "Pontos", "PontosAjudaTxt", "Melhor", "MetaPontos", "PontosOponenteMP", "NomeMP", "NomeOponenteMP" }) Cena.Label(nome);
-		foreach (string nome in new[] { "RaioCordasCentro", "RaioCordasEsquerda", "RaioCordasDireita", "Braco", "Preenchimento", "Multiplier", "PontosBullet", "PontosAjuda", "CameraPrompt", "PanelCima", "PanelCimaMP" })
-			Cena.Obj(nome);
-		foreach (string nome in new[] { "MeuPersonagemFace", "MeuPersonagemFaceOP", "Fundo" }) Cena.Obj(nome, typeof(UITexture));
+		SongData[] playlist = new SongData[18];
+		for (int i = 0; i < 18; i++) playlist[i] = Cena.Musica("musica" + i, 10, 3);
+		Cena.GuitarUnity(playlist);
+		foreach (string nome in new[] { "MeuPersonagem", "MeuPersonagemOP" }) Cena.Obj(nome, typeof(UISprite));
+		foreach (string nome in new[] { "PontosOponenteMP", "NomeMP", "NomeOponenteMP" }) Cena.Label(nome);
+		foreach (string nome in new[] { "PanelCima", "PanelCimaMP" }) Cena.Obj(nome);
+		foreach (string nome in new[] { "MeuPersonagemFace", "MeuPersonagemFaceOP" }) Cena.Obj(nome, typeof(UITexture));
 		Cena.Obj("GuitarraMiniatura", typeof(MiniaturaGameplay));
-		Cena.Obj("Dificuldade", typeof(UILabel), typeof(carregaTexto));
-		Cena.Obj("fogo2x", typeof(ParticleSystem));
-		Cena.Obj("Main Camera", typeof(Camera));
-		Cena.Obj("Topo", typeof(AudioSource));
 	}
 
 	// Ganhou and Perdeu hold the same named objects (Perdeu adds the retry buttons that a match switches off)
@@ -177,9 +139,9 @@ public class MultiplayerTests : GameTest
 	static void Toca(int lane, float beat)
 	{
 		Assert.True(Host.RunUntil(() => Player.GetCurrentBeat() >= beat - 1f, 15f), "the song never reached beat " + beat);
-		Host.KeyDown(Teclas[lane]);
+		Host.KeyDown(Cena.Teclas[lane]);
 		Host.Frames(2);
-		Host.KeyUp(Teclas[lane]);
+		Host.KeyUp(Cena.Teclas[lane]);
 		Host.Frame();
 	}
 

@@ -23,7 +23,7 @@ public class SongPlayer : MonoBehaviour {
 	private int pausado;
 	
 	void Start () {
-		if(Song != null) numNotas = Song.Notes.Count;
+		numNotas = Song.Notes.Count;
 		
 		pontos = GameObject.Find("ObjPontos").GetComponent<somaPontos>();
 		
