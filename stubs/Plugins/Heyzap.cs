@@ -14,73 +14,82 @@ namespace Heyzap
 		public static void start (string publisherId, int options)
 		{
 		}
+	}
 
-		// plays an ad's states, one a frame, to whoever listens when each state comes
-		internal static IEnumerator Play (string[] states, Action<string> deliver, Action done)
+	// one kind of ad: available after fetch, show plays its states one a frame to whoever listens when each state comes
+	internal sealed class AdStandIn
+	{
+		readonly string[] states;
+		bool available;
+		public Action<string, string> listener;
+		public int shown;
+
+		public AdStandIn (params string[] states) { this.states = states; }
+
+		public void Reset () { listener = null; available = false; shown = 0; }
+
+		public void Fetch () { available = true; }
+
+		public bool IsAvailable () { return available; }
+
+		public void Show ()
+		{
+			if (!available) { PluginRunner.Later(() => Deliver("failed")); return; }
+			available = false;
+			PluginRunner.Run(Play());
+		}
+
+		IEnumerator Play ()
 		{
 			foreach (string state in states)
 			{
 				yield return null;
-				deliver(state);
+				Deliver(state);
 			}
-			done();
+			shown++;
 		}
+
+		void Deliver (string state) { if (listener != null) listener(state, "default"); }
 	}
 
 	public static class HZInterstitialAd
 	{
 		public delegate void AdDisplayListener (string state, string tag);
 
-		static AdDisplayListener listener;
-		static bool available;
+		static readonly AdStandIn ad = new AdStandIn("show", "audio_starting", "audio_finished", "hide");
 
 		// test hook: how many ads were shown to their end
-		public static int shown;
+		public static int shown { get { return ad.shown; } }
 
-		public static void testReset () { listener = null; available = false; shown = 0; }
+		public static void testReset () { ad.Reset(); }
 
-		public static void setDisplayListener (AdDisplayListener displayListener) { listener = displayListener; }
+		public static void setDisplayListener (AdDisplayListener displayListener) { ad.listener = displayListener == null ? null : new Action<string, string>(displayListener); }
 
-		public static void fetch () { available = true; }
+		public static void fetch () { ad.Fetch(); }
 
-		public static bool isAvailable () { return available; }
+		public static bool isAvailable () { return ad.IsAvailable(); }
 
-		public static void show ()
-		{
-			if (!available) { PluginRunner.Later(() => Deliver("failed")); return; }
-			available = false;
-			PluginRunner.Run(HeyzapAds.Play(new[] { "show", "audio_starting", "audio_finished", "hide" }, Deliver, () => shown++));
-		}
-
-		static void Deliver (string state) { if (listener != null) listener(state, "default"); }
+		public static void show () { ad.Show(); }
 	}
 
 	public static class HZIncentivizedAd
 	{
 		public delegate void AdDisplayListener (string state, string tag);
 
-		static AdDisplayListener listener;
-		static bool available;
+		static readonly AdStandIn ad = new AdStandIn("show", "audio_starting", "audio_finished", "incentivized_result_complete", "hide");
 
 		// test hook: how many rewarded videos were watched to their end
-		public static int shown;
+		public static int shown { get { return ad.shown; } }
 
-		public static void testReset () { listener = null; available = false; shown = 0; }
+		public static void testReset () { ad.Reset(); }
 
-		public static void setDisplayListener (AdDisplayListener displayListener) { listener = displayListener; }
+		public static void setDisplayListener (AdDisplayListener displayListener) { ad.listener = displayListener == null ? null : new Action<string, string>(displayListener); }
 
-		public static void fetch () { available = true; }
+		public static void fetch () { ad.Fetch(); }
 
-		public static bool isAvailable () { return available; }
+		public static bool isAvailable () { return ad.IsAvailable(); }
 
-		public static void show ()
-		{
-			if (!available) { PluginRunner.Later(() => Deliver("failed")); return; }
-			available = false;
-			PluginRunner.Run(HeyzapAds.Play(new[] { "show", "audio_starting", "audio_finished", "incentivized_result_complete", "hide" }, Deliver, () => shown++));
-		}
-
-		static void Deliver (string state) { if (listener != null) listener(state, "default"); }
+		public static void show () { ad.Show(); }
 	}
 
 	public static class HZBannerAd
