@@ -1,7 +1,8 @@
 // Replacement for NGUI (Tasharen's UI kit, outside code): a small working copy of the members the game scripts use.
 // Widgets keep their text, sprite name, texture and colour; UIButton follows its collider; UIGrid lays its children out;
-// UICenterOnChild is the project's customised copy (clicado / objeto / closest, Recenter sends "OnSlide").
+// UICenterOnChild is the project's customised copy (clicado / objeto / closest; once centred, on a later frame, the child gets "OnSlide").
 // A touch is the host sending "OnPress"(true), "OnPress"(false) and "OnClick" to the object under it (Host.Click).
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -93,26 +94,43 @@ public class UIDragPanelContents : MonoBehaviour
 	public UIDraggablePanel draggablePanel;
 }
 
-// The project's customised UICenterOnChild: a click centres on `objeto` (clicado == 1), a drag's end centres on the nearest child
+// The project's customised UICenterOnChild: a click centres on `objeto` (clicado == 1), a caller's new `closest` on that
+// child (passaTier), a drag's end on the nearest child; once the spring settles, on a later frame, the child gets "OnSlide"
 public class UICenterOnChild : MonoBehaviour
 {
 	public int clicado;
 	public Transform objeto;
 	public Transform closest;
+	Transform centrado;
 
 	public void Recenter ()
 	{
-		Vector3 centro = Centro();
-
 		if (clicado == 1 && objeto != null)
 		{
 			closest = objeto;
 			clicado = 0;
 			objeto = null;
-			Centraliza(centro);
-			return;
+		}
+		else if (closest == null || closest == centrado)
+		{
+			closest = MaisPerto();
+			if (closest == null) return;
 		}
 
+		Centraliza(Centro());
+		centrado = closest;
+		StartCoroutine(Assenta(closest));
+	}
+
+	IEnumerator Assenta (Transform alvo)
+	{
+		yield return null;
+		if (alvo != null) alvo.SendMessage("OnSlide", SendMessageOptions.DontRequireReceiver);
+	}
+
+	Transform MaisPerto ()
+	{
+		Vector3 centro = Centro();
 		float min = float.MaxValue;
 		Transform maisPerto = null;
 		foreach (Transform t in transform)
@@ -121,11 +139,7 @@ public class UICenterOnChild : MonoBehaviour
 			float d = (t.position - centro).sqrMagnitude;
 			if (d < min) { min = d; maisPerto = t; }
 		}
-		if (maisPerto == null) return;
-
-		closest = maisPerto;
-		Centraliza(centro);
-		closest.SendMessage("OnSlide", SendMessageOptions.DontRequireReceiver);
+		return maisPerto;
 	}
 
 	// the panel's centre: the draggable panel above the grid, else its parent

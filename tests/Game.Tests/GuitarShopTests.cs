@@ -38,11 +38,21 @@ public class GuitarShopTests : GameTest
 		return p;
 	}
 
-	/// <summary>LojaGuitarras (tier 1, KramerStriker on show) as carregaGuitarra, tempoGuitarras and the buy buttons look it up.</summary>
+	/// <summary>LojaGuitarras (tier 1, KramerStriker on show) as carregaGuitarra, tempoGuitarras and the buy buttons look it up;
+	/// each tier's guitar strip Loja/GridUITierN holds one guitar, Guita1.</summary>
 	static void LojaGuitarras()
 	{
 		PlayerPrefs.SetInt("tier", 1);
 		Guitarra("KramerStriker", "Kramer Striker", 500, 40);
+		Guitarra("GibsonSG", "Gibson SG", 900, 60);
+		for (int t = 1; t <= 2; t++)
+		{
+			GameObject faixa = Host.Prefab("Loja/GridUITier" + t);
+			faixa.AddComponent<UIGrid>(); faixa.AddComponent<UICenterOnChild>();
+			mudaGuitarra guita = Cena.Filho(faixa, "Guita1", typeof(BoxCollider), typeof(mudaGuitarra)).GetComponent<mudaGuitarra>();
+			guita.qualGuitarra = t == 1 ? "KramerStriker" : "GibsonSG";
+			guita.tier = t;
+		}
 		GameObject cor = Host.Prefab("Loja/Cor");
 		cor.AddComponent<BoxCollider>(); cor.AddComponent<mudaCor>(); cor.AddComponent<UIDragPanelContents>();
 		Cena.Filho(cor, "EhSun", typeof(UILabel));
@@ -56,10 +66,11 @@ public class GuitarShopTests : GameTest
 			Cena.Obj("Camera");
 			Cena.Obj("ObjMusica", typeof(AudioSource));
 			Cena.Obj("VariavelTier", typeof(variavelTier));
+			Cena.Obj("UIPanelClippedView");
 			foreach (string nome in new[] { "UIPanelTiers", "UIPanelCores" }) Cena.Obj(nome, typeof(UIDraggablePanel));
 			Cena.Obj("GridUITiers", typeof(UICenterOnChild));
 			Cena.Obj("GridCores", typeof(UIGrid), typeof(UICenterOnChild));
-			for (int i = 1; i <= 6; i++) Cena.Botao("Tier" + i, typeof(mudaTier), typeof(UIButton));
+			for (int i = 1; i <= 6; i++) Cena.Botao("Tier" + i, typeof(mudaTier), typeof(UIButton)).GetComponent<mudaTier>().tier = i;
 			foreach (string nome in new[] { "SetaCor", "Seta1", "Seta2", "Seta3", "Seta4" }) Cena.Obj(nome, typeof(UISprite));
 			foreach (string nome in new[] { "GuitaNome", "CustomLabel", "Cronometro" }) Cena.Label(nome);
 			foreach (string nome in new[] { "BarraEstilo", "BarraSom", "BarraFacilidade", "BarraPrecisao", "VoltaLoja", "BotaoJaComprada" }) Cena.Obj(nome);
@@ -82,6 +93,7 @@ public class GuitarShopTests : GameTest
 		PlayerPrefs.SetInt("dinheiro", 100);
 		LojaGuitarras();
 		Assert.Equal("Kramer Striker", Texto("GuitaNome"));
+		Assert.NotNull(GameObject.Find("GridUITier1"));
 		Assert.Equal(Azul, Comp<carregaGuitarra>("Main Camera").corAtual);
 
 		// not enough money: DinheiroInsuficiente, nothing taken
@@ -116,6 +128,16 @@ public class GuitarShopTests : GameTest
 		Assert.Matches(@"^59:5\d$", Texto("Cronometro"));
 		Assert.Equal("tempoGuitarra1", Comp<PromptPadrao>("BotaoTempo").tipoProduto);
 		Assert.Contains(EtceteraAndroid.notifications, n => n.title == "The guitar Kramer Striker has arrived!");
+
+		// the shop settled long ago: a tier tab loads its strip and guitar, and the next tab still answers
+		Clica("Tier2");
+		Host.RunSeconds(2f);
+		Assert.NotNull(GameObject.Find("GridUITier2"));
+		Assert.Equal("Gibson SG", Texto("GuitaNome"));
+		Clica("Tier1");
+		Host.RunSeconds(2f);
+		Assert.Equal("Kramer Striker", Texto("GuitaNome"));
+		Assert.Null(GameObject.Find("GridUITier2"));
 		Assert.Empty(Host.Errors);
 	}
 

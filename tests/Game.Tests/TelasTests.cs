@@ -325,8 +325,7 @@ public class TelasTests : GameTest
 		Assert.True(GameObject.Find("Botao21").collider.enabled);
 		Assert.True(Comp<UILabel>("Label24").enabled);
 
-		// the player slides the map on to Big City
-		GameObject.Find("Tier2").SendMessage("OnSlide");
+		// the map centres on Big City
 		Host.RunSeconds(1f);
 		Assert.Equal("Big City", Texto("NomeTier"));
 		Assert.Equal("cityShows", Pontos().fase);
