@@ -262,6 +262,10 @@ public class GuitarShopTests : GameTest
 	[Fact]
 	public void SpeedingUpAnOrderSpendsThePricedStarsAndItArrivesAtTheNextCheck()
 	{
+		// a pedal on order while another is in use: its notification is scheduled again under its own name
+		PlayerPrefs.SetString("pedaisNome", "Big Muff");
+		PlayerPrefs.SetString("pedaisNomeComprado", "Tube Screamer");
+		PlayerPrefs.SetString("pedaisTempo", Daqui(600));
 		PedidoAcelerado(3);
 		Assert.Equal("4", Texto("PrecoCompra"));
 		Assert.Equal(4, Comp<compraAceleracao>("Yes").valor);
@@ -279,6 +283,7 @@ public class GuitarShopTests : GameTest
 		Clica("Yes");
 		Host.RunSeconds(1f);
 		Assert.Equal(6, PlayerPrefs.GetInt("estrelas"));
+		Assert.Contains(EtceteraAndroid.notifications, n => n.title == "The instrument Tube Screamer has arrived!");
 		// compraAceleracao sets the arrival 0.1 s of the wall clock ahead, to the second: let that 0.1 s pass
 		System.Threading.Thread.Sleep(150);
 		Assert.True(Host.RunUntil(() => PlayerPrefs.GetInt("entregaGuitarra1") == 1, 1f), "the order did not arrive");

@@ -165,6 +165,7 @@ public class ServicosTests : GameTest
 	{
 		PlayerPrefs.SetInt("estamina", 3);
 		PlayerPrefs.SetString("estaminaTempo", DateTime.Now.AddSeconds(420).ToString("dd/MM/yyyy-HH:mm:ss"));
+		PlayerPrefs.SetInt("volume", 1);
 		Host.Build("TelaPrincipal", TelaFree());
 		Host.Frames(2);
 		Clica("FreeStars");
@@ -178,7 +179,11 @@ public class ServicosTests : GameTest
 		Assert.Equal(1, PlayerPrefs.GetInt("statsEstrelas"));
 		Assert.Equal(1, PlayerPrefs.GetInt("viuVideos"));
 		Assert.False(Existe("PromptPadrao"));
+		Assert.Equal(0.5f, AudioListener.volume);
 
+		// sound off in Options: the video leaves the game silent
+		PlayerPrefs.SetInt("volume", 0);
+		AudioListener.volume = 0f;
 		Clica("FechaFree");
 		Clica("VideoEnergia");
 		Host.Frames(8);
@@ -189,6 +194,7 @@ public class ServicosTests : GameTest
 		Assert.Equal(2, Heyzap.HZIncentivizedAd.shown);
 		Assert.Equal(tempo, PlayerPrefs.GetString("estaminaTempo"));
 		Assert.Equal(1, PlayerPrefs.GetInt("estrelas"));
+		Assert.Equal(0f, AudioListener.volume);
 		Assert.Empty(Host.Errors);
 	}
 
@@ -481,8 +487,13 @@ public class ServicosTests : GameTest
 	}
 
 	[Fact]
-	public void StatsShowTheSavedTotals()
+	public void StatsShowTheSavedTotalsAndThePlayersRankOnceSignedInToPlayGames()
 	{
+		// the main screen signs in to Play Games; the board holds another player's score above the player's
+		Host.Build("TelaPrincipal", () => Cena.Obj("ObjServicos", typeof(iniciaGC)));
+		Host.Frames(2);
+		PlayGameServices.submittedScores.Add(new GPGScore { leaderboardId = "YOUR_LEADERBOARD_ID", playerId = "outro", value = 9000 });
+		PlayGameServices.submitScore("YOUR_LEADERBOARD_ID", 5000, "");
 		PlayerPrefs.SetInt("guitarraEmUso", 1);
 		PlayerPrefs.SetInt("pontosGuitarra1", 40);
 		PlayerPrefs.SetInt("vocaisPontos", 25);
@@ -502,8 +513,10 @@ public class ServicosTests : GameTest
 			Cena.Persistentes();
 			Cena.Obj("Main Camera", typeof(carregaStats));
 			foreach (string l in labels) Cena.Label(l);
+			Cena.Label("Ranking");
 		});
 		Host.Frames(2);
 		Assert.Equal(new[] { "2", "65", "1500", "9000", "4", "12", "300", "800", "3", "7", "2", "1", "0" }, Array.ConvertAll(labels, Texto));
+		Assert.Equal("2nd", Texto("Ranking"));
 	}
 }

@@ -65,7 +65,7 @@ public class chartboostVideoBotoes : MonoBehaviour
 					if (adState.Equals("audio_finished")) 
 					{					
 						//ROTINA PARA QUANDO TERMINAR O VIDEO (MUDA O VOLUME INDEPENDETENTE SE ESTA MUDO OU NAO)
-						if(PlayerPrefs.GetInt("volume") == 0)
+						if(!PlayerPrefs.HasKey("volume") || PlayerPrefs.GetInt("volume") != 0)
 						{
 							AudioListener.volume = 0.5f; //MEXE NO VOLUME GERAL PARA QUE O JOGO VOLTE AO NORMAL
 						}
@@ -73,7 +73,7 @@ public class chartboostVideoBotoes : MonoBehaviour
 					
 					if (adState.Equals("click"))
 					{ 
-						if(PlayerPrefs.GetInt("volume") == 0)
+						if(!PlayerPrefs.HasKey("volume") || PlayerPrefs.GetInt("volume") != 0)
 						{
 							AudioListener.volume = 0.5f; //MEXE NO VOLUME GERAL PARA QUE O JOGO VOLTE AO NORMAL (CASO CLIQUE EM ENVIAR SEM ASSISTIR TUDO)
 						}
@@ -94,7 +94,7 @@ public class chartboostVideoBotoes : MonoBehaviour
 						FechaPrompt();
 						
 						//RESTAURA VOLUME SE NAO ESTIVER MUDO
-						if(PlayerPrefs.GetInt("volume") == 0)
+						if(!PlayerPrefs.HasKey("volume") || PlayerPrefs.GetInt("volume") != 0)
 						{
 							AudioListener.volume = 0.5f; //MEXE NO VOLUME GERAL PARA QUE O JOGO VOLTE AO NORMAL
 						}

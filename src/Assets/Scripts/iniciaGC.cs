@@ -6,6 +6,16 @@ using Prime31;
 public class iniciaGC : MonoBehaviour {
 	
 	void OnEnable(){
+		GPGManager.authenticationSucceededEvent += authenticationSucceededEvent;
+	}
+	
+	void OnDisable(){
+		GPGManager.authenticationSucceededEvent -= authenticationSucceededEvent;
+	}
+	
+	// guarda o id do jogador no Play Games, que o Stats e o multiplayer procuram no ranking
+	void authenticationSucceededEvent(string idJogador){
+		PlayerPrefs.SetString("idGC", idJogador);
 	}
 	
 	// Use this for initialization

@@ -79,12 +79,12 @@ public class atualizaLevel : MonoBehaviour {
 				}
 				
 				if(adState.Equals("audio_finished")) {
-					if(PlayerPrefs.GetInt("volume") == 0){
+					if(!PlayerPrefs.HasKey("volume") || PlayerPrefs.GetInt("volume") != 0){
 						AudioListener.volume = 0.5f;
 					}
 				}
 				if(adState.Equals("click")){
-					if(PlayerPrefs.GetInt("volume") == 0){
+					if(!PlayerPrefs.HasKey("volume") || PlayerPrefs.GetInt("volume") != 0){
 						AudioListener.volume = 0.5f;
 					}
 				}

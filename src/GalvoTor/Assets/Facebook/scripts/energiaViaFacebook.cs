@@ -51,12 +51,12 @@ public class energiaViaFacebook : MonoBehaviour {
 			}
 			
 			if(adState.Equals("audio_finished")) {
-				if(PlayerPrefs.GetInt("volume") == 0){
+				if(!PlayerPrefs.HasKey("volume") || PlayerPrefs.GetInt("volume") != 0){
 					AudioListener.volume = 0.5f;
 				}
 			}
 			if(adState.Equals("click")){
-				if(PlayerPrefs.GetInt("volume") == 0){
+				if(!PlayerPrefs.HasKey("volume") || PlayerPrefs.GetInt("volume") != 0){
 					AudioListener.volume = 0.5f;
 				}
 			}
@@ -86,7 +86,7 @@ public class energiaViaFacebook : MonoBehaviour {
 					GameObject.Find("PlanoControle").collider.enabled = false;
 				}
 					
-				if(PlayerPrefs.GetInt("volume") == 0){
+				if(!PlayerPrefs.HasKey("volume") || PlayerPrefs.GetInt("volume") != 0){
 					AudioListener.volume = 0.5f;
 				}
 				

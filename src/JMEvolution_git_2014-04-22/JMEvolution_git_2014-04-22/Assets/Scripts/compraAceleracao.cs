@@ -54,7 +54,7 @@ public class compraAceleracao : MonoBehaviour
 			System.DateTime tempo = System.DateTime.ParseExact (PlayerPrefs.GetString ("pedaisTempo"), "dd/MM/yyyy-HH:mm:ss", null);
 			int diferenca = (int)Mathf.Ceil ((float)(tempo.Subtract (agora).TotalSeconds));
 			
-			EtceteraAndroid.scheduleNotification (diferenca, "The instrument " + PlayerPrefs.GetString ("pedaisNome") + " has arrived!", "Let's rock!", "The instrument " + PlayerPrefs.GetString ("pedaisNome") + " has arrived!", string.Empty);
+			EtceteraAndroid.scheduleNotification (diferenca, "The instrument " + PlayerPrefs.GetString ("pedaisNomeComprado") + " has arrived!", "Let's rock!", "The instrument " + PlayerPrefs.GetString ("pedaisNomeComprado") + " has arrived!", string.Empty);
 			                       
 		}
 		if (PlayerPrefs.HasKey ("baixosTempo") && PlayerPrefs.GetString ("baixosTempo") != "0") {
@@ -62,7 +62,7 @@ public class compraAceleracao : MonoBehaviour
 			System.DateTime tempo = System.DateTime.ParseExact (PlayerPrefs.GetString ("baixosTempo"), "dd/MM/yyyy-HH:mm:ss", null);
 			int diferenca = (int)Mathf.Ceil ((float)(tempo.Subtract (agora).TotalSeconds));
 			
-			EtceteraAndroid.scheduleNotification (diferenca, "The instrument " + PlayerPrefs.GetString ("baixosNome") + " has arrived!", "Let's rock!", "The instrument " + PlayerPrefs.GetString ("baixosNome") + " has arrived!", string.Empty);
+			EtceteraAndroid.scheduleNotification (diferenca, "The instrument " + PlayerPrefs.GetString ("baixosNomeComprado") + " has arrived!", "Let's rock!", "The instrument " + PlayerPrefs.GetString ("baixosNomeComprado") + " has arrived!", string.Empty);
 			                       
 		}
 		if (PlayerPrefs.HasKey ("amplificadoresTempo") && PlayerPrefs.GetString ("amplificadoresTempo") != "0") {
@@ -70,7 +70,7 @@ public class compraAceleracao : MonoBehaviour
 			System.DateTime tempo = System.DateTime.ParseExact (PlayerPrefs.GetString ("amplificadoresTempo"), "dd/MM/yyyy-HH:mm:ss", null);
 			int diferenca = (int)Mathf.Ceil ((float)(tempo.Subtract (agora).TotalSeconds));
 			
-			EtceteraAndroid.scheduleNotification (diferenca, "The instrument " + PlayerPrefs.GetString ("amplificadoresNome") + " has arrived!", "Let's rock!", "The instrument " + PlayerPrefs.GetString ("amplificadoresNome") + " has arrived!", string.Empty);
+			EtceteraAndroid.scheduleNotification (diferenca, "The instrument " + PlayerPrefs.GetString ("amplificadoresNomeComprado") + " has arrived!", "Let's rock!", "The instrument " + PlayerPrefs.GetString ("amplificadoresNomeComprado") + " has arrived!", string.Empty);
 			                       
 		}
 		if (PlayerPrefs.HasKey ("bateriasTempo") && PlayerPrefs.GetString ("bateriasTempo") != "0") {
@@ -78,7 +78,7 @@ public class compraAceleracao : MonoBehaviour
 			System.DateTime tempo = System.DateTime.ParseExact (PlayerPrefs.GetString ("bateriasTempo"), "dd/MM/yyyy-HH:mm:ss", null);
 			int diferenca = (int)Mathf.Ceil ((float)(tempo.Subtract (agora).TotalSeconds));
 			
-			EtceteraAndroid.scheduleNotification (diferenca, "The instrument " + PlayerPrefs.GetString ("bateriasNome") + " has arrived!", "Let's rock!", "The instrument " + PlayerPrefs.GetString ("bateriasNome") + " has arrived!", string.Empty);
+			EtceteraAndroid.scheduleNotification (diferenca, "The instrument " + PlayerPrefs.GetString ("bateriasNomeComprado") + " has arrived!", "Let's rock!", "The instrument " + PlayerPrefs.GetString ("bateriasNomeComprado") + " has arrived!", string.Empty);
 			                       
 		}
 		
@@ -86,42 +86,42 @@ public class compraAceleracao : MonoBehaviour
 			System.DateTime agora = System.DateTime.Now;
 			System.DateTime tempo = System.DateTime.ParseExact (PlayerPrefs.GetString ("vocaisTempo"), "dd/MM/yyyy-HH:mm:ss", null);
 			int diferenca = (int)Mathf.Ceil ((float)(tempo.Subtract (agora).TotalSeconds));
-			EtceteraAndroid.scheduleNotification (diferenca, PlayerPrefs.GetString ("vocaisNome") + " has joined your band!", "Let's rock!", PlayerPrefs.GetString ("vocaisNome") + " has joined your band!", string.Empty);
+			EtceteraAndroid.scheduleNotification (diferenca, PlayerPrefs.GetString ("vocaisNomeComprado") + " has joined your band!", "Let's rock!", PlayerPrefs.GetString ("vocaisNomeComprado") + " has joined your band!", string.Empty);
 		}
 		
 		if (PlayerPrefs.HasKey ("baixistasTempo") && PlayerPrefs.GetString ("baixistasTempo") != "0") {
 			System.DateTime agora = System.DateTime.Now;
 			System.DateTime tempo = System.DateTime.ParseExact (PlayerPrefs.GetString ("baixistasTempo"), "dd/MM/yyyy-HH:mm:ss", null);
 			int diferenca = (int)Mathf.Ceil ((float)(tempo.Subtract (agora).TotalSeconds));
-			EtceteraAndroid.scheduleNotification (diferenca, PlayerPrefs.GetString ("baixistasNome") + " has joined your band!", "Let's rock!", PlayerPrefs.GetString ("baixistasNome") + " has joined your band!", string.Empty);
+			EtceteraAndroid.scheduleNotification (diferenca, PlayerPrefs.GetString ("baixistasNomeComprado") + " has joined your band!", "Let's rock!", PlayerPrefs.GetString ("baixistasNomeComprado") + " has joined your band!", string.Empty);
 		}
 		
 		if (PlayerPrefs.HasKey ("bateristasTempo") && PlayerPrefs.GetString ("bateristasTempo") != "0") {
 			System.DateTime agora = System.DateTime.Now;
 			System.DateTime tempo = System.DateTime.ParseExact (PlayerPrefs.GetString ("bateristasTempo"), "dd/MM/yyyy-HH:mm:ss", null);
 			int diferenca = (int)Mathf.Ceil ((float)(tempo.Subtract (agora).TotalSeconds));
-			EtceteraAndroid.scheduleNotification (diferenca, PlayerPrefs.GetString ("bateristasNome") + " has joined your band!", "Let's rock!", PlayerPrefs.GetString ("bateristasNome") + " has joined your band!", string.Empty);
+			EtceteraAndroid.scheduleNotification (diferenca, PlayerPrefs.GetString ("bateristasNomeComprado") + " has joined your band!", "Let's rock!", PlayerPrefs.GetString ("bateristasNomeComprado") + " has joined your band!", string.Empty);
 		}
 			
 		if (PlayerPrefs.HasKey ("roadiesTempo") && PlayerPrefs.GetString ("roadiesTempo") != "0") {
 			System.DateTime agora = System.DateTime.Now;
 			System.DateTime tempo = System.DateTime.ParseExact (PlayerPrefs.GetString ("roadiesTempo"), "dd/MM/yyyy-HH:mm:ss", null);
 			int diferenca = (int)Mathf.Ceil ((float)(tempo.Subtract (agora).TotalSeconds));
-			EtceteraAndroid.scheduleNotification (diferenca, PlayerPrefs.GetString ("roadiesNome") + " has joined your band!", "Let's rock!", PlayerPrefs.GetString ("roadiesNome") + " has joined your band!", string.Empty);
+			EtceteraAndroid.scheduleNotification (diferenca, PlayerPrefs.GetString ("roadiesNomeComprado") + " has joined your band!", "Let's rock!", PlayerPrefs.GetString ("roadiesNomeComprado") + " has joined your band!", string.Empty);
 		}
 		
 		if (PlayerPrefs.HasKey ("produtoresTempo") && PlayerPrefs.GetString ("produtoresTempo") != "0") {
 			System.DateTime agora = System.DateTime.Now;
 			System.DateTime tempo = System.DateTime.ParseExact (PlayerPrefs.GetString ("produtoresTempo"), "dd/MM/yyyy-HH:mm:ss", null);
 			int diferenca = (int)Mathf.Ceil ((float)(tempo.Subtract (agora).TotalSeconds));
-			EtceteraAndroid.scheduleNotification (diferenca, PlayerPrefs.GetString ("produtoresNome") + " has joined your band!", "Let's rock!", PlayerPrefs.GetString ("produtoresNome") + " has joined your band!", string.Empty);
+			EtceteraAndroid.scheduleNotification (diferenca, PlayerPrefs.GetString ("produtoresNomeComprado") + " has joined your band!", "Let's rock!", PlayerPrefs.GetString ("produtoresNomeComprado") + " has joined your band!", string.Empty);
 		}
 		
 		if (PlayerPrefs.HasKey ("empresariosTempo") && PlayerPrefs.GetString ("empresariosTempo") != "0") {
 			System.DateTime agora = System.DateTime.Now;
 			System.DateTime tempo = System.DateTime.ParseExact (PlayerPrefs.GetString ("empresariosTempo"), "dd/MM/yyyy-HH:mm:ss", null);
 			int diferenca = (int)Mathf.Ceil ((float)(tempo.Subtract (agora).TotalSeconds));
-			EtceteraAndroid.scheduleNotification (diferenca, PlayerPrefs.GetString ("empresariosNome") + " has joined your band!", "Let's rock!", PlayerPrefs.GetString ("empresariosNome") + " has joined your band!", string.Empty);
+			EtceteraAndroid.scheduleNotification (diferenca, PlayerPrefs.GetString ("empresariosNomeComprado") + " has joined your band!", "Let's rock!", PlayerPrefs.GetString ("empresariosNomeComprado") + " has joined your band!", string.Empty);
 		}
 			
 	}
