@@ -1,6 +1,8 @@
 // Plain stand-in for Prime31's Etcetera plug-in (Android device features) and Prime31.Utils:
-// scheduled notifications are recorded in EtceteraAndroid.notifications; the review prompt and the SMS composer do nothing visible.
+// scheduled notifications are recorded in EtceteraAndroid.notifications, images saved to the gallery in savedImages;
+// the review prompt and the SMS composer do nothing visible.
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 
 public static class EtceteraAndroid
@@ -14,12 +16,22 @@ public static class EtceteraAndroid
 	// test hook: every notification the game scheduled, in order
 	public static readonly List<Notification> notifications = new List<Notification>();
 
-	public static void testReset () { notifications.Clear(); }
+	// test hook: the file of every image the game saved to the device's gallery, in order
+	public static readonly List<string> savedImages = new List<string>();
+
+	public static void testReset () { notifications.Clear(); savedImages.Clear(); }
 
 	public static int scheduleNotification (long secondsFromNow, string title, string subtitle, string tickerText, string extraData)
 	{
 		notifications.Add(new Notification { secondsFromNow = secondsFromNow, title = title, subtitle = subtitle, tickerText = tickerText, extraData = extraData });
 		return notifications.Count;
+	}
+
+	public static bool saveImageToGallery (string pathToPhoto, string title)
+	{
+		if (!File.Exists(pathToPhoto)) return false;
+		savedImages.Add(pathToPhoto);
+		return true;
 	}
 
 	public static void askForReview (int launchesUntilPrompt, int hoursUntilFirstPrompt, int hoursBetweenPrompts, string title, string message, bool isTestMode)

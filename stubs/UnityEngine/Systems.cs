@@ -1,5 +1,5 @@
 // Plain stand-in for Unity's services and built-in components: Time, PlayerPrefs, Resources, Application, Input,
-// Screen, Debug, renderers and materials, colliders, audio (no sound), cameras, particles, WWW (no network).
+// Screen, Debug, renderers and materials, colliders, audio (no sound), cameras, particles, screenshots (blank images), WWW (no network).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -109,7 +109,11 @@ namespace UnityEngine
 		public static void LoadLevel(string name) { Host.RequestLevel(name); }
 		public static void OpenURL(string url) { Host.OpenedURL = url; }
 		public static void Quit() { Host.QuitRequested = true; }
-		public static void CaptureScreenshot(string file) { }
+		// no renderer: the screenshot is a blank image of the screen's size, written where Unity writes it on a device
+		public static void CaptureScreenshot(string file)
+		{
+			File.WriteAllBytes(Path.Combine(persistentDataPath, file), new Texture2D(Screen.width, Screen.height).EncodeToPNG());
+		}
 	}
 
 	public enum KeyCode
@@ -180,7 +184,34 @@ namespace UnityEngine
 		public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { }
 		public void ReadPixels(Rect source, int destX, int destY) { }
 		public void Apply() { }
-		public byte[] EncodeToPNG() { return new byte[0]; }
+		// a blank (black, 8-bit RGB) PNG of the texture's size: nothing draws into the stand-in's textures
+		public byte[] EncodeToPNG()
+		{
+			MemoryStream png = new MemoryStream();
+			png.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 }, 0, 8);
+			byte[] header = new byte[13];
+			BigEndian(header, 0, (uint)width); BigEndian(header, 4, (uint)height);
+			header[8] = 8; header[9] = 2;
+			Chunk(png, "IHDR", header);
+			MemoryStream pixels = new MemoryStream();
+			using (System.IO.Compression.ZLibStream z = new System.IO.Compression.ZLibStream(pixels, System.IO.Compression.CompressionLevel.Optimal, true))
+				z.Write(new byte[(width * 3 + 1) * height]);
+			Chunk(png, "IDAT", pixels.ToArray());
+			Chunk(png, "IEND", new byte[0]);
+			return png.ToArray();
+		}
+		static void BigEndian(byte[] b, int at, uint v) { for (int i = 0; i < 4; i++) b[at + i] = (byte)(v >> (24 - 8 * i)); }
+		static void Chunk(MemoryStream png, string type, byte[] data)
+		{
+			byte[] body = new byte[4 + data.Length], n = new byte[4];
+			System.Text.Encoding.ASCII.GetBytes(type, 0, 4, body, 0);
+			data.CopyTo(body, 4);
+			uint crc = 0xFFFFFFFF;
+			foreach (byte x in body) { crc ^= x; for (int k = 0; k < 8; k++) crc = (crc & 1) != 0 ? 0xEDB88320 ^ (crc >> 1) : crc >> 1; }
+			BigEndian(n, 0, (uint)data.Length); png.Write(n, 0, 4);
+			png.Write(body, 0, body.Length);
+			BigEndian(n, 0, ~crc); png.Write(n, 0, 4);
+		}
 		public bool LoadImage(byte[] data) { return true; }
 	}
 

@@ -239,7 +239,7 @@ public class LojasTests : GameTest
 		Host.Build("LojaUpgrades", () => {
 			Cena.Persistentes();
 			Cena.Obj("Main Camera", typeof(carregaUpgrades), typeof(tempoUpgrades), typeof(carregaMiniatura));
-			foreach (string nome in new[] { "Camera", "GuitarraMiniatura", "Logo", "Face", "UIPadrao", "AnchorPoderes", "AnchorMarcasCores",
+			foreach (string nome in new[] { "Camera", "GuitarraMiniatura", "Logo", "UIPadrao", "AnchorPoderes", "AnchorMarcasCores",
 				"BarraPoder", "BarraPoderExtra", "VoltaLojaUpgrades", "BotaoJaComprada" }) Cena.Obj(nome);
 			foreach (string nome in new[] { "Guitarra", "ProdutoNome", "TempoUpgrade" }) Cena.Label(nome);
 			Cena.Obj("ProdutoEstilo", typeof(UILabel), typeof(carregaTexto));
@@ -248,6 +248,7 @@ public class LojasTests : GameTest
 			foreach (string nome in new[] { "SpriteZoom", "Marcacao" }) Cena.Obj(nome, typeof(UISprite));
 			Cena.Botao("Zoom", typeof(zoomGuitarra));
 			Cena.Botao("TiraFoto", typeof(tirarFoto));
+			Cena.Botao("Face", typeof(compartilharFotoGuitarra));
 			GameObject produtos = Cena.Obj("GridUIProdutos", typeof(UICenterOnChild));
 			string[] lojas = { "Adesivos", "Captadores", "Cordas", "Palhetas" };
 			for (int i = 1; i <= 4; i++)
@@ -320,6 +321,27 @@ public class LojasTests : GameTest
 
 		Clica("Zoom");
 		Assert.Equal("ZOOMOUT", Comp<UISprite>("SpriteZoom").spriteName);
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void ZoomedInTheGuitarsPhotoIsPostedToFacebookAndSavedToTheGalleryAndTheButtonsComeBack()
+	{
+		LojaUpgrades();
+		Prime31.FacebookCombo.loginWithReadPermissions(new[] { "email" });
+		Clica("Zoom");
+		Host.Frame();
+
+		Clica("Face");
+		Host.RunSeconds(1f);
+		Assert.Equal(new[] { "POST me/photos" }, Prime31.Facebook.graphRequests);
+		foreach (string botao in new[] { "Zoom", "TiraFoto" }) Assert.Equal(Vector3.one, GameObject.Find(botao).transform.localScale);
+		Assert.Equal(Vector3.zero, GameObject.Find("Logo").transform.localScale);
+
+		Clica("TiraFoto");
+		Host.RunSeconds(1f);
+		Assert.True(System.IO.File.Exists(Assert.Single(EtceteraAndroid.savedImages)));
+		foreach (string botao in new[] { "Zoom", "TiraFoto", "Face" }) Assert.Equal(Vector3.one, GameObject.Find(botao).transform.localScale);
 		Assert.Empty(Host.Errors);
 	}
 }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 
 public class tirarFoto : MonoBehaviour
 {
@@ -24,6 +25,17 @@ public class tirarFoto : MonoBehaviour
     void VoltaFoto()
     {
         nome = Random.Range(0, 90000);
+        Application.CaptureScreenshot(nome + ".png");
+        StartCoroutine(SalvaFoto());
+    }
+
+    // a foto fica pronta depois que o quadro é desenhado: salva na galeria e devolve os botoes
+    IEnumerator SalvaFoto()
+    {
+        string foto = Application.persistentDataPath + "/" + nome + ".png";
+        while (!System.IO.File.Exists(foto)) yield return null;
+        EtceteraAndroid.saveImageToGallery(foto, "Rock Life");
+        imagePickerChoseImageEvent(foto);
     }
     void imagePickerChoseImageEvent(string ok)
     {

@@ -55,7 +55,18 @@ public class compartilharFotoGuitarra : MonoBehaviour {
 		
 			nome = Random.Range(0,90000);
 
+			Application.CaptureScreenshot(nome + ".png");
+			StartCoroutine("PostaFoto");
+	}
+	
+	// a foto fica pronta depois que o quadro é desenhado: posta no Facebook e devolve os botoes
+	IEnumerator PostaFoto(){
+		
+			string foto = Application.persistentDataPath + "/" + nome + ".png";
+			while(!System.IO.File.Exists(foto)) yield return null;
 			
+			Prime31.Facebook.instance.postImage(System.IO.File.ReadAllBytes(foto), "", completionHandler);
+			imagePickerChoseImageEvent(foto);
 	}
 	
 	void imagePickerChoseImageEvent(string ok){
