@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 using Prime31;
 using System.Collections;
 using System.Collections.Generic;
@@ -107,7 +108,7 @@ public class telaMultiplayer : MonoBehaviour {
 					//COR
 					if(PlayerPrefs.HasKey("corGuitarra" + PlayerPrefs.GetInt("guitarraEmUso")) && !guita.custom){
 						string[] cor = PlayerPrefs.GetString("corGuitarra"+PlayerPrefs.GetInt("guitarraEmUso")).Substring(5).Split(',');
-						child.renderer.material.color = new Color(float.Parse(cor[0]), float.Parse(cor[1]), float.Parse(cor[2]), 1);
+						child.renderer.material.color = new Color(float.Parse(cor[0], CultureInfo.InvariantCulture), float.Parse(cor[1], CultureInfo.InvariantCulture), float.Parse(cor[2], CultureInfo.InvariantCulture), 1);
 						corTemp = child.renderer.material.color;
 					}
 				}

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 using System.Collections;
 
 public class MiniaturaGameplay : MonoBehaviour {
@@ -48,7 +49,7 @@ public class MiniaturaGameplay : MonoBehaviour {
 					t.name = "baseMiniatura";
 					if(!guita.custom){
 						string[] tempColor = PlayerPrefs.GetString("corGuitarra"+PlayerPrefs.GetInt ("guitarraEmUso")).Substring (5).Split(',');
-						t.renderer.material.color = new Color(float.Parse(tempColor[0]),float.Parse(tempColor[1]),float.Parse(tempColor[2]),1);
+						t.renderer.material.color = new Color(float.Parse(tempColor[0], CultureInfo.InvariantCulture),float.Parse(tempColor[1], CultureInfo.InvariantCulture),float.Parse(tempColor[2], CultureInfo.InvariantCulture),1);
 						corTemp = t.renderer.material.color;
 						
 						if (corTemp.ToString() == "RGBA(0.984, 0.545, 0.004, 1.000)" || corTemp.ToString() == "RGBA(0.914, 0.529, 0.180, 1.000)"){

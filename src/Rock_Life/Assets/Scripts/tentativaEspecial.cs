@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 using System;
 using Prime31;
 
@@ -76,7 +77,7 @@ public class tentativaEspecial : MonoBehaviour
 				if(guita.custom == false)
 				{
 					string[] split = PlayerPrefs.GetString("corGuitarra"+PlayerPrefs.GetInt("guitarraEmUso")).Substring(5).Split(new Char [] {','});
-					child.renderer.material.color = new Color(float.Parse(split[0]), float.Parse(split[1]), float.Parse(split[2]), 1f);
+					child.renderer.material.color = new Color(float.Parse(split[0], CultureInfo.InvariantCulture), float.Parse(split[1], CultureInfo.InvariantCulture), float.Parse(split[2], CultureInfo.InvariantCulture), 1f);
 					corTemp = child.renderer.material.color;
 				}
 			}
