@@ -190,10 +190,14 @@ public class MultiplayerTests : GameTest
 		GPGMultiplayer.opponentSends("Acabou");
 		AteCena("Ganhou", 3f);
 		Host.RunSeconds(3f);
-		Assert.Equal(8, PlayerPrefs.GetInt("dinheiro"));	// 90 / 12 and its bonus
-		Assert.Equal(2, CryptoPlayerPrefs.GetInt("fans", 0));	// 90 / 35
+		Assert.Equal(9, PlayerPrefs.GetInt("dinheiro"));	// 90 / 12 and its bonus
+		Assert.Equal(3, CryptoPlayerPrefs.GetInt("fans", 0));	// 90 / 35
 		Assert.Equal(1, PlayerPrefs.GetInt("vitoriasMP"));
 		Assert.Equal(1, PlayerPrefs.GetInt("statsVitoriasMP"));
+		Cena.Botao("Avancar", typeof(volta));
+		Clica("Avancar");
+		AteCena("Multiplayer", 2f);	// back to the lobby, out of the room
+		Assert.False(GPGMultiplayer.isConnected);
 		Assert.Empty(Host.Errors);
 	}
 
@@ -212,11 +216,15 @@ public class MultiplayerTests : GameTest
 
 		AteCena("Perdeu", 15f);
 		Host.RunSeconds(3f);
-		Assert.Equal(48, CryptoPlayerPrefs.GetInt("fans", 0));	// 100 points / 40
-		Assert.Equal("-2", Texto("Fans"));
+		Assert.Equal(47, CryptoPlayerPrefs.GetInt("fans", 0));	// 100 points / 40
+		Assert.Equal("-3", Texto("Fans"));
 		Assert.Equal(0, PlayerPrefs.GetInt("vitoriasMP"));
 		Assert.Equal(1, PlayerPrefs.GetInt("statsDerrotasMP"));
 		Assert.False(GameObject.Find("Retry").collider.enabled);
+		Cena.Botao("Desistir", typeof(volta));
+		Clica("Desistir");
+		AteCena("Multiplayer", 2f);
+		Assert.False(GPGMultiplayer.isConnected);
 		Assert.Empty(Host.Errors);
 	}
 

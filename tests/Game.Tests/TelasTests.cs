@@ -272,6 +272,10 @@ public class TelasTests : GameTest
 		Facebook.graphResults["YOUR_FACEBOOK_APP_ID/scores?limit=4"] = new Dictionary<string, object> { { "data", new List<object> {
 			Placar("1040", "1", "Ana Lima"), Placar("900", "2", "Rui Costa") } } };
 		Resultado("Ganhou", "smallGigs", typeof(telaVenceu), typeof(giraDiscoGanhou));
+		System.Globalization.CultureInfo cultura = System.Globalization.CultureInfo.CurrentCulture;
+		System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("pt-BR");
+		try { Host.Frame(); } finally { System.Globalization.CultureInfo.CurrentCulture = cultura; }
+		Assert.Equal(new Color(0.8f, 0.1f, 0.1f, 1f), GameObject.Find("baseMiniatura").renderer.material.color);	// the saved colour, read on a pt-BR phone
 		Host.RunSeconds(5f);
 
 		Assert.Equal(170, PlayerPrefs.GetInt("dinheiro"));
@@ -343,6 +347,10 @@ public class TelasTests : GameTest
 		somaPontos pontos = Resultado("Perdeu", "smallGigs", typeof(telaPerdeu), typeof(giraDiscoPerdeu));
 		pontos.dinheiro = 200;
 		pontos.derrotasFases = 2;
+		System.Globalization.CultureInfo cultura = System.Globalization.CultureInfo.CurrentCulture;
+		System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("pt-BR");
+		try { Host.Frame(); } finally { System.Globalization.CultureInfo.CurrentCulture = cultura; }
+		Assert.Equal(new Color(0.8f, 0.1f, 0.1f, 1f), GameObject.Find("baseMiniatura").renderer.material.color);	// the saved colour, read on a pt-BR phone
 		Host.RunSeconds(0.5f);
 
 		// 7% of 200 is 14, over tier 1's cap of 6
@@ -371,6 +379,7 @@ public class TelasTests : GameTest
 		// after two near misses, this third one (95% of the notes) early in tier 1 suggests an upgrade: the musicians' shop
 		Host.RunSeconds(2f);
 		Assert.Equal(3, pontos.derrotasFases);
+		Assert.Equal("1001", Texto("TotalFans"));	// the counter (5 a step) stops at the fans held
 		Assert.Equal(10, PlayerPrefs.GetInt("estamina"));
 		Assert.Empty(Host.LoadedScenes);
 		Clica("Ok");

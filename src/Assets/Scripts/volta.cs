@@ -109,6 +109,7 @@ public class volta : MonoBehaviour {
 				DestroyImmediate(GameObject.Find("ObjMP"));
 				yield return new WaitForSeconds(.1f);
 				Application.LoadLevel("Multiplayer");
+				break;
 			}
 			Heyzap.HZBannerAd.Destroy ();
 			Resources.UnloadUnusedAssets();
@@ -121,6 +122,7 @@ public class volta : MonoBehaviour {
 				DestroyImmediate(GameObject.Find("ObjMP"));
 				yield return new WaitForSeconds(.1f);
 				Application.LoadLevel("Multiplayer");
+				break;
 			}
 			Resources.UnloadUnusedAssets();
 			System.GC.Collect();

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System;
+using System.Globalization;
 
 public class telaPerdeu : MonoBehaviour
 {
@@ -58,8 +59,8 @@ public class telaPerdeu : MonoBehaviour
 
             dinheiroTotal = PlayerPrefs.GetInt("dinheiro");
             contagem = PlayerPrefs.GetInt("dinheiro");
-            fansTotal = CryptoPlayerPrefs.GetInt("fans", 0) - (int)Mathf.Ceil(objPontos.pontosTotais / 40);
-            PlayerPrefs.SetInt("statsFans", PlayerPrefs.GetInt("statsFans") - (int)Mathf.Ceil(objPontos.pontosTotais / 40));
+            fansTotal = CryptoPlayerPrefs.GetInt("fans", 0) - (int)Mathf.Ceil(objPontos.pontosTotais / 40f);
+            PlayerPrefs.SetInt("statsFans", PlayerPrefs.GetInt("statsFans") - (int)Mathf.Ceil(objPontos.pontosTotais / 40f));
             contagemFans = CryptoPlayerPrefs.GetInt("fans", 0);
 			
             PlayerPrefs.SetInt("nivel", PlayerPrefs.GetInt("nivel") + 7);
@@ -67,7 +68,7 @@ public class telaPerdeu : MonoBehaviour
             GameObject.Find("DinheiroValor").GetComponent<UILabel>().text = "0";
             GameObject.Find("BonusValor").GetComponent<UILabel>().text = "0";
             GameObject.Find("Total").GetComponent<UILabel>().text = contagem.ToString();
-            GameObject.Find("Fans").GetComponent<UILabel>().text = "-" + ((int)Mathf.Ceil(int.Parse(oponente.pontosOP) / 40)).ToString();
+            GameObject.Find("Fans").GetComponent<UILabel>().text = "-" + ((int)Mathf.Ceil(objPontos.pontosTotais / 40f)).ToString();
 
 
             if (fansTotal >= 0)
@@ -270,7 +271,7 @@ public class telaPerdeu : MonoBehaviour
 					child.name = "baseMiniatura";
 					if (guita.custom == false) {
 						string[] separa = PlayerPrefs.GetString ("corGuitarra" + PlayerPrefs.GetInt ("guitarraEmUso")).Substring (5).Split (',');
-						child.renderer.material.color = new Color (float.Parse (separa [0]), float.Parse (separa [1]), float.Parse (separa [2]), 1f);	
+						child.renderer.material.color = new Color (float.Parse (separa [0], CultureInfo.InvariantCulture), float.Parse (separa [1], CultureInfo.InvariantCulture), float.Parse (separa [2], CultureInfo.InvariantCulture), 1f);	
 						corTemp = child.renderer.material.color;
 					}
 				}
@@ -380,6 +381,7 @@ public class telaPerdeu : MonoBehaviour
             {
                 contagemFans = contagemFans + 5;
             }
+            contagemFans = Mathf.Min(contagemFans, fansTotal);
             GameObject.Find("TotalFans").GetComponent<UILabel>().text = contagemFans.ToString();
         }
         else
@@ -388,7 +390,7 @@ public class telaPerdeu : MonoBehaviour
             {
                 if (contagemFans > 0)
                 {
-                    contagemFans = contagemFans - 2;   
+                    contagemFans = Mathf.Max(contagemFans - 2, fansTotal);   
                 }
                 else
                 {

@@ -2,6 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using Prime31;
 
 public class telaVenceu : MonoBehaviour {
@@ -66,23 +67,23 @@ public class telaVenceu : MonoBehaviour {
 		
 		if (GameObject.Find("ObjMP")) {
 			oponente = GameObject.Find("ObjMP").GetComponent<variaveisMPNovo>();
-			dinheiroTotal = PlayerPrefs.GetInt("dinheiro") + (int)Mathf.Ceil((int.Parse(oponente.pontosOP))/12);
+			dinheiroTotal = PlayerPrefs.GetInt("dinheiro") + (int)Mathf.Ceil((int)Mathf.Ceil((int.Parse(oponente.pontosOP))/12f) + (int)Mathf.Ceil((int.Parse(oponente.pontosOP))/12f) * 0.005f);
 			contagem = PlayerPrefs.GetInt("dinheiro");
 			
-			fansTotal = CryptoPlayerPrefs.GetInt("fans",0) + (int)Mathf.Ceil((int.Parse(oponente.pontosOP))/35);
-			PlayerPrefs.SetInt("statsFans", PlayerPrefs.GetInt("statsFans") + (int)Mathf.Ceil((int.Parse(oponente.pontosOP))/35));
+			fansTotal = CryptoPlayerPrefs.GetInt("fans",0) + (int)Mathf.Ceil((int.Parse(oponente.pontosOP))/35f);
+			PlayerPrefs.SetInt("statsFans", PlayerPrefs.GetInt("statsFans") + (int)Mathf.Ceil((int.Parse(oponente.pontosOP))/35f));
 			contagemFans = CryptoPlayerPrefs.GetInt("fans",0);
 			
 			PlayerPrefs.SetInt("nivel", PlayerPrefs.GetInt("nivel") + 15);
 			
-			GameObject.Find("DinheiroValor").GetComponent<UILabel>().text = ((int)Mathf.Ceil((int.Parse(oponente.pontosOP))/12)).ToString();
-			GameObject.Find("BonusValor").GetComponent<UILabel>().text = Mathf.Ceil((int)Mathf.Ceil((int.Parse(oponente.pontosOP))/12) * 0.005f).ToString();
+			GameObject.Find("DinheiroValor").GetComponent<UILabel>().text = ((int)Mathf.Ceil((int.Parse(oponente.pontosOP))/12f)).ToString();
+			GameObject.Find("BonusValor").GetComponent<UILabel>().text = Mathf.Ceil((int)Mathf.Ceil((int.Parse(oponente.pontosOP))/12f) * 0.005f).ToString();
 			
-			PlayerPrefs.SetInt("dinheiro", PlayerPrefs.GetInt("dinheiro") + (int)Mathf.Ceil((int)Mathf.Ceil((int.Parse(oponente.pontosOP))/12) + (int)Mathf.Ceil((int.Parse(oponente.pontosOP))/12) * 0.005f));
+			PlayerPrefs.SetInt("dinheiro", PlayerPrefs.GetInt("dinheiro") + (int)Mathf.Ceil((int)Mathf.Ceil((int.Parse(oponente.pontosOP))/12f) + (int)Mathf.Ceil((int.Parse(oponente.pontosOP))/12f) * 0.005f));
 			
 			GameObject.Find("Total").GetComponent<UILabel>().text = contagem.ToString();
 			
-			GameObject.Find("Fans").GetComponent<UILabel>().text = ((int)Mathf.Ceil((int.Parse(oponente.pontosOP))/35)).ToString();
+			GameObject.Find("Fans").GetComponent<UILabel>().text = ((int)Mathf.Ceil((int.Parse(oponente.pontosOP))/35f)).ToString();
 			
 			CryptoPlayerPrefs.SetInt("fans", fansTotal);
 			GameObject.Find("TotalFans").GetComponent<UILabel>().text = contagemFans.ToString();
@@ -154,7 +155,7 @@ public class telaVenceu : MonoBehaviour {
 							child.name = "baseMiniatura";
 							if (guita.custom == false) {
 								string[] corTemporaria = PlayerPrefs.GetString("corGuitarra" + PlayerPrefs.GetInt("guitarraEmUso")).Substring(5).Split(',');
-								child.renderer.material.color = new Color(float.Parse(corTemporaria[0]), float.Parse(corTemporaria[1]), float.Parse(corTemporaria[2]), 1);
+								child.renderer.material.color = new Color(float.Parse(corTemporaria[0], CultureInfo.InvariantCulture), float.Parse(corTemporaria[1], CultureInfo.InvariantCulture), float.Parse(corTemporaria[2], CultureInfo.InvariantCulture), 1);
 								corTemp = child.renderer.material.color;
 							}
 							}
@@ -386,7 +387,7 @@ public class telaVenceu : MonoBehaviour {
 			PlayerPrefs.SetInt("statsFans", PlayerPrefs.GetInt("statsFans") + objPontos.fans);
 		}
 		
-		PlayerPrefs.SetInt("statsDinheiro", PlayerPrefs.GetInt("statsDinheiro") + (int)Mathf.Ceil(objPontos.dinheiro + objPontos.pontuacao * 0.005f));
+		PlayerPrefs.SetInt("statsDinheiro", PlayerPrefs.GetInt("statsDinheiro") + dinheiroTotal - contagem);
 		
 		yield return new WaitForSeconds(1f);
 		
