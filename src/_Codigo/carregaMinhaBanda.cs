@@ -76,7 +76,7 @@ public class carregaMinhaBanda : MonoBehaviour
 		prompt.transform.FindChild("Titulo").GetComponent<carregaTexto>().TextoDinamico("tutTitulo" + qualTutorial);
 		prompt.transform.FindChild("Frase").GetComponent<carregaTexto>().TextoDinamico("tutTexto" + qualTutorial);
 		
-		iTween.ScaleTo(GameObject.Find("PromptTutorial"),iTween.Hash("scale",new Vector3(1f,1f,1f),"time",0.5f,"easetype","easeOutBack"));
+		iTween.ScaleTo(prompt,iTween.Hash("scale",new Vector3(1f,1f,1f),"time",0.5f,"easetype","easeOutBack"));
 		
 		prompt.transform.FindChild("Retry").collider.enabled = false;
 		GameObject.Find("BackgroundRetry").GetComponent<UISlicedSprite>().enabled = false;

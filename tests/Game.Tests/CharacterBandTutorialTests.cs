@@ -194,6 +194,10 @@ public class CharacterBandTutorialTests : GameTest
 		Host.RunSeconds(1f);
 		Assert.Equal(10, Pontos.controleTutorial);
 		Assert.False(Comp<UISprite>("SetaVolta").enabled);
+		// shown again while it is still open, the new prompt grows to full size
+		Comp<carregaMinhaBanda>("Main Camera").TutorialViaBotao(10);
+		Host.RunSeconds(1f);
+		Assert.Equal(Vector3.one, GameObject.Find("PromptTutorial").transform.localScale);
 		Clica("OK");
 		Assert.True(Comp<UISprite>("SetaVolta").enabled);
 		Clica("VoltaMinhaBanda");
@@ -221,8 +225,10 @@ public class CharacterBandTutorialTests : GameTest
 		PlayerPrefs.SetInt("tutorial", 14);
 		carregaTier tiers = Comp<carregaTier>("Main Camera");
 		tiers.objPontos = Pontos;
+		tiers.PromptTutorial(16);
 		tiers.PromptTutorial(17);
 		Host.RunSeconds(0.6f);
+		Assert.Equal(Vector3.one, GameObject.Find("PromptTutorial").transform.localScale);
 		Comp<UILabel>("LabelInput").text = "Os Testadores";
 		Clica("OkNome");
 		Host.RunSeconds(1f);

@@ -138,6 +138,31 @@ public class GuitarShopTests : GameTest
 		Host.RunSeconds(2f);
 		Assert.Equal("Kramer Striker", Texto("GuitaNome"));
 		Assert.Null(GameObject.Find("GridUITier2"));
+
+		// with a comma as the decimal mark, back on tier 1 the bought guitar keeps its saved red
+		System.Globalization.CultureInfo cultura = System.Globalization.CultureInfo.CurrentCulture;
+		try
+		{
+			System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("pt-BR");
+			Clica("Tier2");
+			Host.RunSeconds(2f);
+			Clica("Tier1");
+			Host.RunSeconds(2f);
+		}
+		finally { System.Globalization.CultureInfo.CurrentCulture = cultura; }
+		Assert.Equal(Vermelho, Comp<carregaGuitarra>("Main Camera").corAtual);
+		Assert.Equal(Vermelho, GameObject.Find("base").renderer.material.color);
+
+		// tutorial prompt 8 shown while prompt 7 is still open: the new one grows to full size
+		GameObject tut = Host.Prefab("UI/PromptTutorial");
+		foreach (string l in new[] { "Titulo", "Frase" }) Cena.Filho(tut, l, typeof(UILabel), typeof(carregaTexto));
+		Cena.Filho(tut, "Retry", typeof(BoxCollider));
+		Cena.Filho(tut, "BackgroundRetry", typeof(UISlicedSprite));
+		Cena.Filho(tut, "LabelRetry", typeof(UILabel));
+		Comp<carregaGuitarra>("Main Camera").PromptTutorial(7);
+		Comp<carregaGuitarra>("Main Camera").TutorialViaBotao(8);
+		Host.RunSeconds(1f);
+		Assert.Equal(Vector3.one, GameObject.Find("PromptTutorial").transform.localScale);
 		Assert.Empty(Host.Errors);
 	}
 
@@ -205,6 +230,12 @@ public class GuitarShopTests : GameTest
 		PlayerPrefs.SetInt("cordas1Comprado", 2);
 		PlayerPrefs.SetInt("poderCordas1Comprado", 3);
 		PlayerPrefs.SetString("cordas1Tempo", Daqui(-5));
+		// and a pickups upgrade for guitar 2, not in use: its points are not the guitar in use's
+		PlayerPrefs.SetInt("quantidadeGuitarras", 2);
+		PlayerPrefs.SetInt("entregaGuitarra2", 1);
+		PlayerPrefs.SetInt("captadores2Comprado", 1);
+		PlayerPrefs.SetInt("poderCaptadores2Comprado", 15);
+		PlayerPrefs.SetString("captadores2Tempo", Daqui(-5));
 		GameObject popup = Host.Prefab("UI/PopUpEntrega");
 		popup.tag = "Popups";
 		popup.AddComponent<popupEntrega>();
@@ -225,6 +256,7 @@ public class GuitarShopTests : GameTest
 		Assert.Equal(7, pontos.pontosPedal);
 		Assert.Equal(3, pontos.pontosCordas);
 		Assert.Equal(0, pontos.pontosPalheta);
+		Assert.Equal(0, pontos.pontosCaptador);
 		Assert.Equal(10, pontos.pontosTotais);
 		Assert.Equal("Big Muff", GameObject.Find("PopUpEntrega1").transform.FindChild("NomeItem").GetComponent<UILabel>().text);
 		Assert.Equal(2, Comp<popupEntrega>("PopUpEntrega2").posicao);

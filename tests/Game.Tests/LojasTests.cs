@@ -273,7 +273,13 @@ public class LojasTests : GameTest
 	{
 		PlayerPrefs.SetInt("dinheiro", 1000);
 		PlayerPrefs.SetInt("estrelas", 20);
-		LojaUpgrades();
+		// opened with a comma as the decimal mark: the guitar and its miniature keep their saved red
+		System.Globalization.CultureInfo cultura = System.Globalization.CultureInfo.CurrentCulture;
+		System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("pt-BR");
+		try { LojaUpgrades(); }
+		finally { System.Globalization.CultureInfo.CurrentCulture = cultura; }
+		Assert.Equal(new Color(0.8f, 0.1f, 0.1f, 1f), GameObject.Find("base").renderer.material.color);
+		Assert.Equal(new Color(0.8f, 0.1f, 0.1f, 1f), GameObject.Find("baseMiniatura").renderer.material.color);
 		Assert.Equal("Fender Strat", Texto("ProdutoNome"));
 
 		// a sticker: tried on the guitar, bought with stars, applied to the guitar in use

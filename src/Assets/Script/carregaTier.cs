@@ -615,7 +615,7 @@ public class carregaTier : MonoBehaviour {
 		prompt.transform.localScale = new Vector3 (0.1f, 0.1f, 0.1f);
 		prompt.transform.FindChild ("Titulo").GetComponent<carregaTexto>().TextoDinamico("tutTitulo"+qualTutorial);
 		prompt.transform.FindChild ("Frase").GetComponent<carregaTexto>().TextoDinamico("tutTexto"+qualTutorial);
-		iTween.ScaleTo (GameObject.Find ("PromptTutorial"), iTween.Hash ("scale", new Vector3 (1, 1, 1), "time", 0.5f, "easetype", "easeOutBack"));
+		iTween.ScaleTo (prompt, iTween.Hash ("scale", new Vector3 (1, 1, 1), "time", 0.5f, "easetype", "easeOutBack"));
 
 		switch (qualTutorial) {
 		case 13:

@@ -36,6 +36,7 @@ public class verificaEntregas : MonoBehaviour {
 							if(verificaPrimeira == 0){
 								PlayerPrefs.SetInt("guitarraEmUso",i);
 								entregaPrimeiraGuitarra(i);
+								verificaPrimeira = 1;
 							}
 							else {
                                 entregaGuitarra(i);
@@ -208,7 +209,8 @@ public class verificaEntregas : MonoBehaviour {
                         PlayerPrefs.SetInt("captadores"+i, PlayerPrefs.GetInt("captadores"+i+"Comprado"));
                         PlayerPrefs.SetInt("poderCaptadores"+i, PlayerPrefs.GetInt("poderCaptadores"+i+"Comprado"));
                         PlayerPrefs.SetString("captadores"+i+"Comprado", null);
-                        objPontos.pontosCaptador = PlayerPrefs.GetInt("poderCaptadores"+i+"Comprado");
+                        if (i == PlayerPrefs.GetInt("guitarraEmUso"))
+                            objPontos.pontosCaptador = PlayerPrefs.GetInt("poderCaptadores"+i+"Comprado");
                         PlayerPrefs.SetInt("poderCaptadores"+i, PlayerPrefs.GetInt("poderCaptadores"+i+"Comprado"));
                         entregaUpgrade(PlayerPrefs.GetInt("captadores"+i).ToString(),2,i);
                     }
@@ -223,7 +225,8 @@ public class verificaEntregas : MonoBehaviour {
                         PlayerPrefs.SetInt("cordas"+i, PlayerPrefs.GetInt("cordas"+i+"Comprado"));
                         PlayerPrefs.SetInt("poderCordas"+i, PlayerPrefs.GetInt("poderCordas"+i+"Comprado"));
                         PlayerPrefs.SetString("cordas"+i+"Comprado", null);
-                        objPontos.pontosCordas = PlayerPrefs.GetInt("poderCordas"+i+"Comprado");
+                        if (i == PlayerPrefs.GetInt("guitarraEmUso"))
+                            objPontos.pontosCordas = PlayerPrefs.GetInt("poderCordas"+i+"Comprado");
                         PlayerPrefs.SetInt("poderCordas"+i, PlayerPrefs.GetInt("poderCordas"+i+"Comprado"));
                         entregaUpgrade(PlayerPrefs.GetInt("cordas"+i).ToString(),3,i);
                     }
@@ -238,7 +241,8 @@ public class verificaEntregas : MonoBehaviour {
                         PlayerPrefs.SetInt("palhetas"+i, PlayerPrefs.GetInt("palhetas"+i+"Comprado"));
                         PlayerPrefs.SetInt("poderPalhetas"+i, PlayerPrefs.GetInt("poderPalhetas"+i+"Comprado"));
                         PlayerPrefs.SetString("palhetas"+i+"Comprado", null);
-                        objPontos.pontosPalheta = PlayerPrefs.GetInt("poderPalhetas"+i+"Comprado");
+                        if (i == PlayerPrefs.GetInt("guitarraEmUso"))
+                            objPontos.pontosPalheta = PlayerPrefs.GetInt("poderPalhetas"+i+"Comprado");
                         PlayerPrefs.SetInt("poderPalhetas"+i, PlayerPrefs.GetInt("poderPalhetas"+i+"Comprado"));
                         entregaUpgrade(PlayerPrefs.GetInt("palhetas"+i).ToString(),4,i);
                     }

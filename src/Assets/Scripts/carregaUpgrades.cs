@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Globalization;
 
 public class carregaUpgrades : MonoBehaviour {
 	
@@ -165,7 +166,7 @@ public class carregaUpgrades : MonoBehaviour {
 				if (guita.custom == false)
 				{
 					string[] cor = PlayerPrefs.GetString("corGuitarra"+(i)).Substring(5).Split(',');
-					GameObject.Find("base").renderer.material.color = new Color(float.Parse(cor[0]),float.Parse(cor[1]),float.Parse(cor[2]),1);
+					GameObject.Find("base").renderer.material.color = new Color(float.Parse(cor[0], CultureInfo.InvariantCulture),float.Parse(cor[1], CultureInfo.InvariantCulture),float.Parse(cor[2], CultureInfo.InvariantCulture),1);
 					corTemp = GameObject.Find("base").renderer.material.color;
 				}
 			}

@@ -48,8 +48,8 @@ public class tempoGuitarras : MonoBehaviour
 				
 					tempoFinal = string.Empty;
 				
-					if(intervalo.Hours.ToString() != "0")
-						tempoFinal += intervalo.Hours.ToString() + ":";
+					if(((int)intervalo.TotalHours).ToString() != "0")
+						tempoFinal += ((int)intervalo.TotalHours).ToString() + ":";
 				
 					if(intervalo.Minutes < 10)
 						tempoFinal += "0" + intervalo.Minutes.ToString() + ":";

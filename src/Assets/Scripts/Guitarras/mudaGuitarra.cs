@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Globalization;
 
 public class mudaGuitarra : MonoBehaviour {
 
@@ -204,7 +205,7 @@ public class mudaGuitarra : MonoBehaviour {
 				if(! GameObject.Find(qualGuitarra + "PF").GetComponent<variaveisGuitarras>().custom)
 				{					
                     string[] cor = PlayerPrefs.GetString("corGuitarra" + i).Substring(5).Split(',');
-                    objeto.corAtual = new Color(float.Parse(cor[0]), float.Parse(cor[1]), float.Parse(cor[2]), 1);
+                    objeto.corAtual = new Color(float.Parse(cor[0], CultureInfo.InvariantCulture), float.Parse(cor[1], CultureInfo.InvariantCulture), float.Parse(cor[2], CultureInfo.InvariantCulture), 1);
 					StartCoroutine(mudaCorInicial());
 					GameObject.Find("CustomLabel").GetComponent<UILabel>().text = string.Empty;
 				}

@@ -91,7 +91,7 @@ public class mudaTier : MonoBehaviour {
 		
 		for (int i = 1; i <= objeto.contagem; i++)
 		{
-			GameObject.Find("Guita" + i).GetComponent<mudaGuitarra>().controle = 1;
+			grid.transform.FindChild("Guita" + i).GetComponent<mudaGuitarra>().controle = 1;
 		}
 		
 		//Caso não seja o primeiro clique nas UIs tier, ou seja quando apenas quando a primeira aparece, limpar a guitarra na tela

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Globalization;
 
 public class carregaGuitarra : MonoBehaviour 
 {	
@@ -166,9 +167,9 @@ public class carregaGuitarra : MonoBehaviour
 				string[] cor = PlayerPrefs.GetString("corGuitarra" + i).Substring(5).Split(',');
 				
 				GameObject.Find("base").renderer.material.color = new Color(
-					float.Parse(cor[0]),
-					float.Parse(cor[1]),
-					float.Parse(cor[2]),1f);		
+					float.Parse(cor[0], CultureInfo.InvariantCulture),
+					float.Parse(cor[1], CultureInfo.InvariantCulture),
+					float.Parse(cor[2], CultureInfo.InvariantCulture),1f);		
 				
 				// diz ao objeto Main Camera qual a posição dessa guitarra pra fazer o mostraTempoGuitarra quando apertar no botãozinho
 				GameObject.Find("Main Camera").GetComponent<tempoGuitarras>().posicaoGuitarra = i;
@@ -365,7 +366,7 @@ public class carregaGuitarra : MonoBehaviour
 		prompt.transform.FindChild("Titulo").GetComponent<carregaTexto>().TextoDinamico("tutTitulo" + qualTutorial);
 		prompt.transform.FindChild("Frase").GetComponent<carregaTexto>().TextoDinamico("tutTexto" + qualTutorial);
 		
-		iTween.ScaleTo(GameObject.Find("PromptTutorial"),iTween.Hash("scale",new Vector3(1f,1f,1f),"time",0.5f,"easetype","easeOutBack"));
+		iTween.ScaleTo(prompt,iTween.Hash("scale",new Vector3(1f,1f,1f),"time",0.5f,"easetype","easeOutBack"));
 		
 		switch(qualTutorial)
 		{

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Globalization;
 
 public class carregaMiniatura : MonoBehaviour
 {
@@ -34,7 +35,7 @@ public class carregaMiniatura : MonoBehaviour
 					child.name = "baseMiniatura";
 					if (guita.custom == false) {
 						string[] cor = PlayerPrefs.GetString ("corGuitarra" + PlayerPrefs.GetInt ("guitarraEmUso")).Substring (5).Split (new char[] { ',' });
-						child.renderer.material.color = new Color (float.Parse (cor [0]), float.Parse (cor [1]), float.Parse (cor [2]), 1);
+						child.renderer.material.color = new Color (float.Parse (cor [0], CultureInfo.InvariantCulture), float.Parse (cor [1], CultureInfo.InvariantCulture), float.Parse (cor [2], CultureInfo.InvariantCulture), 1);
 				
 						corTemp = child.renderer.material.color;
                                 
