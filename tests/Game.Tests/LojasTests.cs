@@ -211,6 +211,15 @@ public class LojasTests : GameTest
 		Assert.Equal("Ana", Texto(loja + "NomeFace"));
 		Assert.Equal("", Texto(loja + "Convidar"));
 		Assert.False(GameObject.Find(tipo + "1").collider.enabled);
+
+		// a bought one of this type arrives (verificaEntregas): this type's friend is let go, the other type's kept
+		string outra = Musicos.abas[3 - aba].ToLower();
+		PlayerPrefs.SetString(outra + "Facebook", "8765");
+		PlayerPrefs.SetString(loja + "EmUso", tipo + "2");
+		GameObject.Find(loja + "Convidar").AddComponent<carregaTexto>();
+		Comp<tempoMusicos>("Main Camera").AtualizaCompras();
+		Assert.Equal("", PlayerPrefs.GetString(loja + "Facebook"));
+		Assert.Equal("8765", PlayerPrefs.GetString(outra + "Facebook"));
 		Assert.Empty(Host.Errors);
 	}
 
@@ -292,6 +301,22 @@ public class LojasTests : GameTest
 		Assert.Equal(31, PlayerPrefs.GetInt("poderAdesivos1"));
 		Assert.Equal(31, Comp<somaPontos>("ObjPontos").pontosAdesivo);
 		Assert.Same(adesivo, GameObject.Find("adesivoMiniatura").renderer.material.mainTexture);
+		// shown again it reads as bought; once another sticker is applied, it is on sale again
+		Clica("adesivo03");
+		Host.RunSeconds(1f);
+		Assert.Equal(266f, GameObject.Find("BotaoJaComprada").transform.localPosition.y, 2);
+		PlayerPrefs.SetInt("estrelas", 20);
+		Clica("adesivo05");
+		Host.RunSeconds(0.5f);
+		Clica("BotaoCompraEstrelas");
+		Host.Frame();
+		Clica("Yes");
+		Host.RunSeconds(1f);
+		Assert.Equal("adesivo05", PlayerPrefs.GetString("adesivoGuitarra1"));
+		Clica("adesivo03");
+		Host.RunSeconds(1f);
+		Assert.Equal(266f, GameObject.Find("BotaoCompraEstrelas").transform.localPosition.y, 2);
+		Assert.Equal(-500f, GameObject.Find("BotaoJaComprada").transform.localPosition.y, 2);
 
 		// the pickups' next level, priced for a tier-2 guitar, bought and shown as on order
 		Clica("Produto2");
@@ -318,6 +343,22 @@ public class LojasTests : GameTest
 		Clica("BotaoCompraDinheiro");
 		Host.Frame();
 		Assert.Equal(Vector3.zero, GameObject.Find("CompraProduto").transform.localScale);
+		// the strings are maxed on this guitar; with a second guitar put in use (its arrival prompt's Use) they are on sale again
+		PlayerPrefs.SetInt("cordas1", 6);
+		Host.Assets["LojaUpgrades/UIPanelCordas"] = Host.Assets["LojaUpgrades/UIPanelCaptadores"];
+		Clica("Produto3");
+		Host.RunSeconds(1.5f);
+		Assert.Equal("MAX LEVEL", Texto("UpgradeTo"));
+		PlayerPrefs.SetInt("quantidadeGuitarras", 2);
+		PlayerPrefs.SetString("nomeGuitarra2", "FenderStrat");
+		PlayerPrefs.SetString("corGuitarra2", "RGBA(0.100, 0.100, 0.800, 1.000)");
+		Cena.Botao("Use", typeof(usaGuitarra)).GetComponent<usaGuitarra>().qualGuitaUsar = 2;
+		Clica("Use");
+		Host.RunSeconds(1f);
+		Clica("Produto3");
+		Host.RunSeconds(1.5f);
+		Assert.Equal("UPGRADE TO LEVEL 1", Texto("UpgradeTo"));
+		Assert.Equal(266f, GameObject.Find("BotaoCompraDinheiro").transform.localPosition.y, 2);
 
 		Clica("Zoom");
 		Assert.Equal("ZOOMOUT", Comp<UISprite>("SpriteZoom").spriteName);

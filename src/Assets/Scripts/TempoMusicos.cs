@@ -38,8 +38,8 @@ public class tempoMusicos : MonoBehaviour {
 						GameObject.Find(PlayerPrefs.GetString(tipoMusico.ToLower() + "Comprado")).GetComponent<PromptPadrao>().tempoProduto = duracao.TotalSeconds.ToString(); 
 
 						tempoFinal = string.Empty;
-						if(duracao.Hours.ToString() != "0"){
-						tempoFinal = tempoFinal + duracao.Hours.ToString() + ":";
+						if(((int)duracao.TotalHours).ToString() != "0"){
+						tempoFinal = tempoFinal + ((int)duracao.TotalHours).ToString() + ":";
 						}
 						
 						if(duracao.Minutes < 10){
@@ -109,7 +109,8 @@ public class tempoMusicos : MonoBehaviour {
 				foreach(Transform child in GameObject.Find(PlayerPrefs.GetString(tipoMusico.ToLower() + "EmUso")).transform){
 					if(child.name == "Valor"){
 						child.GetComponent<UILabel>().color = new Color(0f,1f,1f,1f);
-						child.gameObject.AddComponent("carregaTexto");
+						if(!child.GetComponent<carregaTexto>())
+							child.gameObject.AddComponent("carregaTexto");
 						child.GetComponent<carregaTexto>().TextoDinamico("musicos4");
 					}
 					if(child.name == "Marcado"){
@@ -144,7 +145,7 @@ public class tempoMusicos : MonoBehaviour {
 				}
 
 				if(GameObject.Find(tipoMusico.ToLower() + "MusicoFace")){
-					PlayerPrefs.SetString("baixistasFacebook", string.Empty);
+					PlayerPrefs.SetString(tipoMusico.ToLower() + "Facebook", string.Empty);
 					GameObject.Find(tipoMusico.ToLower() + "MusicoFace").collider.enabled = true;
 					GameObject.Find(tipoMusico.ToLower() + "Face").GetComponent<UITexture>().color = new Color(1f,1f,1f,1f);
 					GameObject.Find(tipoMusico.ToLower() + "Face").GetComponent<UITexture>().mainTexture = Resources.Load("Personagens/SILHUETAFACE") as Texture;

@@ -38,9 +38,9 @@ public class tempoUpgrades : MonoBehaviour
                         GameObject.Find("BotaoTempo").GetComponent<PromptPadrao>().tempoProduto = diferenca.TotalSeconds.ToString();
 
                         tempoFinal = string.Empty;
-                        if (diferenca.Hours.ToString() != "0")
+                        if (((int)diferenca.TotalHours).ToString() != "0")
                         {
-                            tempoFinal += diferenca.Hours.ToString() + ":";
+                            tempoFinal += ((int)diferenca.TotalHours).ToString() + ":";
                         }
 
                         if (diferenca.Minutes < 10)

@@ -37,9 +37,9 @@ public class tempoInstrumentos : MonoBehaviour {
 						
 						tempoFinal = string.Empty;
 						
-						if(difference.Hours.ToString() != "0") {
+						if(((int)difference.TotalHours).ToString() != "0") {
 							
-							tempoFinal = tempoFinal + difference.Hours.ToString() + ":";
+							tempoFinal = tempoFinal + ((int)difference.TotalHours).ToString() + ":";
 						} 
 						if(difference.Minutes < 10) {
 							tempoFinal = tempoFinal + "0" + difference.Minutes.ToString() + ":";
@@ -108,7 +108,8 @@ public class tempoInstrumentos : MonoBehaviour {
 				foreach (Transform filho in GameObject.Find(PlayerPrefs.GetString(tipoInstrumento.ToLower()+"EmUso")).transform) { // mudar cosias para estar em uso
 					if(filho.name == "Valor") {
 						filho.GetComponent<UILabel>().color = new Color (0,1,1,1);
-						filho.gameObject.AddComponent("carregaTexto");
+						if(!filho.GetComponent<carregaTexto>())
+							filho.gameObject.AddComponent("carregaTexto");
 						filho.GetComponent<carregaTexto>().TextoDinamico("instrumentos5");
 					}
 					

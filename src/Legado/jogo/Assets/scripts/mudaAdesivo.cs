@@ -107,6 +107,7 @@ public class mudaAdesivo : MonoBehaviour {
 		iTween.ScaleTo(GameObject.Find("BarraPoder"), iTween.Hash("scale",new Vector3((float)guita.estilo,12f,1f),"time",0.3f));
 		iTween.ScaleTo(GameObject.Find("BarraPoderExtra"), iTween.Hash("scale",new Vector3((float)(guita.estilo+componente.estilo),12f,1f),"time",0.3f));
 		
+		jaComprada = 0;
 		if(PlayerPrefs.GetString("adesivoGuitarra"+PlayerPrefs.GetInt("guitarraEmUso")) == componente.nome)
 		{
 			jaComprada = 1;

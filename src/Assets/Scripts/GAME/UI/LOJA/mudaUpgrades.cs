@@ -229,6 +229,7 @@ public class mudaUpgrades : MonoBehaviour {
 			
 			iTween.MoveTo(obj2, iTween.Hash("position", new Vector3(0,0,0),"time",0.3f,"islocal",true));
 			
+			encerra = 0;
 			if(PlayerPrefs.HasKey(qualLoja.ToLower() + PlayerPrefs.GetInt("guitarraEmUso"))){
 				if(PlayerPrefs.GetInt(qualLoja.ToLower() + PlayerPrefs.GetInt("guitarraEmUso")) <= 5){
 					componente = GameObject.Find("Estrela"+(PlayerPrefs.GetInt(qualLoja.ToLower() + PlayerPrefs.GetInt("guitarraEmUso"))+1)).GetComponent<variaveisProdutos>();

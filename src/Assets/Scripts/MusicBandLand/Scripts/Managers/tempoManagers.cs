@@ -36,8 +36,8 @@ public class tempoManagers : MonoBehaviour {
 								GameObject.Find(PlayerPrefs.GetString(tipoManager.ToLower()+"Comprado")).GetComponent<PromptPadrao>().tipoProduto = tipoManager.ToLower();
 								GameObject.Find(PlayerPrefs.GetString(tipoManager.ToLower()+"Comprado")).GetComponent<PromptPadrao>().tempoProduto = calculoTimezone.TotalSeconds.ToString();
 								tempoFinal = string.Empty;
-								if(calculoTimezone.Hours.ToString() != "0"){
-									tempoFinal = tempoFinal + calculoTimezone.Hours.ToString()+":";
+								if(((int)calculoTimezone.TotalHours).ToString() != "0"){
+									tempoFinal = tempoFinal + ((int)calculoTimezone.TotalHours).ToString()+":";
 								}
 								if(calculoTimezone.Minutes < 10){
 									tempoFinal = tempoFinal + "0"+calculoTimezone.Minutes.ToString()+":";
@@ -109,7 +109,8 @@ public class tempoManagers : MonoBehaviour {
 						foreach(Transform filho in GameObject.Find(PlayerPrefs.GetString(tipoManager.ToLower()+"EmUso")).transform){
 							if(filho.name == "Valor"){
 								filho.GetComponent<UILabel>().color = new Color(0,1,1,1f);
-								filho.gameObject.AddComponent<carregaTexto>();
+								if(!filho.GetComponent<carregaTexto>())
+									filho.gameObject.AddComponent<carregaTexto>();
 								filho.GetComponent<carregaTexto>().TextoDinamico("musicos4");
 							}
 							if(filho.name == "Marcado"){
