@@ -382,6 +382,19 @@ public class ServicosTests : GameTest
 		Assert.False(PlayerPrefs.HasKey("IdFace"));
 		Assert.Equal("CONNECT FACEBOOK", Texto("TextoFace"));
 		Assert.Empty(Host.Errors);
+
+		// connecting again on the same screen saves the id again
+		Clica("FaceOpcoes");
+		Host.Frames(3);
+		Assert.Equal("1234", PlayerPrefs.GetString("IdFace"));
+
+		// a profile request that brings nothing back stores nothing and breaks nothing
+		Clica("FaceOpcoes");
+		Facebook.graphResults["me"] = null;
+		Clica("FaceOpcoes");
+		Host.Frames(3);
+		Assert.False(PlayerPrefs.HasKey("IdFace"));
+		Assert.Empty(Host.Errors);
 	}
 
 	[Fact]

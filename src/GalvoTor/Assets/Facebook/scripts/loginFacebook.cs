@@ -59,6 +59,8 @@ public class loginFacebook : MonoBehaviour {
 					if(GameObject.Find("FaceOpcoes")){
 						
 						FacebookCombo.logout ();
+						FacebookManager.sessionOpenedEvent -= sessionOpenedEvent;
+						FacebookManager.sessionOpenedEvent += sessionOpenedEvent;
 						
 						// limpar o playerpref de id
 						PlayerPrefs.DeleteKey("IdFace");
@@ -152,6 +154,10 @@ public class loginFacebook : MonoBehaviour {
 	}
 
 	void minhasInfos( string erro, object resultado) {
+		
+		if(erro != null || resultado == null){
+			return;
+		}
 		
 		IDictionary dict = (IDictionary)resultado;
 				
