@@ -212,6 +212,15 @@ public class LojasTests : GameTest
 		Assert.Equal("", Texto(loja + "Convidar"));
 		Assert.False(GameObject.Find(tipo + "1").collider.enabled);
 		Assert.Empty(Host.Errors);
+
+		// a friend whose profile request brings nothing back keeps the last name and breaks nothing
+		Prime31.FacebookCombo.testDialogUrl = "fbconnect://success?request=8&to%5B0%5D=8765";
+		Prime31.Facebook.graphResults["8765"] = null;
+		Clica(loja + "MusicoFace");
+		Host.Frames(5);
+		Assert.Equal("8765", PlayerPrefs.GetString(loja + "Facebook"));
+		Assert.Equal("Ana", PlayerPrefs.GetString(loja + "Nome"));
+		Assert.Empty(Host.Errors);
 	}
 
 	/// <summary>LojaUpgrades for guitar slot 1, a tier-2 Fender Strat (prices and skills +59%): stickers on show, the four product

@@ -363,6 +363,10 @@ public class TelasTests : GameTest
 		Assert.Equal(0, pontos.specialretry);
 		Assert.False(PlayerPrefs.HasKey("compra"));
 		Assert.Equal(new Vector3(0.001f, 0.001f, 0.001f), GameObject.Find("TravaPerdeu").transform.localScale);
+		// tapped again while its prompt stands, the special retry opens a fresh one with its offer
+		Clica("SpecialRetry");
+		Host.Frame();
+		Assert.NotNull(GameObject.Find("TentativaEspecial"));
 		Clica("No");
 		Host.RunSeconds(1f);
 		Assert.Null(GameObject.Find("TentativaEspecial"));

@@ -31,7 +31,7 @@ public class abreTentativaEspecial : MonoBehaviour {
 	void AbrePrompt(){
 		
 		if (GameObject.Find ("PromptPadrao")) {
-			Destroy(GameObject.Find ("PromptPadrao"));
+			DestroyImmediate(GameObject.Find ("PromptPadrao"));
 		}
 		
 		GameObject telaAmpli;

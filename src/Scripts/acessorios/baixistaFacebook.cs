@@ -155,6 +155,9 @@ public class baixistaFacebook : MonoBehaviour {
 	void enviou(string error, object result ){
 		
 				Dictionary<string, object> dic = result as Dictionary<string, object>;
+				if(error != null || dic == null){
+					return;
+				}
 				string first_name = dic["first_name"] as string;
 
 												
@@ -231,7 +234,7 @@ public class baixistaFacebook : MonoBehaviour {
 
 						if(GameObject.Find("PromptPadrao")){
 
-										 Destroy (GameObject.Find("PromptPadrao"));
+										 DestroyImmediate (GameObject.Find("PromptPadrao"));
 									
 
 						}

@@ -150,6 +150,9 @@ public class bateristaFacebook : MonoBehaviour {
 	void enviou(string error, object result ){
 		
 				Dictionary<string, object> dic = result as Dictionary<string, object>;
+				if(error != null || dic == null){
+					return;
+				}
 				string first_name = dic["first_name"] as string;
 
 												
@@ -221,7 +224,7 @@ public class bateristaFacebook : MonoBehaviour {
 
 						if(GameObject.Find("PromptPadrao")){
 
-										 Destroy (GameObject.Find("PromptPadrao"));
+										 DestroyImmediate (GameObject.Find("PromptPadrao"));
 									
 
 						}
