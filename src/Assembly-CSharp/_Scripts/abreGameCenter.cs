@@ -11,6 +11,7 @@ public class abreGameCenter : MonoBehaviour {
 	
 	void OnClick () {
 	 
+	 	GPGManager.authenticationSucceededEvent -= authenticationSucceededEvent;
 	 	GPGManager.authenticationSucceededEvent += authenticationSucceededEvent;
 		if(PlayGameServices.isSignedIn())
 			PlayGameServices.showAchievements();

@@ -56,7 +56,7 @@ public class chartboostVideo : MonoBehaviour
 	{
 		if (GameObject.Find("PromptPadrao"))
 		{
-			Destroy (GameObject.Find ("PromptPadrao"));
+			DestroyImmediate (GameObject.Find ("PromptPadrao"));
 		}
 		
 		GameObject o = Instantiate(Resources.Load("UI/PromptPadrao"))as GameObject;

@@ -25,6 +25,7 @@ public class tirarFoto : MonoBehaviour
     void VoltaFoto()
     {
         nome = Random.Range(0, 90000);
+        System.IO.File.Delete(Application.persistentDataPath + "/" + nome + ".png");
         Application.CaptureScreenshot(nome + ".png");
         StartCoroutine(SalvaFoto());
     }

@@ -127,7 +127,7 @@ public class botoesOpcoes : MonoBehaviour
 		public void AbrePrompt ()
 		{
 				if (GameObject.Find ("PromptPadrao")) {
-						Destroy (GameObject.Find ("PromptPadrao"));
+						DestroyImmediate (GameObject.Find ("PromptPadrao"));
 				}
 				GameObject promptPadrao = Instantiate (Resources.Load ("UI/PromptPadrao")) as GameObject;
 				promptPadrao.name = "PromptPadrao";
@@ -153,7 +153,7 @@ public class botoesOpcoes : MonoBehaviour
 		public void AbrePromptNome ()
 		{
 				if (GameObject.Find ("PromptPadrao")) {
-						Destroy (GameObject.Find ("PromptPadrao"));
+						DestroyImmediate (GameObject.Find ("PromptPadrao"));
 				}
 				GameObject promptPadrao = Instantiate (Resources.Load ("UI/PromptPadrao")) as GameObject;
 				promptPadrao.name = "PromptPadrao";

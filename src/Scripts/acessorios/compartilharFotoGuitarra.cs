@@ -55,6 +55,7 @@ public class compartilharFotoGuitarra : MonoBehaviour {
 		
 			nome = Random.Range(0,90000);
 
+			System.IO.File.Delete(Application.persistentDataPath + "/" + nome + ".png");
 			Application.CaptureScreenshot(nome + ".png");
 			StartCoroutine("PostaFoto");
 	}
@@ -84,6 +85,7 @@ public class compartilharFotoGuitarra : MonoBehaviour {
 			iTween.ScaleTo(GameObject.Find("Logo"),iTween.Hash("scale",new Vector3(0f,0f,0f),"time",0.3f));
 			iTween.ScaleTo(GameObject.Find("Zoom"),iTween.Hash("scale",new Vector3(1f,1f,1f),"time",0.5f));
 			iTween.ScaleTo(GameObject.Find("TiraFoto"),iTween.Hash("scale",new Vector3(1f,1f,1f),"time",0.5f));
+			iTween.ScaleTo(GameObject.Find("Face"),iTween.Hash("scale",new Vector3(1f,1f,1f),"time",0.5f));
 			
 			controle = 0;
 		
@@ -102,7 +104,7 @@ public class compartilharFotoGuitarra : MonoBehaviour {
 
 						if(GameObject.Find("PromptPadrao")){
 
-										 Destroy (GameObject.Find("PromptPadrao"));
+										 DestroyImmediate (GameObject.Find("PromptPadrao"));
 									
 
 						}
