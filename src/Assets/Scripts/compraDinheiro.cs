@@ -43,7 +43,7 @@ public class compraDinheiro : MonoBehaviour {
 	{
 		if(GameObject.Find("PromptPadrao") != null)
 		{
-			Destroy(GameObject.Find ("PromptPadrao"));
+			DestroyImmediate(GameObject.Find ("PromptPadrao"));
 		}
 		
 		GameObject myPrefabInstance = Instantiate(Resources.Load("UI/PromptPadrao")) as GameObject;

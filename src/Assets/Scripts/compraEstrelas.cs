@@ -63,7 +63,7 @@ public class compraEstrelas : MonoBehaviour {
 	{
 		if(GameObject.Find("PromptPadrao") != null)
 		{
-			Destroy(GameObject.Find ("PromptPadrao"));
+			DestroyImmediate(GameObject.Find ("PromptPadrao"));
 		}
 		
 		GameObject myPrefabInstance = Instantiate(Resources.Load("UI/PromptPadrao")) as GameObject;
