@@ -347,13 +347,13 @@ public class miniaturaMedia : MonoBehaviour {
 		iTween.ScaleTo(GameObject.Find("BarraEstiloExtra"), iTween.Hash("scale",new Vector3((guita.estilo + Mathf.Ceil(PlayerPrefs.GetInt("poderAdesivos" + PlayerPrefs.GetInt("guitarraEmUso")))/div), 12f, 1f),"time",2));
 		
 		iTween.ScaleTo(GameObject.Find("BarraSom"), iTween.Hash("scale",new Vector3(guita.som, 12f, 1f),"time",1.1f));
-		iTween.ScaleTo(GameObject.Find("BarraSomExtra"), iTween.Hash("scale",new Vector3((guita.som + Mathf.Ceil(PlayerPrefs.GetInt("poderCaptadores" + PlayerPrefs.GetInt("guitarraEmUso"))/5)/div), 12f, 1f),"time",2));
+		iTween.ScaleTo(GameObject.Find("BarraSomExtra"), iTween.Hash("scale",new Vector3((guita.som + Mathf.Ceil(PlayerPrefs.GetInt("poderCaptadores" + PlayerPrefs.GetInt("guitarraEmUso"))/5f)/div), 12f, 1f),"time",2));
 		
 		iTween.ScaleTo(GameObject.Find("BarraFacilidade"), iTween.Hash("scale",new Vector3(guita.facilidade, 12f, 1f),"time",1.1f));
-		iTween.ScaleTo(GameObject.Find("BarraFacilidadeExtra"), iTween.Hash("scale",new Vector3((guita.facilidade + Mathf.Ceil(PlayerPrefs.GetInt("poderCordas" + PlayerPrefs.GetInt("guitarraEmUso"))/5)/div), 12f, 1f),"time",2));
+		iTween.ScaleTo(GameObject.Find("BarraFacilidadeExtra"), iTween.Hash("scale",new Vector3((guita.facilidade + Mathf.Ceil(PlayerPrefs.GetInt("poderCordas" + PlayerPrefs.GetInt("guitarraEmUso"))/5f)/div), 12f, 1f),"time",2));
 		
 		iTween.ScaleTo(GameObject.Find("BarraPrecisao"), iTween.Hash("scale",new Vector3(guita.precisao, 12f, 1f),"time",1.1f));
-		iTween.ScaleTo(GameObject.Find("BarraPrecisaoExtra"), iTween.Hash("scale",new Vector3((guita.precisao + Mathf.Ceil(PlayerPrefs.GetInt("poderPalhetas" + PlayerPrefs.GetInt("guitarraEmUso"))/5)/div), 12f, 1f),"time",2));
+		iTween.ScaleTo(GameObject.Find("BarraPrecisaoExtra"), iTween.Hash("scale",new Vector3((guita.precisao + Mathf.Ceil(PlayerPrefs.GetInt("poderPalhetas" + PlayerPrefs.GetInt("guitarraEmUso"))/5f)/div), 12f, 1f),"time",2));
 		
 		//popular o rate / review aqui
 		if(PlayerPrefs.GetInt("cityShows") > 2 && GameObject.Find("ObjCarregaXML") && !PlayerPrefs.HasKey("fezReview")){

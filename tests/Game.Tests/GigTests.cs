@@ -75,6 +75,17 @@ public class GigTests : GameTest
 		Assert.Equal(6, pontos.possivel);
 		Assert.Equal((int)pontos.pontuacao, PlayerPrefs.GetInt("musica1"));
 		Assert.Empty(Host.Errors);
+
+		// a stopped timer keeps its time when the next one starts
+		Timer timer = new Timer();
+		timer.StartTimer("primeiro");
+		Host.RunSeconds(1f);
+		timer.StopTimer();
+		timer.StartTimer("segundo");
+		Host.RunSeconds(1f);
+		timer.StopTimer();
+		Assert.Equal(1f, timer.GetTime("primeiro"), 1);
+		Assert.Equal(2f, timer.GetTotalTime(), 1);
 	}
 
 	[Fact]
@@ -175,6 +186,17 @@ public class GigTests : GameTest
 		Host.Frames(5);	// then prompt 1 stops the song again
 		Assert.Equal(1, pontos.controleTutorial);
 		Assert.False(Player.IsPlaying());
+		Assert.Empty(Host.Errors);
+
+		// OK brings the pedal's prompt; the pedal brings the pros' prompt while the pedal's still stands
+		Host.Click(GameObject.Find("PromptTutorial").transform.Find("Ok").gameObject);
+		Assert.True(Host.RunUntil(() => pontos.controleTutorial == 2, 5f));
+		Clica("Bullet");
+		Assert.True(Host.RunUntil(() => pontos.controleTutorial == 3, 15f));
+		Host.RunSeconds(1f);
+		GameObject prompt = GameObject.Find("PromptTutorial");
+		Assert.Equal(Vector3.one, prompt.transform.localScale);
+		Assert.Equal(10, prompt.transform.Find("Ok").gameObject.layer);
 		Assert.Empty(Host.Errors);
 	}
 }

@@ -377,6 +377,22 @@ public class TelasTests : GameTest
 		AteCena("LojaMusicos");
 		Assert.Equal(new[] { "Loading", "LojaMusicos" }, Host.LoadedScenes);
 		SemErros();
+
+		// a paid special retry from a lose screen with the stamina bar spends no stamina and goes to the gig
+		Host.Scenes["Perdeu"] = () => {
+			Cena.Obj("Stamina");
+			for (int i = 1; i <= 10; i++) Cena.Filho(Cena.Obj("Stamina" + i, typeof(UISprite)), "Flame", typeof(ParticleEmitter));
+			foreach (string nome in new[] { "TravaPerdeu", "Disco" }) Cena.Obj(nome);
+			Cena.Botao("Retry", typeof(jogarGP));
+			Cena.Botao("Yes", typeof(tentativaEspecial));
+		};
+		Application.LoadLevel("Perdeu");
+		Host.Frame();
+		IAP.testPays = true;
+		Clica("Yes");
+		AteCena("GuitarUnity");
+		Assert.Equal(10, PlayerPrefs.GetInt("estamina"));
+		SemErros();
 	}
 
 	/// <summary>TelaPrincipal: the buttons, the guitar's miniature and power bars, the counters, the level bar and the stamina.</summary>
@@ -437,7 +453,7 @@ public class TelasTests : GameTest
 		Assert.Equal("UPGRADE KRAMER STRIKER", Texto("UpgradeTxt"));
 		Assert.Equal(4f, GameObject.Find("BarraEstilo").transform.localScale.x);
 		Assert.Equal(10f, GameObject.Find("BarraEstiloExtra").transform.localScale.x);
-		Assert.Equal(7f, GameObject.Find("BarraSomExtra").transform.localScale.x);
+		Assert.Equal(8f, GameObject.Find("BarraSomExtra").transform.localScale.x);
 		Assert.Equal("61234", Texto("Dinheiro"));
 		Assert.Equal(new[] { "ACHIEVEMENT_ID_6" }, PlayGameServices.unlockedAchievements);
 		Assert.Equal(1, PlayerPrefs.GetInt("contagemAchievs"));

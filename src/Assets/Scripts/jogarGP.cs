@@ -146,7 +146,9 @@ public class jogarGP : MonoBehaviour {
 					diferenca = 400;
 				}
 				
-				PlayerPrefs.SetString("estaminaTempo", System.DateTime.Now.AddSeconds(diferenca).ToString("dd/MM/yyyy-HH:mm:ss"));
+				if(Prime31.PlayGameServices.isSignedIn()) {
+					PlayerPrefs.SetString("estaminaTempo", System.DateTime.Now.AddSeconds(diferenca).ToString("dd/MM/yyyy-HH:mm:ss"));
+				}
 				
 				if(GameObject.Find("Stamina")) {
 					totalStamina = PlayerPrefs.GetInt("estamina");
@@ -194,7 +196,7 @@ public class jogarGP : MonoBehaviour {
 		
 		if(GameObject.Find("Stamina")) {
 			
-			if(objPontos.GetComponent<somaPontos>().multiplayer != 1) {
+			if(objPontos.GetComponent<somaPontos>().multiplayer != 1 && objPontos.specialretry != 1) {
 				GameObject.Find("Stamina" + totalStamina).transform.Find("Flame").particleEmitter.emit = true;
 				yield return null;
 				GameObject.Find("Stamina" + totalStamina).transform.Find("Flame").particleEmitter.emit = false;

@@ -37,11 +37,11 @@ public class carregaStats : MonoBehaviour
 		{
 				foreach (GPGScore score in scores) {
 						if (score.playerId == PlayerPrefs.GetString ("idGC")) {
-								if (score.rank.ToString () == "1") {
+								if (score.rank % 10 == 1 && score.rank % 100 != 11) {
 										GameObject.Find ("Ranking").GetComponent<UILabel> ().text = GameObject.Find ("Ranking").GetComponent<UILabel> ().text + score.rank + "st";
-								} else if (score.rank.ToString () == "2") {
+								} else if (score.rank % 10 == 2 && score.rank % 100 != 12) {
 										GameObject.Find ("Ranking").GetComponent<UILabel> ().text = GameObject.Find ("Ranking").GetComponent<UILabel> ().text + score.rank + "nd";
-								} else if (score.rank.ToString () == "3") {
+								} else if (score.rank % 10 == 3 && score.rank % 100 != 13) {
 										GameObject.Find ("Ranking").GetComponent<UILabel> ().text = GameObject.Find ("Ranking").GetComponent<UILabel> ().text + score.rank + "rd";
 								} else {
 										GameObject.Find ("Ranking").GetComponent<UILabel> ().text = GameObject.Find ("Ranking").GetComponent<UILabel> ().text + score.rank + "th";

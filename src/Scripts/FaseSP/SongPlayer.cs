@@ -151,7 +151,11 @@ public class SongPlayer : MonoBehaviour {
 		}
 	}
 	
-	void OnApplicationFocus(bool pause){
+	void OnApplicationFocus(bool hasFocus){
+		if (hasFocus){
+			return;
+		}
+		pausado = 1;
 		Pause();
         GameObject.Find("PlayPause").transform.localScale = new Vector3 (1f,1f,1f);
 	}

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 public class Timer
 {
 	private List<TimerData> Timers; // List of timers with their execution time in seconds
+	private bool running; // Whether the latest timer is still running
  
 	public Timer()
 	{
@@ -21,6 +22,7 @@ public class Timer
 		data.Time = Time.realtimeSinceStartup;
 		data.Name = name;
 		Timers.Add(data);
+		running = true;
 	}
  
 	/*
@@ -28,7 +30,7 @@ public class Timer
 	 */
 	public void StopTimer()
 	{
-		if (Timers.Count == 0)
+		if (Timers.Count == 0 || !running)
 		{
 			return;
 		}
@@ -37,6 +39,7 @@ public class Timer
 		timerData.Time = Time.realtimeSinceStartup - timerData.Time;
 		Timers.RemoveAt(Timers.Count - 1);
 		Timers.Add(timerData);
+		running = false;
 	}
 	
 	/*

@@ -414,6 +414,7 @@ public class GuitarGameplay : MonoBehaviour
 		{
 			GameObject stringButton = GameObject.Find("StringButton" + (i+1));
 			Color newColor = stringButton.GetComponent<StringButton>().Color;
+			Colors[i] = newColor;
 		}
 	}
 
@@ -1370,7 +1371,7 @@ public class GuitarGameplay : MonoBehaviour
 		prompt.transform.localScale = new Vector3(0.1f,0.1f,0.1f);
 		prompt.transform.FindChild("Titulo").GetComponent<carregaTexto>().TextoDinamico("tutTitulo"+qualTutorial); // carrega o texto da linguagem que o jogador esta jogando
 		prompt.transform.FindChild("Frase").GetComponent<carregaTexto>().TextoDinamico("tutTexto"+qualTutorial);
-		iTween.ScaleTo(GameObject.Find("PromptTutorial"),iTween.Hash("scale",new Vector3(1,1,1),"time",.5f,"easetype","easeOutBack"));
+		iTween.ScaleTo(prompt,iTween.Hash("scale",new Vector3(1,1,1),"time",.5f,"easetype","easeOutBack"));
 
 		// desativa o botão OK caso seja um requisito para continuar a onda e o de RETRY caso seja um tutorial que precise parar a onda
 		switch(qualTutorial){
@@ -1416,7 +1417,7 @@ public class GuitarGameplay : MonoBehaviour
 				
 		}
 
-		Transform[] trans = GameObject.Find("PromptTutorial").GetComponentsInChildren<Transform>(true);
+		Transform[] trans = prompt.GetComponentsInChildren<Transform>(true);
          // set all children to layer 10
          foreach( Transform t in trans ) {
              t.gameObject.layer = 10;	

@@ -8,7 +8,7 @@ public class musica : MonoBehaviour
 		DontDestroyOnLoad (this);
 		Application.runInBackground = false;
 		if (GameObject.FindGameObjectsWithTag ("Musica").Length > 1) {
-			Destroy (GameObject.FindGameObjectsWithTag ("Musica") [1]);
+			Destroy (gameObject);
 		}
 	}
 	
