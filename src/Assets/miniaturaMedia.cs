@@ -403,7 +403,7 @@ public class miniaturaMedia : MonoBehaviour {
 		prompt.transform.localPosition = new Vector3(0f,0f,-300f);
 		prompt.transform.localScale = new Vector3(0.1f, 0.1f, 0.1f);
 		
-		iTween.ScaleTo(GameObject.Find("SugestaoLoja"), iTween.Hash("scale",new Vector3(1f, 1f, 1f),"time",0.5f,"easetype","easeOutBack"));
+		iTween.ScaleTo(prompt, iTween.Hash("scale",new Vector3(1f, 1f, 1f),"time",0.5f,"easetype","easeOutBack"));
 		
 		//muda o botão da loja
 		GameObject.Find("Inapp").transform.localPosition = new Vector3(250f, -53f, -400f);

@@ -478,6 +478,15 @@ public class TelasTests : GameTest
 		Assert.Null(GameObject.Find("PromptLevelUp"));
 		Assert.Equal(2, PlayerPrefs.GetInt("controleLevel"));
 
+		// at demo CD 3 the store suggestion opens with the bars; redrawn after a delivery, it stands at full size
+		Host.Prefab("UI/SugestaoLoja");
+		PlayerPrefs.SetInt("demoCD", 3);
+		Comp<miniaturaMedia>("Main Camera").StartCoroutine("BarrasDePoder");
+		Host.RunSeconds(1f);
+		Comp<miniaturaMedia>("Main Camera").StartCoroutine("BarrasDePoder");
+		Host.RunSeconds(1f);
+		Assert.Equal(Vector3.one, GameObject.Find("SugestaoLoja").transform.localScale);
+
 		Clica("GoToPlay");
 		AteCena("Tiers");
 		Assert.Equal(new[] { "Loading", "Tiers" }, Host.LoadedScenes);
