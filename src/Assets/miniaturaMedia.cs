@@ -347,13 +347,13 @@ public class miniaturaMedia : MonoBehaviour {
 		iTween.ScaleTo(GameObject.Find("BarraEstiloExtra"), iTween.Hash("scale",new Vector3((guita.estilo + Mathf.Ceil(PlayerPrefs.GetInt("poderAdesivos" + PlayerPrefs.GetInt("guitarraEmUso")))/div), 12f, 1f),"time",2));
 		
 		iTween.ScaleTo(GameObject.Find("BarraSom"), iTween.Hash("scale",new Vector3(guita.som, 12f, 1f),"time",1.1f));
-		iTween.ScaleTo(GameObject.Find("BarraSomExtra"), iTween.Hash("scale",new Vector3((guita.som + Mathf.Ceil(PlayerPrefs.GetInt("poderCaptadores" + PlayerPrefs.GetInt("guitarraEmUso"))/5)/div), 12f, 1f),"time",2));
+		iTween.ScaleTo(GameObject.Find("BarraSomExtra"), iTween.Hash("scale",new Vector3((guita.som + Mathf.Ceil(PlayerPrefs.GetInt("poderCaptadores" + PlayerPrefs.GetInt("guitarraEmUso"))/5f)/div), 12f, 1f),"time",2));
 		
 		iTween.ScaleTo(GameObject.Find("BarraFacilidade"), iTween.Hash("scale",new Vector3(guita.facilidade, 12f, 1f),"time",1.1f));
-		iTween.ScaleTo(GameObject.Find("BarraFacilidadeExtra"), iTween.Hash("scale",new Vector3((guita.facilidade + Mathf.Ceil(PlayerPrefs.GetInt("poderCordas" + PlayerPrefs.GetInt("guitarraEmUso"))/5)/div), 12f, 1f),"time",2));
+		iTween.ScaleTo(GameObject.Find("BarraFacilidadeExtra"), iTween.Hash("scale",new Vector3((guita.facilidade + Mathf.Ceil(PlayerPrefs.GetInt("poderCordas" + PlayerPrefs.GetInt("guitarraEmUso"))/5f)/div), 12f, 1f),"time",2));
 		
 		iTween.ScaleTo(GameObject.Find("BarraPrecisao"), iTween.Hash("scale",new Vector3(guita.precisao, 12f, 1f),"time",1.1f));
-		iTween.ScaleTo(GameObject.Find("BarraPrecisaoExtra"), iTween.Hash("scale",new Vector3((guita.precisao + Mathf.Ceil(PlayerPrefs.GetInt("poderPalhetas" + PlayerPrefs.GetInt("guitarraEmUso"))/5)/div), 12f, 1f),"time",2));
+		iTween.ScaleTo(GameObject.Find("BarraPrecisaoExtra"), iTween.Hash("scale",new Vector3((guita.precisao + Mathf.Ceil(PlayerPrefs.GetInt("poderPalhetas" + PlayerPrefs.GetInt("guitarraEmUso"))/5f)/div), 12f, 1f),"time",2));
 		
 		//popular o rate / review aqui
 		if(PlayerPrefs.GetInt("cityShows") > 2 && GameObject.Find("ObjCarregaXML") && !PlayerPrefs.HasKey("fezReview")){
@@ -403,7 +403,7 @@ public class miniaturaMedia : MonoBehaviour {
 		prompt.transform.localPosition = new Vector3(0f,0f,-300f);
 		prompt.transform.localScale = new Vector3(0.1f, 0.1f, 0.1f);
 		
-		iTween.ScaleTo(GameObject.Find("SugestaoLoja"), iTween.Hash("scale",new Vector3(1f, 1f, 1f),"time",0.5f,"easetype","easeOutBack"));
+		iTween.ScaleTo(prompt, iTween.Hash("scale",new Vector3(1f, 1f, 1f),"time",0.5f,"easetype","easeOutBack"));
 		
 		//muda o botão da loja
 		GameObject.Find("Inapp").transform.localPosition = new Vector3(250f, -53f, -400f);
