@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System;
+using System.Globalization;
 using System.Xml.XPath;
 using System.Xml.Serialization;
 
@@ -271,7 +272,7 @@ public class miniaturaMedia : MonoBehaviour {
 						if(PlayerPrefs.HasKey("corGuitarra"+PlayerPrefs.GetInt("guitarraEmUso"))){	
 							string[] cor = PlayerPrefs.GetString("corGuitarra"+PlayerPrefs.GetInt("guitarraEmUso")).Substring(5).Split(',');
 							
-							child.renderer.material.SetColor("_Color", new Color(float.Parse(cor[0]),float.Parse(cor[1]),float.Parse(cor[2]),1f));
+							child.renderer.material.SetColor("_Color", new Color(float.Parse(cor[0], CultureInfo.InvariantCulture),float.Parse(cor[1], CultureInfo.InvariantCulture),float.Parse(cor[2], CultureInfo.InvariantCulture),1f));
 							corTemp = child.renderer.material.color;
 						}
 						

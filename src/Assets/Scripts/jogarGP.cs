@@ -324,7 +324,7 @@ public class jogarGP : MonoBehaviour {
 	private void AbrePrompt() {
 		
 		if(GameObject.Find("PromptPadrao")) {
-			Destroy(GameObject.Find("PromptPadrao"));
+			DestroyImmediate(GameObject.Find("PromptPadrao"));
 		}
 		
 		GameObject prompt = Instantiate(Resources.Load("UI/PromptPadrao") as GameObject) as GameObject;
@@ -426,7 +426,7 @@ public class jogarGP : MonoBehaviour {
 	private void AbrePromptDificil() {
 		
 		if(GameObject.Find("PromptPadrao")) {
-			Destroy(GameObject.Find("PromptPadrao"));
+			DestroyImmediate(GameObject.Find("PromptPadrao"));
 		}
 		
 		GameObject prompt = Instantiate(Resources.Load("UI/PromptPadrao") as GameObject) as GameObject;
@@ -458,7 +458,7 @@ public class jogarGP : MonoBehaviour {
 	private void AbrePromptClash() {
 		
 		if(GameObject.Find("PromptPadrao")) {
-			Destroy(GameObject.Find("PromptPadrao"));
+			DestroyImmediate(GameObject.Find("PromptPadrao"));
 		}
 		
 		GameObject prompt = Instantiate(Resources.Load("UI/PromptPadrao") as GameObject) as GameObject;
