@@ -2,6 +2,7 @@
 // (verificaMPNovo, variaveisMPNovo on "ObjMP"), the countdown loads GuitarUnity, scores cross the room during the gig
 // and the result screens' online branch pays. Then the opponent dropping out, the cancel button and the version check.
 using System;
+using System.Globalization;
 using Prime31;
 using UnityEngine;
 using Xunit;
@@ -249,10 +250,37 @@ public class MultiplayerTests : GameTest
 		Assert.Null(GameObject.Find("PromptDesconectado"));
 		Assert.Equal("Multiplayer", Application.loadedLevelName);
 
+		// the backup verificaMPNovoBK, on a device writing decimals with a comma: the opponent's colour, and a reset stops its countdown
+		verificaMPNovoBK bk = GameObject.Find("Main Camera").AddComponent<verificaMPNovoBK>();
+		Host.Frame();
+		CultureInfo cultura = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("pt-BR");
+		try { bk.completaMP(); }
+		finally { CultureInfo.CurrentCulture = cultura; }
+		Assert.Equal("RGBA(0.063, 0.353, 0.647, 1.000)", bk.corTemp.ToString());
+		bk.ResetaCena();
+		Host.RunSeconds(61f);
+		Assert.Equal("Multiplayer", Application.loadedLevelName);
+		Assert.Equal(3, PlayerPrefs.GetInt("estamina"));
+		UnityEngine.Object.Destroy(bk);
+		// and the player's own miniature drawn again on that device
+		UnityEngine.Object.DestroyImmediate(GameObject.Find("StratoMiniatura"));
+		CultureInfo.CurrentCulture = new CultureInfo("pt-BR");
+		try { Comp<telaMultiplayerNovo>("Main Camera").StartCoroutine("CarregaMiniatura"); Host.RunSeconds(0.5f); }
+		finally { CultureInfo.CurrentCulture = cultura; }
+		Assert.Equal("RGBA(0.984, 0.545, 0.004, 1.000)", GameObject.Find("baseMiniatura").renderer.material.color.ToString());
+
 		// cancel: out of the room, back to Tiers
 		Clica("Randomico");
 		Host.Frames(3);
 		Assert.True(GPGMultiplayer.isConnected);
+		// a second opponent on the same screen, on a comma-decimal device: its own points and fans, one miniature in its colour
+		CultureInfo.CurrentCulture = new CultureInfo("pt-BR");
+		try { GPGMultiplayer.opponentSends(Perfil("0", "999999", "4")); Host.RunSeconds(0.5f); }
+		finally { CultureInfo.CurrentCulture = cultura; }
+		Assert.Equal("POINTS: 90 - FANS: 300 - RANK: 5th", Texto("MeusDadosOP"));
+		Assert.Equal(1, GameObject.Find("GuitarraMiniaturaOP").transform.childCount);
+		Assert.Equal("RGBA(0.063, 0.353, 0.647, 1.000)", Comp<verificaMPNovo>("Main Camera").corTemp.ToString());
 		Clica("Cancelar");
 		Assert.False(GPGMultiplayer.isConnected);
 		AteCena("Tiers", 1f);
@@ -294,6 +322,31 @@ public class MultiplayerTests : GameTest
 		Assert.False(GPGMultiplayer.isConnected);
 		AteCena("Tiers", 1f);
 		Assert.Equal(3, PlayerPrefs.GetInt("estamina"));
+		Assert.Empty(Host.Errors);
+
+		// the older lobby (verificaMP, variaveisMP on ObjMP): after an older opponent, and then during the match's countdown, the time goes one second a second;
+		// the opponent's colour read on a device writing decimals with a comma
+		Host.Build("Multiplayer", () => {
+			Cena.Obj("Main Camera", typeof(verificaMP));
+			foreach (string nome in new[] { "MeuPersonagemOP", "VocalOP", "BaixistaOP", "BateristaOP" }) Cena.Obj(nome, typeof(UISprite));
+			foreach (string nome in new[] { "MascaraFotoOP", "MeuPersonagemFaceOP", "MascaraFotoBaixistaOP", "MeuBaixistaFaceOP", "MascaraFotoBateristaOP", "MeuBateristaFaceOP" })
+				Cena.Obj(nome, typeof(UITexture));
+			foreach (string nome in new[] { "Tempo", "RankOP", "NaoTemOP", "NomeGCOP", "NomeBandaOP", "PontosTotaisOP", "FansTotaisOP" }) Cena.Label(nome);
+			foreach (string nome in new[] { "PanelProcurando", "PanelTentar", "PanelOponente", "GuitarraMiniaturaOP" }) Cena.Obj(nome);
+			Cena.Obj("AberturaParticulasOP", typeof(ParticleEmitter));
+		});
+		variaveisMP mp = GameObject.Find("ObjMP").AddComponent<variaveisMP>();
+		Host.RunSeconds(0.5f);
+		mp.recebeDados(Perfil("1", "999999", "4"));
+		Host.RunSeconds(9.25f);
+		Assert.Equal("51", Texto("Tempo"));
+		CultureInfo cultura = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("pt-BR");
+		try { mp.recebeDados(Perfil("2", "999999", "4")); }
+		finally { CultureInfo.CurrentCulture = cultura; }
+		Host.RunSeconds(4.5f);
+		Assert.Equal("47", Texto("Tempo"));
+		Assert.Equal("RGBA(0.063, 0.353, 0.647, 1.000)", Comp<verificaMP>("Main Camera").corTemp.ToString());
 		Assert.Empty(Host.Errors);
 	}
 }

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 
 using System.Collections;
 using System.Collections.Generic;
@@ -145,7 +146,7 @@ public class telaMultiplayerNovo : MonoBehaviour
 							{
 							
 								string[] cor = PlayerPrefs.GetString("corGuitarra"+PlayerPrefs.GetInt("guitarraEmUso")).Substring(5).Split(',');
-								child.renderer.material.color = new Color(float.Parse(cor[0]), float.Parse(cor[1]), float.Parse(cor[2]), 1);
+								child.renderer.material.color = new Color(float.Parse(cor[0], CultureInfo.InvariantCulture), float.Parse(cor[1], CultureInfo.InvariantCulture), float.Parse(cor[2], CultureInfo.InvariantCulture), 1);
 								corTemp = child.renderer.material.color;
 							} 
 						}
@@ -193,13 +194,13 @@ public class telaMultiplayerNovo : MonoBehaviour
 		foreach( var score in scores )
 			if(score.playerId == PlayerPrefs.GetString("idGC")){
 			
-			if(score.rank.ToString() == "1"){
+			if(score.rank % 10 == 1 && score.rank % 100 != 11){
 			GameObject.Find("Rank").GetComponent<UILabel>().text = score.rank+"st";
 			meuRank = score.rank+"st";}
-			else if(score.rank.ToString() == "2"){
+			else if(score.rank % 10 == 2 && score.rank % 100 != 12){
 			GameObject.Find("Rank").GetComponent<UILabel>().text = score.rank+"nd";
 			meuRank = score.rank+"nd";}
-			else if(score.rank.ToString() == "3"){
+			else if(score.rank % 10 == 3 && score.rank % 100 != 13){
 			GameObject.Find("Rank").GetComponent<UILabel>().text = score.rank+"rd";
 			meuRank = score.rank+"rd";}
 			else{

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System;
+using System.Globalization;
 public class verificaMP : MonoBehaviour {
 	public variaveisMP oponente;
 	public somaPontos objPontos;
@@ -65,8 +66,10 @@ public class verificaMP : MonoBehaviour {
 		if(int.Parse(oponente.versaoOP)>PlayerPrefs.GetInt("versao")){
 			AbrePrompt();
 		}else if(int.Parse(oponente.versaoOP)<PlayerPrefs.GetInt("versao")){
+			CancelInvoke("cronometro");
 			InvokeRepeating("cronometro", 1, 1);
 		}else{
+			CancelInvoke("cronometro");
 			InvokeRepeating("iniciaPartida", 1, 1);
 			if(oponente.facebookOP!="0"){
 				GameObject.Find("MeuPersonagemOP").GetComponent<UISprite>().enabled=false;
@@ -138,7 +141,7 @@ public class verificaMP : MonoBehaviour {
 					child.name = "baseMiniaturaOP";
 					if(!guita.custom){
 						string[] cores = oponente.corOP.Substring(5).Split(','); //Separação: Divisão da String(5)
-						child.renderer.material.color=new Color(float.Parse(cores[0]),float.Parse(cores[1]),float.Parse(cores[2]),1);
+						child.renderer.material.color=new Color(float.Parse(cores[0], CultureInfo.InvariantCulture),float.Parse(cores[1], CultureInfo.InvariantCulture),float.Parse(cores[2], CultureInfo.InvariantCulture),1);
 						corTemp = child.renderer.material.color;
 					}
 				}

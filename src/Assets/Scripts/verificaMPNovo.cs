@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System;
+using System.Globalization;
 using Prime31;
 
 public class verificaMPNovo : MonoBehaviour {
@@ -14,6 +15,8 @@ public class verificaMPNovo : MonoBehaviour {
 	public variaveisGuitarras guita;
 	WWW www;
 	string posicao;
+	string textoPontos;
+	string textoFans;
 	public int idme;
 	public int tempo = 60;
 	
@@ -71,6 +74,8 @@ public class verificaMPNovo : MonoBehaviour {
 	public void Start () {
 		
 		objPontos = GameObject.Find("ObjPontos").GetComponent<somaPontos>();
+		textoPontos = GameObject.Find("PontosTotaisOP").GetComponent<UILabel>().text;
+		textoFans = GameObject.Find("FansTotaisOP").GetComponent<UILabel>().text;
 		
 		if( objPontos.contectadoMP == 1 )
 		{
@@ -92,6 +97,7 @@ public class verificaMPNovo : MonoBehaviour {
 		GameObject.Find("Tempo").GetComponent<UILabel>().text = "60";
 		CancelInvoke("cronometro");
 		CancelInvoke("iniciaPartida");
+		Destroy( guitarra );
 	}
 	
 	void cronometro()
@@ -210,6 +216,8 @@ public class verificaMPNovo : MonoBehaviour {
 			GameObject.Find("MeuPersonagemOP").GetComponent<UISprite>().enabled = false;
 			
 			string foto = "https://graph.facebook.com/v2.0/" + oponente.facebookOP + "/picture?width=164&height=164";
+			if( www != null )
+				www.Dispose();
 			www = new WWW(foto);
 			
 			StartCoroutine(CarregaFotoFace());
@@ -276,9 +284,9 @@ public class verificaMPNovo : MonoBehaviour {
 		
 		GameObject.Find("NomeBandaOP").GetComponent<UILabel>().text = oponente.nomeBandaOP;
 		
-		GameObject.Find("PontosTotaisOP").GetComponent<UILabel>().text = GameObject.Find("PontosTotaisOP").GetComponent<UILabel>().text + oponente.pontosOP;
+		GameObject.Find("PontosTotaisOP").GetComponent<UILabel>().text = textoPontos + oponente.pontosOP;
 		
-		GameObject.Find("FansTotaisOP").GetComponent<UILabel>().text = GameObject.Find("FansTotaisOP").GetComponent<UILabel>().text + oponente.fansOP;
+		GameObject.Find("FansTotaisOP").GetComponent<UILabel>().text = textoFans + oponente.fansOP;
 		
 		GameObject.Find("MeusDadosOP").GetComponent<UILabel>().text = GameObject.Find("PontosTotaisOP").GetComponent<UILabel>().text + " - " + 
 			GameObject.Find("FansTotaisOP").GetComponent<UILabel>().text + " - RANK: " + GameObject.Find("RankOP").GetComponent<UILabel>().text;
@@ -314,7 +322,7 @@ public class verificaMPNovo : MonoBehaviour {
 				if( !guita.custom )
 				{
 					string[] quebraCor = oponente.corOP.Substring(5).Split(',');				
-					peca.renderer.material.color = new Color( float.Parse(quebraCor[0]), float.Parse(quebraCor[1]), float.Parse(quebraCor[2]), 1f );	
+					peca.renderer.material.color = new Color( float.Parse(quebraCor[0], CultureInfo.InvariantCulture), float.Parse(quebraCor[1], CultureInfo.InvariantCulture), float.Parse(quebraCor[2], CultureInfo.InvariantCulture), 1f );	
 					
 					corTemp = peca.renderer.material.color;
 				}

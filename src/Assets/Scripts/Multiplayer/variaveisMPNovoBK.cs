@@ -136,6 +136,10 @@ public class variaveisMPNovoBK : MonoBehaviour
 		Debug.Log("===========> DADOS OPONENTE.");
 
 		string[] dadosFinaisAndroid = osDados.Split(new string[] { "*|/" }, StringSplitOptions.None);
+		if (dadosFinaisAndroid.Length < 18)
+		{
+			yield break;
+		}
 
 		personagemOP = dadosFinaisAndroid[0].ToString().Trim();
 		Debug.Log ("PERSONAGEM: " + personagemOP + " ---------------------------------------------------------dasfadsfdsfdsf");

@@ -2,6 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using Prime31;
 
 public class verificaMPNovoBK : MonoBehaviour
@@ -15,6 +16,8 @@ public class verificaMPNovoBK : MonoBehaviour
 	public int tempo = 60;
 	private WWW www ;
     private string posicao ;
+    private string textoPontos ;
+    private string textoFans ;
     public int idme;
 	
 	void OnEnable()
@@ -80,6 +83,8 @@ public class verificaMPNovoBK : MonoBehaviour
         Debug.Log("====> INICIOU FASE MULTIPLAYER");
 
         objPontos = GameObject.Find("ObjPontos").GetComponent<somaPontos>();
+        textoPontos = GameObject.Find("PontosTotaisOP").GetComponent<UILabel>().text;
+        textoFans = GameObject.Find("FansTotaisOP").GetComponent<UILabel>().text;
 
         if (objPontos.contectadoMP == 1)
         {
@@ -101,6 +106,8 @@ public class verificaMPNovoBK : MonoBehaviour
         tempo = 60;
         GameObject.Find("Tempo").GetComponent<UILabel>().text = "60";
         CancelInvoke("cronometro");
+        CancelInvoke("iniciaPartida");
+        Destroy(guitarra);
     }
 	
 	void cronometro()
@@ -291,9 +298,9 @@ public class verificaMPNovoBK : MonoBehaviour
             Debug.Log("RANK: " + oponente.rankOP + " oooooooooooooooooooooooooooooooooooooo");
             GameObject.Find("NomeBandaOP").GetComponent<UILabel>().text = oponente.nomeBandaOP;
 			Debug.Log("BANDA: " + oponente.nomeBandaOP + " oooooooooooooooooooooooooooooooooooooo");
-        	GameObject.Find("PontosTotaisOP").GetComponent<UILabel>().text += oponente.pontosOP;
+        	GameObject.Find("PontosTotaisOP").GetComponent<UILabel>().text = textoPontos + oponente.pontosOP;
 			Debug.Log("PONTOS: " + oponente.pontosOP + " oooooooooooooooooooooooooooooooooooooo");
-        	GameObject.Find("FansTotaisOP").GetComponent<UILabel>().text += oponente.fansOP;
+        	GameObject.Find("FansTotaisOP").GetComponent<UILabel>().text = textoFans + oponente.fansOP;
 			Debug.Log("FANS: " + oponente.fansOP + " oooooooooooooooooooooooooooooooooooooo");
         	GameObject.Find("MeusDadosOP").GetComponent<UILabel>().text = GameObject.Find("PontosTotaisOP").GetComponent<UILabel>().text + " - " + GameObject.Find("FansTotaisOP").GetComponent<UILabel>().text + " - RANK: " + GameObject.Find("RankOP").GetComponent<UILabel>().text;
         
@@ -362,7 +369,7 @@ public class verificaMPNovoBK : MonoBehaviour
 
 						Debug.Log("DIVIDE COR");
 
-            			child.renderer.material.color = new Color( float.Parse(partesCor[0]), float.Parse(partesCor[1]), float.Parse(partesCor[2]), 1f );
+            			child.renderer.material.color = new Color( float.Parse(partesCor[0], CultureInfo.InvariantCulture), float.Parse(partesCor[1], CultureInfo.InvariantCulture), float.Parse(partesCor[2], CultureInfo.InvariantCulture), 1f );
 
 						Debug.Log("MUDA COR DO MATERIAL");
 
