@@ -179,7 +179,7 @@ public class verificaMP : MonoBehaviour {
 
 	private void AbrePrompt(){
 		if(GameObject.Find("PromptPadrao")){
-			Destroy(GameObject.Find("PromptPadrao"));
+			DestroyImmediate(GameObject.Find("PromptPadrao"));
 		}
 		GameObject prompt;
 		prompt =(GameObject)Instantiate(Resources.Load ("UI/PromptPadrao"));

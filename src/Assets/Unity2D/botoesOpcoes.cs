@@ -61,7 +61,7 @@ public class botoesOpcoes : MonoBehaviour
 		void OnApplicationPause ()
 		{
 				leftApp = true;
-				GameObject.Find ("Convide").collider.enabled = true;
+				GameObject.Find ("Convide").collider.enabled = PlayerPrefs.GetInt ("tutorial") > 14;
 				if (!PlayerPrefs.HasKey ("curtiuFace")) {
 						PlayerPrefs.SetInt ("dinheiro", PlayerPrefs.GetInt ("dinheiro") + 10);
 						PlayerPrefs.SetInt ("statsDinheiro", PlayerPrefs.GetInt ("statsDinheiro") + 10);

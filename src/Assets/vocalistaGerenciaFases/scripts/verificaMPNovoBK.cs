@@ -433,7 +433,7 @@ public class verificaMPNovoBK : MonoBehaviour
     void AbrePrompt()
     {
         if (GameObject.Find("PromptPadrao"))
-            Destroy(GameObject.Find("PromptPadrao"));
+            DestroyImmediate(GameObject.Find("PromptPadrao"));
 
         GameObject prompt = Instantiate(Resources.Load("UI/PromptPadrao")) as GameObject;
         prompt.name = "PromptPadrao";
