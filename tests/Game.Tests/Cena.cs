@@ -1,5 +1,6 @@
 // Builds the screens' named objects as the Unity scenes would hold them (the scenes themselves are not in the project).
 using System;
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -28,6 +29,15 @@ public abstract class GameTest : IDisposable
 	protected static void Clica(string name)
 	{
 		Assert.True(Host.Click(name), name + " did not take the click");
+	}
+
+	/// <summary>Runs a step on a phone that writes decimals with a comma (pt-BR).</summary>
+	protected static void NoBrasil(Action passo)
+	{
+		CultureInfo cultura = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("pt-BR");
+		try { passo(); }
+		finally { CultureInfo.CurrentCulture = cultura; }
 	}
 
 	protected static void AteCena(string scene, float seconds = 10f)

@@ -140,16 +140,12 @@ public class GuitarShopTests : GameTest
 		Assert.Null(GameObject.Find("GridUITier2"));
 
 		// with a comma as the decimal mark, back on tier 1 the bought guitar keeps its saved red
-		System.Globalization.CultureInfo cultura = System.Globalization.CultureInfo.CurrentCulture;
-		try
-		{
-			System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("pt-BR");
+		NoBrasil(() => {
 			Clica("Tier2");
 			Host.RunSeconds(2f);
 			Clica("Tier1");
 			Host.RunSeconds(2f);
-		}
-		finally { System.Globalization.CultureInfo.CurrentCulture = cultura; }
+		});
 		Assert.Equal(Vermelho, Comp<carregaGuitarra>("Main Camera").corAtual);
 		Assert.Equal(Vermelho, GameObject.Find("base").renderer.material.color);
 

@@ -292,10 +292,7 @@ public class LojasTests : GameTest
 		PlayerPrefs.SetInt("dinheiro", 1000);
 		PlayerPrefs.SetInt("estrelas", 20);
 		// opened with a comma as the decimal mark: the guitar and its miniature keep their saved red
-		System.Globalization.CultureInfo cultura = System.Globalization.CultureInfo.CurrentCulture;
-		System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("pt-BR");
-		try { LojaUpgrades(); }
-		finally { System.Globalization.CultureInfo.CurrentCulture = cultura; }
+		NoBrasil(LojaUpgrades);
 		Assert.Equal(new Color(0.8f, 0.1f, 0.1f, 1f), GameObject.Find("base").renderer.material.color);
 		Assert.Equal(new Color(0.8f, 0.1f, 0.1f, 1f), GameObject.Find("baseMiniatura").renderer.material.color);
 		Assert.Equal("Fender Strat", Texto("ProdutoNome"));

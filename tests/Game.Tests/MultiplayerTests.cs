@@ -2,7 +2,6 @@
 // (verificaMPNovo, variaveisMPNovo on "ObjMP"), the countdown loads GuitarUnity, scores cross the room during the gig
 // and the result screens' online branch pays. Then the opponent dropping out, the cancel button and the version check.
 using System;
-using System.Globalization;
 using Prime31;
 using UnityEngine;
 using Xunit;
@@ -261,10 +260,7 @@ public class MultiplayerTests : GameTest
 		// the backup verificaMPNovoBK, on a device writing decimals with a comma: the opponent's colour, and a reset stops its countdown
 		verificaMPNovoBK bk = GameObject.Find("Main Camera").AddComponent<verificaMPNovoBK>();
 		Host.Frame();
-		CultureInfo cultura = CultureInfo.CurrentCulture;
-		CultureInfo.CurrentCulture = new CultureInfo("pt-BR");
-		try { bk.completaMP(); }
-		finally { CultureInfo.CurrentCulture = cultura; }
+		NoBrasil(bk.completaMP);
 		Assert.Equal("RGBA(0.063, 0.353, 0.647, 1.000)", bk.corTemp.ToString());
 		bk.ResetaCena();
 		Host.RunSeconds(61f);
@@ -273,9 +269,7 @@ public class MultiplayerTests : GameTest
 		UnityEngine.Object.Destroy(bk);
 		// and the player's own miniature drawn again on that device
 		UnityEngine.Object.DestroyImmediate(GameObject.Find("StratoMiniatura"));
-		CultureInfo.CurrentCulture = new CultureInfo("pt-BR");
-		try { Comp<telaMultiplayerNovo>("Main Camera").StartCoroutine("CarregaMiniatura"); Host.RunSeconds(0.5f); }
-		finally { CultureInfo.CurrentCulture = cultura; }
+		NoBrasil(() => { Comp<telaMultiplayerNovo>("Main Camera").StartCoroutine("CarregaMiniatura"); Host.RunSeconds(0.5f); });
 		Assert.Equal("RGBA(0.984, 0.545, 0.004, 1.000)", GameObject.Find("baseMiniatura").renderer.material.color.ToString());
 
 		// cancel: out of the room, back to Tiers
@@ -283,9 +277,7 @@ public class MultiplayerTests : GameTest
 		Host.Frames(3);
 		Assert.True(GPGMultiplayer.isConnected);
 		// a second opponent on the same screen, on a comma-decimal device: its own points and fans, one miniature in its colour
-		CultureInfo.CurrentCulture = new CultureInfo("pt-BR");
-		try { GPGMultiplayer.opponentSends(Perfil("0", "999999", "4")); Host.RunSeconds(0.5f); }
-		finally { CultureInfo.CurrentCulture = cultura; }
+		NoBrasil(() => { GPGMultiplayer.opponentSends(Perfil("0", "999999", "4")); Host.RunSeconds(0.5f); });
 		Assert.Equal("POINTS: 90 - FANS: 300 - RANK: 5th", Texto("MeusDadosOP"));
 		Assert.Equal(1, GameObject.Find("GuitarraMiniaturaOP").transform.childCount);
 		Assert.Equal("RGBA(0.063, 0.353, 0.647, 1.000)", Comp<verificaMPNovo>("Main Camera").corTemp.ToString());
@@ -348,10 +340,7 @@ public class MultiplayerTests : GameTest
 		mp.recebeDados(Perfil("1", "999999", "4"));
 		Host.RunSeconds(9.25f);
 		Assert.Equal("51", Texto("Tempo"));
-		CultureInfo cultura = CultureInfo.CurrentCulture;
-		CultureInfo.CurrentCulture = new CultureInfo("pt-BR");
-		try { mp.recebeDados(Perfil("2", "999999", "4")); }
-		finally { CultureInfo.CurrentCulture = cultura; }
+		NoBrasil(() => mp.recebeDados(Perfil("2", "999999", "4")));
 		Host.RunSeconds(4.5f);
 		Assert.Equal("47", Texto("Tempo"));
 		Assert.Equal("RGBA(0.063, 0.353, 0.647, 1.000)", Comp<verificaMP>("Main Camera").corTemp.ToString());

@@ -272,9 +272,7 @@ public class TelasTests : GameTest
 		Facebook.graphResults["YOUR_FACEBOOK_APP_ID/scores?limit=4"] = new Dictionary<string, object> { { "data", new List<object> {
 			Placar("1040", "1", "Ana Lima"), Placar("900", "2", "Rui Costa") } } };
 		Resultado("Ganhou", "smallGigs", typeof(telaVenceu), typeof(giraDiscoGanhou));
-		System.Globalization.CultureInfo cultura = System.Globalization.CultureInfo.CurrentCulture;
-		System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("pt-BR");
-		try { Host.Frame(); } finally { System.Globalization.CultureInfo.CurrentCulture = cultura; }
+		NoBrasil(Host.Frame);
 		Assert.Equal(new Color(0.8f, 0.1f, 0.1f, 1f), GameObject.Find("baseMiniatura").renderer.material.color);	// the saved colour, read on a pt-BR phone
 		Host.RunSeconds(5f);
 
@@ -347,9 +345,7 @@ public class TelasTests : GameTest
 		somaPontos pontos = Resultado("Perdeu", "smallGigs", typeof(telaPerdeu), typeof(giraDiscoPerdeu));
 		pontos.dinheiro = 200;
 		pontos.derrotasFases = 2;
-		System.Globalization.CultureInfo cultura = System.Globalization.CultureInfo.CurrentCulture;
-		System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("pt-BR");
-		try { Host.Frame(); } finally { System.Globalization.CultureInfo.CurrentCulture = cultura; }
+		NoBrasil(Host.Frame);
 		Assert.Equal(new Color(0.8f, 0.1f, 0.1f, 1f), GameObject.Find("baseMiniatura").renderer.material.color);	// the saved colour, read on a pt-BR phone
 		Host.RunSeconds(0.5f);
 
