@@ -59,14 +59,14 @@ public class miniaturaMedia : MonoBehaviour {
 		if(PlayerPrefs.HasKey("jogosMP")){
 			
 			//achievements por partidas
-			if(PlayerPrefs.GetInt("jogosMP") >= 500 && !PlayerPrefs.HasKey("rl23") && !PlayerPrefs.HasKey("rl23")){
+			if(PlayerPrefs.GetInt("jogosMP") >= 500 && !PlayerPrefs.HasKey("rl23")){
 				if(Prime31.PlayGameServices.isSignedIn()){
 					Prime31.PlayGameServices.unlockAchievement("ACHIEVEMENT_ID_1", true);
 				}
 				PlayerPrefs.SetInt("rl23",1);
 				PlayerPrefs.SetInt("contagemAchievs",PlayerPrefs.GetInt("contagemAchievs")+1);
 			}
-			if(PlayerPrefs.GetInt("jogosMP") >= 1500 && !PlayerPrefs.HasKey("rl24") && !PlayerPrefs.HasKey("rl24")){
+			if(PlayerPrefs.GetInt("jogosMP") >= 1500 && !PlayerPrefs.HasKey("rl24")){
 				if(Prime31.PlayGameServices.isSignedIn()){
 					Prime31.PlayGameServices.unlockAchievement("ACHIEVEMENT_ID_2", true);
 				}

@@ -440,9 +440,7 @@ public class carregaTier : MonoBehaviour {
 
 		//CONTADOR DE ACHIEVS
 		if (PlayerPrefs.GetInt("contagemAchievs") != 0) {
-			UILabel label1;
-			label1 = GameObject.Find("TotalAchievs").GetComponent<UILabel>();
-			label1.text = PlayerPrefs.GetInt("contagemAchievs").ToString();
+			GameObject.Find("TotalAchievs").GetComponent<UILabel>().text = PlayerPrefs.GetInt("contagemAchievs").ToString();
 		} else {
 			GameObject.Find("Notificacao").GetComponent<UISprite>().enabled = false;
 		}

@@ -8,7 +8,7 @@ public class verificaEntregas : MonoBehaviour {
     string nomeGuita;
 	int verificaPrimeira;
 	public somaPontos objPontos;
-    private string n;
+    private string nomeUpgrade;
 	
 	void Start(){
         StartCoroutine(VerificaOutros());
@@ -211,7 +211,6 @@ public class verificaEntregas : MonoBehaviour {
                         PlayerPrefs.SetString("captadores"+i+"Comprado", null);
                         if (i == PlayerPrefs.GetInt("guitarraEmUso"))
                             objPontos.pontosCaptador = PlayerPrefs.GetInt("poderCaptadores"+i+"Comprado");
-                        PlayerPrefs.SetInt("poderCaptadores"+i, PlayerPrefs.GetInt("poderCaptadores"+i+"Comprado"));
                         entregaUpgrade(PlayerPrefs.GetInt("captadores"+i).ToString(),2,i);
                     }
                 }
@@ -227,7 +226,6 @@ public class verificaEntregas : MonoBehaviour {
                         PlayerPrefs.SetString("cordas"+i+"Comprado", null);
                         if (i == PlayerPrefs.GetInt("guitarraEmUso"))
                             objPontos.pontosCordas = PlayerPrefs.GetInt("poderCordas"+i+"Comprado");
-                        PlayerPrefs.SetInt("poderCordas"+i, PlayerPrefs.GetInt("poderCordas"+i+"Comprado"));
                         entregaUpgrade(PlayerPrefs.GetInt("cordas"+i).ToString(),3,i);
                     }
                 
@@ -243,7 +241,6 @@ public class verificaEntregas : MonoBehaviour {
                         PlayerPrefs.SetString("palhetas"+i+"Comprado", null);
                         if (i == PlayerPrefs.GetInt("guitarraEmUso"))
                             objPontos.pontosPalheta = PlayerPrefs.GetInt("poderPalhetas"+i+"Comprado");
-                        PlayerPrefs.SetInt("poderPalhetas"+i, PlayerPrefs.GetInt("poderPalhetas"+i+"Comprado"));
                         entregaUpgrade(PlayerPrefs.GetInt("palhetas"+i).ToString(),4,i);
                     }
                 }
@@ -266,13 +263,13 @@ public class verificaEntregas : MonoBehaviour {
 	}
 	
 	void carregaPrompt(int qualGuitarra){
-		GameObject EntregaGuitarra = (GameObject)Resources.Load("UI/EntregaGuitarra");
-		GameObject EntregaGuitarra2 = (GameObject)Instantiate(EntregaGuitarra);
-		EntregaGuitarra2.transform.parent = GameObject.Find("PromptBox").transform;
-		EntregaGuitarra2.name = EntregaGuitarra.name;
-		EntregaGuitarra2.transform.localPosition = new Vector3(0,0,0);
-		EntregaGuitarra2.transform.localScale = new Vector3(1,1,1);
-		foreach (Transform child in EntregaGuitarra2.transform) {
+		GameObject prefabEntrega = (GameObject)Resources.Load("UI/EntregaGuitarra");
+		GameObject entrega = (GameObject)Instantiate(prefabEntrega);
+		entrega.transform.parent = GameObject.Find("PromptBox").transform;
+		entrega.name = prefabEntrega.name;
+		entrega.transform.localPosition = new Vector3(0,0,0);
+		entrega.transform.localScale = new Vector3(1,1,1);
+		foreach (Transform child in entrega.transform) {
 			if(child.name == "NomeGuitarra"){
 				child.GetComponent<UILabel>().text = nomeGuita;
 
@@ -297,13 +294,13 @@ public class verificaEntregas : MonoBehaviour {
 	}
 	
 	void carregaPrimeiroPrompt(int qualGuitarra){
-		GameObject EntregaGuitarra = (GameObject)Resources.Load("UI/EntregaPrimeiraGuitarra");
-		GameObject EntregaGuitarra2 = (GameObject)Instantiate(EntregaGuitarra);
-		EntregaGuitarra2.transform.parent = GameObject.Find("PromptBox").transform;
-		EntregaGuitarra2.name = EntregaGuitarra.name;
-		EntregaGuitarra2.transform.localPosition = new Vector3(0,0,0);
-		EntregaGuitarra2.transform.localScale = new Vector3(1,1,1);
-		foreach (Transform child in EntregaGuitarra2.transform) {
+		GameObject prefabEntrega = (GameObject)Resources.Load("UI/EntregaPrimeiraGuitarra");
+		GameObject entrega = (GameObject)Instantiate(prefabEntrega);
+		entrega.transform.parent = GameObject.Find("PromptBox").transform;
+		entrega.name = prefabEntrega.name;
+		entrega.transform.localPosition = new Vector3(0,0,0);
+		entrega.transform.localScale = new Vector3(1,1,1);
+		foreach (Transform child in entrega.transform) {
 			if(child.name == "NomeGuitarra"){
 				child.GetComponent<UILabel>().text = nomeGuita;
 
@@ -353,7 +350,7 @@ public class verificaEntregas : MonoBehaviour {
 			GameObject ObjCarregaXML = GameObject.Find("ObjCarregaXML");
 			carregaXML dbInfo = ObjCarregaXML.GetComponent<carregaXML>();
 			
-            n = dbInfo.xmldoc.SelectSingleNode("rockLife/telas/string[@id='upgrades" + tipoLoja + "']/text").InnerText;
+            nomeUpgrade = dbInfo.xmldoc.SelectSingleNode("rockLife/telas/string[@id='upgrades" + tipoLoja + "']/text").InnerText;
 
         }
 
@@ -385,7 +382,7 @@ public class verificaEntregas : MonoBehaviour {
         popUpEntrega.transform.localPosition = new Vector3(0, 200, -300);
         popUpEntrega.transform.localScale = new Vector3(1, 1, 1);
 
-        popUpEntrega.transform.FindChild("NomeItem").GetComponent<UILabel>().text = PlayerPrefs.GetString("nomeJogoGuitarra"+guitarra) + " - "+ n + " level " + nome;
+        popUpEntrega.transform.FindChild("NomeItem").GetComponent<UILabel>().text = PlayerPrefs.GetString("nomeJogoGuitarra"+guitarra) + " - "+ nomeUpgrade + " level " + nome;
         if (guitarra == PlayerPrefs.GetInt("guitarraEmUso"))
         {
             if (GameObject.Find("Main Camera").GetComponent<tempoUpgrades>())

@@ -142,12 +142,12 @@ public class botoesOpcoes : MonoBehaviour
 
 		private void carregaPrompt ()
 		{
-				GameObject g2 = Resources.Load ("UI/UsarFotoFace") as GameObject;
-				GameObject image = Instantiate (g2) as GameObject;
-				image.transform.parent = GameObject.Find ("PromptBox").transform;
-				image.name = "UsarFotoFace";
-				image.transform.localPosition = new Vector3 (0, 0, 0);
-				image.transform.localScale = new Vector3 (1, 1, 1);
+				GameObject prefab = Resources.Load ("UI/UsarFotoFace") as GameObject;
+				GameObject usarFotoFace = Instantiate (prefab) as GameObject;
+				usarFotoFace.transform.parent = GameObject.Find ("PromptBox").transform;
+				usarFotoFace.name = "UsarFotoFace";
+				usarFotoFace.transform.localPosition = new Vector3 (0, 0, 0);
+				usarFotoFace.transform.localScale = new Vector3 (1, 1, 1);
 		}
 
 		public void AbrePromptNome ()
@@ -168,12 +168,12 @@ public class botoesOpcoes : MonoBehaviour
 
 		private void carregaPromptNome ()
 		{
-				GameObject g2 = Resources.Load ("UI/MudaNome") as GameObject;
-				GameObject image = Instantiate (g2) as GameObject;
-				image.transform.parent = GameObject.Find ("PromptBox").transform;
-				image.name = "MudaNome";
-				image.transform.localPosition = new Vector3 (0, 0, 0);
-				image.transform.localScale = new Vector3 (1, 1, 1);
+				GameObject prefab = Resources.Load ("UI/MudaNome") as GameObject;
+				GameObject mudaNome = Instantiate (prefab) as GameObject;
+				mudaNome.transform.parent = GameObject.Find ("PromptBox").transform;
+				mudaNome.name = "MudaNome";
+				mudaNome.transform.localPosition = new Vector3 (0, 0, 0);
+				mudaNome.transform.localScale = new Vector3 (1, 1, 1);
 		}
 
 		

@@ -2,13 +2,12 @@ using UnityEngine;
 
 public class carregaMusica :  MonoBehaviour
 {
-		public carregaMusica() {}
 		private void Awake ()
 		{
 				if (!GameObject.Find ("ObjMusica")) {
-						GameObject obj = Instantiate (Resources.Load ("Musicas/ObjMusica")) as GameObject;
-						obj.name = "ObjMusica";
-						obj.GetComponent<AudioSource> ().volume = 0;
+						GameObject objMusica = Instantiate (Resources.Load ("Musicas/ObjMusica")) as GameObject;
+						objMusica.name = "ObjMusica";
+						objMusica.GetComponent<AudioSource> ().volume = 0;
 				}
 		}
 }

@@ -5,10 +5,6 @@ using Prime31;
 
 public class carregaStats : MonoBehaviour
 {
-	public carregaStats ()
-	{
-	}
-
 		public somaPontos objPontos;
 	
 		void Start ()

@@ -432,8 +432,7 @@ public class telaPerdeu : MonoBehaviour
 
         if (GameObject.Find("ObjCarregaXML"))
         {
-            GameObject oj = GameObject.Find("ObjCarregaXML");
-            xmlScript = oj.GetComponent<carregaXML>();
+            xmlScript = GameObject.Find("ObjCarregaXML").GetComponent<carregaXML>();
         }
 
         if (qualHistoria == 1)
@@ -458,10 +457,6 @@ public class telaPerdeu : MonoBehaviour
         {
             if (!GameObject.Find("PromptPadrao"))
             {
-                    if (GameObject.Find("PromptPadrao"))
-                    {
-                        DestroyImmediate(GameObject.Find("PromptPadrao"));
-                    }
                     GameObject promptPadrao = (GameObject)(Instantiate(Resources.Load("UI/PromptPadrao")));
                     promptPadrao.name = "PromptPadrao";
                     promptPadrao.transform.parent = GameObject.Find("Camera").transform;
@@ -476,12 +471,11 @@ public class telaPerdeu : MonoBehaviour
 
     void carregaPrompt()
     {
-        GameObject objeto = (GameObject)(Resources.Load("UI/PrecisaUpgrade"));
-        GameObject objeto2;
-        objeto2 = (GameObject)(Instantiate(objeto));
-        objeto2.transform.parent = GameObject.Find("PromptBox").transform;
-        objeto2.name = "PrecisaUpgrade";
-        objeto2.transform.localPosition = new Vector3(0f, 0f, 150f);
-        objeto2.transform.localScale = new Vector3(1f, 1f, 1f); ;
+        GameObject prefab = (GameObject)(Resources.Load("UI/PrecisaUpgrade"));
+        GameObject precisaUpgrade = (GameObject)(Instantiate(prefab));
+        precisaUpgrade.transform.parent = GameObject.Find("PromptBox").transform;
+        precisaUpgrade.name = "PrecisaUpgrade";
+        precisaUpgrade.transform.localPosition = new Vector3(0f, 0f, 150f);
+        precisaUpgrade.transform.localScale = new Vector3(1f, 1f, 1f);
     }
 }

@@ -9,8 +9,7 @@ public class mudaNomeBanda : MonoBehaviour
 	// Use this for initialization
 	void Start ()
     {
-        UILabel nomeBand = GameObject.Find("LabelInput").GetComponent<UILabel>();
-        nomeBand.text = PlayerPrefs.GetString("nomeBanda");
+        GameObject.Find("LabelInput").GetComponent<UILabel>().text = PlayerPrefs.GetString("nomeBanda");
 	}
 
     void OnClick()

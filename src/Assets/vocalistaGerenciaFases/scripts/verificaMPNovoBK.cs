@@ -452,14 +452,14 @@ public class verificaMPNovoBK : MonoBehaviour
 
     void carregaPrompt()
     {
-        GameObject prompt = Resources.Load("UI/AtualizaJogo") as GameObject;
-        GameObject tempsz = Instantiate(prompt) as GameObject;
+        GameObject prefab = Resources.Load("UI/AtualizaJogo") as GameObject;
+        GameObject atualizaJogo = Instantiate(prefab) as GameObject;
 
-        tempsz.transform.parent = GameObject.Find("PromptBox").transform;
+        atualizaJogo.transform.parent = GameObject.Find("PromptBox").transform;
 
-        tempsz.name = "AtualizaJogo";
+        atualizaJogo.name = "AtualizaJogo";
 
-        tempsz.transform.localPosition = new Vector3(0f, 0f, 0f);
-        tempsz.transform.localScale = new Vector3(1f, 1f, 1f);
+        atualizaJogo.transform.localPosition = new Vector3(0f, 0f, 0f);
+        atualizaJogo.transform.localScale = new Vector3(1f, 1f, 1f);
     }
 }

@@ -490,10 +490,10 @@ public class telaVenceu : MonoBehaviour {
 		
 		if (Application.internetReachability != NetworkReachability.NotReachable && GameObject.Find("MeuPersonagemFace1")) {
 		
-			var d = resultado as Dictionary<string,object>;
-			if (d != null)
+			var resposta = resultado as Dictionary<string,object>;
+			if (resposta != null)
 			{
-				var data = d["data"] as IList;
+				var data = resposta["data"] as IList;
 				int total = data.Count;
 				
 				if (total > 4) {
@@ -508,46 +508,42 @@ public class telaVenceu : MonoBehaviour {
 						GameObject.Find("FansFace"+cont).GetComponent<UILabel>().text = item["score"].ToString();
 					
 						var user = (IDictionary)item["user"];
-						var name = (user["name"]).ToString().Split(new string[]{" "}, StringSplitOptions.None);
-						GameObject.Find("NomeFace"+cont).GetComponent<UILabel>().text = name[0].ToString().Trim();
+						var partesNome = (user["name"]).ToString().Split(new string[]{" "}, StringSplitOptions.None);
+						GameObject.Find("NomeFace"+cont).GetComponent<UILabel>().text = partesNome[0].Trim();
 				
 						if (cont == 1) {
-							string me1 = user["id"].ToString();
-							Facebook.instance.fetchProfileImageForUserId(me1,(tex) =>
+							Facebook.instance.fetchProfileImageForUserId(user["id"].ToString(),(tex) =>
 							{
 								
 								if (GameObject.Find("MeuPersonagemFace1")) {
-									GameObject.Find("MeuPersonagemFace1").GetComponent<UITexture>().mainTexture = (Texture)tex;
+									GameObject.Find("MeuPersonagemFace1").GetComponent<UITexture>().mainTexture = tex;
 								}
 							}
 							);
 						}
 						if (cont == 2) {
-							string me2 = user["id"].ToString();
-							Facebook.instance.fetchProfileImageForUserId(me2,(tex) =>
+							Facebook.instance.fetchProfileImageForUserId(user["id"].ToString(),(tex) =>
 							{
 								if (GameObject.Find("MeuPersonagemFace2")) {
-									GameObject.Find("MeuPersonagemFace2").GetComponent<UITexture>().mainTexture = (Texture)tex;
+									GameObject.Find("MeuPersonagemFace2").GetComponent<UITexture>().mainTexture = tex;
 								}
 							}
 							);
 						}
 						if (cont == 3) {
-							string me3 = user["id"].ToString();
-							Facebook.instance.fetchProfileImageForUserId(me3,(tex) =>
+							Facebook.instance.fetchProfileImageForUserId(user["id"].ToString(),(tex) =>
 							{
 								if (GameObject.Find("MeuPersonagemFace3")) {
-									GameObject.Find("MeuPersonagemFace3").GetComponent<UITexture>().mainTexture = (Texture)tex;
+									GameObject.Find("MeuPersonagemFace3").GetComponent<UITexture>().mainTexture = tex;
 								}
 							}
 							);
 						}
 						if (cont == 4) {
-							string me4 = user["id"].ToString();
-							Facebook.instance.fetchProfileImageForUserId(me4,(tex) =>
+							Facebook.instance.fetchProfileImageForUserId(user["id"].ToString(),(tex) =>
 							{
 								if (GameObject.Find("MeuPersonagemFace4")) {
-									GameObject.Find("MeuPersonagemFace4").GetComponent<UITexture>().mainTexture = (Texture)tex;
+									GameObject.Find("MeuPersonagemFace4").GetComponent<UITexture>().mainTexture = tex;
 								}
 							}
 							);
@@ -585,16 +581,15 @@ public class telaVenceu : MonoBehaviour {
 	}
 	
 	void AbreHistoria() {
-		GameObject obj = Instantiate(Resources.Load("UI/Historias"))as GameObject;
-		obj.name = "Historias";
-		obj.transform.parent = GameObject.Find("Camera").transform;
-		obj.transform.localPosition = new Vector3(0,0,0);
-		obj.transform.localScale = new Vector3(0.001f, 0.001f, 0.001f);
-		iTween.ScaleTo(obj, iTween.Hash("scale", new Vector3(1,1,1), "time", 1));
+		GameObject historias = Instantiate(Resources.Load("UI/Historias"))as GameObject;
+		historias.name = "Historias";
+		historias.transform.parent = GameObject.Find("Camera").transform;
+		historias.transform.localPosition = new Vector3(0,0,0);
+		historias.transform.localScale = new Vector3(0.001f, 0.001f, 0.001f);
+		iTween.ScaleTo(historias, iTween.Hash("scale", new Vector3(1,1,1), "time", 1));
 		
 		if (GameObject.Find("ObjCarregaXML")) {
-			GameObject xml = GameObject.Find("ObjCarregaXML");
-			xmlScript = xml.GetComponent<carregaXML>();
+			xmlScript = GameObject.Find("ObjCarregaXML").GetComponent<carregaXML>();
 		}
 		
 		if (qualHistoria == 1) {

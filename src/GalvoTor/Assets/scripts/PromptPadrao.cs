@@ -9,21 +9,20 @@ public class PromptPadrao : MonoBehaviour {
 	
 	public void OnClick () {
 		
-		if(GameObject.Find("LabelInput")){
-		}else{
+		if(!GameObject.Find("LabelInput")){
 			
 			if(GameObject.Find("PromptPadrao")){
 				DestroyImmediate(GameObject.Find("PromptPadrao"));	
 			}
 			
-			GameObject closedPopup = Instantiate(Resources.Load("UI/PromptPadrao")) as GameObject;
+			GameObject promptPadrao = Instantiate(Resources.Load("UI/PromptPadrao")) as GameObject;
 			
-			closedPopup.name = "PromptPadrao";
+			promptPadrao.name = "PromptPadrao";
 		
-			closedPopup.transform.parent = GameObject.Find("Camera").transform; // significa que it's like in the inspector here for the parent GameObject
+			promptPadrao.transform.parent = GameObject.Find("Camera").transform; // significa que it's like in the inspector here for the parent GameObject
 		
-			closedPopup.transform.localPosition = new Vector3(0,0,-300); // absolutely no science, just use trial and error to make sure it's positioned right for your parent GameObject and camera
-	        closedPopup.transform.localScale = new Vector3(1,1,1);
+			promptPadrao.transform.localPosition = new Vector3(0,0,-300); // absolutely no science, just use trial and error to make sure it's positioned right for your parent GameObject and camera
+	        promptPadrao.transform.localScale = new Vector3(1,1,1);
 			
 			carregaPrompt();
 			
@@ -35,18 +34,18 @@ public class PromptPadrao : MonoBehaviour {
 	}
 	
 	void carregaPrompt(){
-		GameObject filho = Resources.Load("UI/" + qualPrompt) as GameObject;
-		GameObject filho2 = Instantiate(filho) as GameObject;
-        filho2.transform.parent = GameObject.Find("PromptBox").transform;
-        filho2.name = filho.name;
-        filho2.transform.localPosition = new Vector3(0, 0, 0);
-        filho2.transform.localScale = new Vector3(1, 1, 1);
+		GameObject prefab = Resources.Load("UI/" + qualPrompt) as GameObject;
+		GameObject filho = Instantiate(prefab) as GameObject;
+        filho.transform.parent = GameObject.Find("PromptBox").transform;
+        filho.name = prefab.name;
+        filho.transform.localPosition = new Vector3(0, 0, 0);
+        filho.transform.localScale = new Vector3(1, 1, 1);
 		
 		if(nomeProduto != null && nomeProduto != string.Empty){
 			
-			filho2.GetComponent<promptAcelera>().nome = nomeProduto;				
-			filho2.GetComponent<promptAcelera>().tempo = tempoProduto;						
-			filho2.GetComponent<promptAcelera>().tipo = tipoProduto;			
+			filho.GetComponent<promptAcelera>().nome = nomeProduto;				
+			filho.GetComponent<promptAcelera>().tempo = tempoProduto;						
+			filho.GetComponent<promptAcelera>().tipo = tipoProduto;			
 				
 		}
 	}

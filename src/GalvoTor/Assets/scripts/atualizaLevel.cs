@@ -6,7 +6,7 @@ public class atualizaLevel : MonoBehaviour {
 	
 	private int level;
 	private int	pct;
-	private int resto;
+	private int numLevel;
 	
 	//passa som do 'por cima'
 	private AudioClip audioClip;
@@ -28,15 +28,15 @@ public class atualizaLevel : MonoBehaviour {
 		}
 		
 		//arredondar em baixo
-		resto = (int)Mathf.Floor(level / 1000f);
+		numLevel = (int)Mathf.Floor(level / 1000f);
 		
-		GameObject.Find ("NumLevel").GetComponent<UILabel>().text = resto.ToString();
+		GameObject.Find ("NumLevel").GetComponent<UILabel>().text = numLevel.ToString();
 		
-		if(resto > PlayerPrefs.GetInt("controleLevel")){
+		if(numLevel > PlayerPrefs.GetInt("controleLevel")){
 			
-			PlayerPrefs.SetInt("controleLevel",resto);
+			PlayerPrefs.SetInt("controleLevel",numLevel);
 			
-			StartCoroutine(BannerLevelUp(resto));
+			StartCoroutine(BannerLevelUp(numLevel));
 			
 		}else{			
 			
@@ -57,7 +57,7 @@ public class atualizaLevel : MonoBehaviour {
 		
 		//setPCT
 		pct = (int)((level*75)/1000f);
-		pct = pct - (resto * 75);
+		pct = pct - (numLevel * 75);
 		
 		transform.localScale = new Vector3(pct,12,1);
 		

@@ -56,17 +56,17 @@ public class carregaInstrumentos : MonoBehaviour
 		//Espera um pouco
 		yield return new WaitForSeconds(1.0f);
 		
-		//Instancia Net
+		//Instancia novaLoja
 		loja = (GameObject)Resources.Load("LojaInstrumentos/UIPanelPedais");
-		GameObject Net = NGUITools.AddChild(GameObject.Find ("AnchorLoja"), loja);
+		GameObject novaLoja = NGUITools.AddChild(GameObject.Find ("AnchorLoja"), loja);
 		
 		//Altera o parent
-		Net.transform.parent = GameObject.Find("AnchorLoja").transform;
-		Net.transform.localPosition = new Vector3(900f, 0, 0);
-      	Net.name = "Loja";
+		novaLoja.transform.parent = GameObject.Find("AnchorLoja").transform;
+		novaLoja.transform.localPosition = new Vector3(900f, 0, 0);
+      	novaLoja.name = "Loja";
 		
-		//Desliza Net
-		iTween.MoveTo(Net, iTween.Hash("position", new Vector3(0, 0, 0), "time", 0.3f));
+		//Desliza novaLoja
+		iTween.MoveTo(novaLoja, iTween.Hash("position", new Vector3(0, 0, 0), "time", 0.3f));
 		
 		//Desliza seta logo
 		iTween.MoveTo(GameObject.Find("VoltaLojaInstrumentos"), iTween.Hash("position", new Vector3(-297f, 244f, 9f), "time", 0.6f, "islocal", true));

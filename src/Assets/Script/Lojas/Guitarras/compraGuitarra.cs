@@ -75,7 +75,7 @@ public class compraGuitarra : MonoBehaviour
 		PlayerPrefs.SetInt("entregaGuitarra" + n, 0);
 		
 		//Notificação
-		EtceteraAndroid.scheduleNotification((long)componente.tempo, "The guitar " + componente.nomeJogo + " has arrived!",
+		EtceteraAndroid.scheduleNotification(componente.tempo, "The guitar " + componente.nomeJogo + " has arrived!",
 											 "Let's rock!",
 											 "The guitar " + componente.nomeJogo + " has arrived!",
 											 string.Empty);

@@ -86,7 +86,7 @@ public class compraInstrumento : MonoBehaviour
 		}
 		
 		//Notificação
-		EtceteraAndroid.scheduleNotification((long)componente.tempo, "The instrument " + componente.nomeJogo + " has arrived!",
+		EtceteraAndroid.scheduleNotification(componente.tempo, "The instrument " + componente.nomeJogo + " has arrived!",
 											 "Let's rock!",
 											 "The instrument " + componente.nomeJogo + " has arrived!",
 											 string.Empty);

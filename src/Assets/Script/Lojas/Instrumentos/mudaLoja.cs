@@ -56,17 +56,17 @@ public class mudaLoja : MonoBehaviour
 		//Apaga atual
 		Destroy(GameObject.Find("Loja"));
 		
-		//Instancia Net
+		//Instancia novaLoja
 		loja = (GameObject)Resources.Load("LojaInstrumentos/UIPanel" + qualLoja);
-		GameObject Net = NGUITools.AddChild(GameObject.Find ("AnchorLoja"), loja);
+		GameObject novaLoja = NGUITools.AddChild(GameObject.Find ("AnchorLoja"), loja);
 		
 		//Altera o parent
-		Net.transform.parent = GameObject.Find("AnchorLoja").transform;
-		Net.transform.localPosition = new Vector3(900f, 0, 0);
-      	Net.name = "Loja";
+		novaLoja.transform.parent = GameObject.Find("AnchorLoja").transform;
+		novaLoja.transform.localPosition = new Vector3(900f, 0, 0);
+      	novaLoja.name = "Loja";
 		
-		//Desliza Net
-		iTween.MoveTo(Net, iTween.Hash("position", new Vector3(0, 0, 0), "time", 0.3f, "oncomplete", "Destrava", "oncompletetarget", gameObject));
+		//Desliza novaLoja
+		iTween.MoveTo(novaLoja, iTween.Hash("position", new Vector3(0, 0, 0), "time", 0.3f, "oncomplete", "Destrava", "oncompletetarget", gameObject));
 		
 		//Coloca valor da guitarra
 		//---------------------------Identifica os valores dos foguiarras-------------------------//

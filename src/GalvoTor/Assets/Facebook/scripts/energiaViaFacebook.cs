@@ -65,8 +65,6 @@ public class energiaViaFacebook : MonoBehaviour {
 				
 				if(PlayerPrefs.GetInt("estamina") < 10){
 						
-						int quantostamina = PlayerPrefs.GetInt("estamina");
-						
 						//controle tempo da stamina
 						agora = DateTime.Now;
 						

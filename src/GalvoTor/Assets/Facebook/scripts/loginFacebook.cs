@@ -85,8 +85,8 @@ public class loginFacebook : MonoBehaviour {
 		//verifica se é a primeira vez que loga
 		if(!PlayerPrefs.HasKey("IdFace") || PlayerPrefs.GetString("IdFace") == string.Empty){
 			
-			string[] permissions2 = { "publish_actions","user_games_activity" };
-		    FacebookCombo.reauthorizeWithPublishPermissions(permissions2, Prime31.FacebookSessionDefaultAudience.Everyone ); 
+			string[] publishPermissions = { "publish_actions","user_games_activity" };
+		    FacebookCombo.reauthorizeWithPublishPermissions(publishPermissions, Prime31.FacebookSessionDefaultAudience.Everyone ); 
 			
 			string onlyGetNewAccessToken = FacebookCombo.getAccessToken();
 			 
@@ -123,8 +123,8 @@ public class loginFacebook : MonoBehaviour {
 			//verifica se é a primeira vez que loga
 			if(!PlayerPrefs.HasKey("IdFace") || PlayerPrefs.GetString("IdFace") == string.Empty){
 				
-				string[] permissions2 = { "publish_actions","user_games_activity" };
-			    FacebookCombo.reauthorizeWithPublishPermissions(permissions2, Prime31.FacebookSessionDefaultAudience.Everyone ); 
+				string[] publishPermissions = { "publish_actions","user_games_activity" };
+			    FacebookCombo.reauthorizeWithPublishPermissions(publishPermissions, Prime31.FacebookSessionDefaultAudience.Everyone ); 
 				
 				string onlyGetNewAccessToken = FacebookCombo.getAccessToken();
 				 
@@ -170,8 +170,7 @@ public class loginFacebook : MonoBehaviour {
 			
 			if(GameObject.Find("ObjCarregaXML")){
 				
-				GameObject ObjCarregaXMLX = GameObject.Find("ObjCarregaXML");
-				xmlScript = ObjCarregaXMLX.GetComponent<carregaXML>(); 
+				xmlScript = GameObject.Find("ObjCarregaXML").GetComponent<carregaXML>(); 
 				
 				TextAsset txt = Resources.Load("UI/foto10") as TextAsset; 
 						
@@ -196,14 +195,14 @@ public class loginFacebook : MonoBehaviour {
 			DestroyImmediate(GameObject.Find("PromptPadrao"));	
 		}
 		
-		GameObject closedPopup = Instantiate(Resources.Load("UI/PromptPadrao")) as GameObject;
+		GameObject promptPadrao = Instantiate(Resources.Load("UI/PromptPadrao")) as GameObject;
 		
-		closedPopup.name = "PromptPadrao";
+		promptPadrao.name = "PromptPadrao";
 	
-		closedPopup.transform.parent = GameObject.Find("Camera").transform; // significa que it's like in the inspector here for the parent GameObject
+		promptPadrao.transform.parent = GameObject.Find("Camera").transform; // significa que it's like in the inspector here for the parent GameObject
 	
-		closedPopup.transform.localPosition = new Vector3(0,0,-880); // absolutely no science, just use trial and error to make sure it's positioned right for your parent GameObject and camera
-        closedPopup.transform.localScale = new Vector3(1,1,1);
+		promptPadrao.transform.localPosition = new Vector3(0,0,-880); // absolutely no science, just use trial and error to make sure it's positioned right for your parent GameObject and camera
+        promptPadrao.transform.localScale = new Vector3(1,1,1);
 		
 		carregaPrompt();
 		
@@ -215,12 +214,12 @@ public class loginFacebook : MonoBehaviour {
 	}
 	
 	void carregaPrompt(){
-		GameObject filho = Resources.Load("UI/ConectadoFacebook") as GameObject;
-        GameObject filho2 = Instantiate(filho) as GameObject;
-        filho2.transform.parent = GameObject.Find("PromptBox").transform;
-        filho2.name = "ConectadoFacebook";
-        filho2.transform.localPosition = new Vector3(0, 0, 150);
-        filho2.transform.localScale = new Vector3(1, 1, 1);
+		GameObject prefab = Resources.Load("UI/ConectadoFacebook") as GameObject;
+        GameObject filho = Instantiate(prefab) as GameObject;
+        filho.transform.parent = GameObject.Find("PromptBox").transform;
+        filho.name = "ConectadoFacebook";
+        filho.transform.localPosition = new Vector3(0, 0, 150);
+        filho.transform.localScale = new Vector3(1, 1, 1);
 	}
 	
 	IEnumerator AbrePromptErro(){
@@ -233,14 +232,14 @@ public class loginFacebook : MonoBehaviour {
 			yield return new WaitForSeconds(0.5f);
 		}
 		
-		GameObject loadedPopup = Instantiate(Resources.Load("UI/PromptPadrao")) as GameObject;
+		GameObject promptPadrao = Instantiate(Resources.Load("UI/PromptPadrao")) as GameObject;
 		
-		loadedPopup.name = "PromptPadrao";
+		promptPadrao.name = "PromptPadrao";
 	
-		loadedPopup.transform.parent = GameObject.Find("Camera").transform; // significa que it's like in the inspector here for the parent GameObject
+		promptPadrao.transform.parent = GameObject.Find("Camera").transform; // significa que it's like in the inspector here for the parent GameObject
 	
-		loadedPopup.transform.localPosition = new Vector3(0,0,-880); // absolutely no science, just use trial and error to make sure it's positioned right for your parent GameObject and camera
-        loadedPopup.transform.localScale = new Vector3(1,1,1);
+		promptPadrao.transform.localPosition = new Vector3(0,0,-880); // absolutely no science, just use trial and error to make sure it's positioned right for your parent GameObject and camera
+        promptPadrao.transform.localScale = new Vector3(1,1,1);
 		
 		carregaPromptErro();
 		
@@ -252,12 +251,12 @@ public class loginFacebook : MonoBehaviour {
 	}
 
 	void carregaPromptErro(){
-		GameObject filho = Resources.Load("UI/ErroFacebook") as GameObject;
-		GameObject filho2 = Instantiate(filho) as GameObject;
-        filho2.transform.parent = GameObject.Find("PromptBox").transform;
-        filho2.name = "ErroFacebook";
-        filho2.transform.localPosition = new Vector3(0, 0, 150);
-        filho2.transform.localScale = new Vector3(1, 1, 1);
+		GameObject prefab = Resources.Load("UI/ErroFacebook") as GameObject;
+		GameObject filho = Instantiate(prefab) as GameObject;
+        filho.transform.parent = GameObject.Find("PromptBox").transform;
+        filho.name = "ErroFacebook";
+        filho.transform.localPosition = new Vector3(0, 0, 150);
+        filho.transform.localScale = new Vector3(1, 1, 1);
 	}
 	
 	void FechaPrompt(){

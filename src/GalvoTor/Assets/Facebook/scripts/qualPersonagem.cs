@@ -36,11 +36,11 @@ public class qualPersonagem : MonoBehaviour {
 		promptPadrao.transform.localPosition = new Vector3(0,0,-300);
 		promptPadrao.transform.localScale = new Vector3(1,1,1);
 		
-		GameObject image = Instantiate(Resources.Load("UI/UsarFotoFace")) as GameObject;
-		image.transform.parent = GameObject.Find("PromptBox").transform;
-		image.name = "UsarFotoFace";
-		image.transform.localPosition = new Vector3(0,0,0);
-		image.transform.localScale = new Vector3(1,1,1);
+		GameObject usarFotoFace = Instantiate(Resources.Load("UI/UsarFotoFace")) as GameObject;
+		usarFotoFace.transform.parent = GameObject.Find("PromptBox").transform;
+		usarFotoFace.name = "UsarFotoFace";
+		usarFotoFace.transform.localPosition = new Vector3(0,0,0);
+		usarFotoFace.transform.localScale = new Vector3(1,1,1);
 		
 		GameObject.Find("PromptBox").transform.localScale = new Vector3(0,0,0);
 		iTween.ScaleTo(GameObject.Find("PromptBox"), iTween.Hash("scale", new Vector3(1,1,1), "time", 0.5f, "easetype", "easeOutBack"));
