@@ -44,16 +44,16 @@ public class mudaTipoMusico : MonoBehaviour {
 		instance.name = "Loja"; 
 		iTween.MoveTo(instance,iTween.Hash("position",new Vector3(0,0,0),"time",0.3f,"oncomplete","Destrava","oncompletetarget",this.gameObject));
 		
-		foreach(GameObject obj in GameObject.FindGameObjectsWithTag("Valor")){
-			if(obj.name == "Valor"){
-				obj.GetComponent<UILabel>().color = new Color(1f,1f,1f,1f);
-				GameObject pai = GameObject.Find(obj.transform.parent.name);
+		foreach(GameObject valor in GameObject.FindGameObjectsWithTag("Valor")){
+			if(valor.name == "Valor"){
+				valor.GetComponent<UILabel>().color = new Color(1f,1f,1f,1f);
+				GameObject pai = GameObject.Find(valor.transform.parent.name);
 				if(pai.GetComponent<variaveisMusicos>().preco > 0){
-					obj.GetComponent<UILabel>().text = pai.GetComponent<variaveisMusicos>().preco.ToString();
-					obj.GetComponent<UILabel>().color = new Color(1f,1f,1f,1f);
+					valor.GetComponent<UILabel>().text = pai.GetComponent<variaveisMusicos>().preco.ToString();
+					valor.GetComponent<UILabel>().color = new Color(1f,1f,1f,1f);
 				} else {
-					obj.GetComponent<UILabel>().text = pai.GetComponent<variaveisMusicos>().estrelas.ToString();
-					obj.GetComponent<UILabel>().color = new Color(1f,0.8f,0f,1f);
+					valor.GetComponent<UILabel>().text = pai.GetComponent<variaveisMusicos>().estrelas.ToString();
+					valor.GetComponent<UILabel>().color = new Color(1f,0.8f,0f,1f);
 				}
 
 				foreach(Transform child in pai.transform){
@@ -68,7 +68,7 @@ public class mudaTipoMusico : MonoBehaviour {
 			}
 		}
 		objeto.lojaAtual = qualLoja;
-		bool test = Prime31.FacebookCombo.isSessionValid();
+		bool logado = Prime31.FacebookCombo.isSessionValid();
 		if(PlayerPrefs.HasKey(qualLoja.ToLower() + "EmUso" )){
 			int numItens = 0;
 			if(PlayerPrefs.GetString(qualLoja.ToLower() + "EmUso") != "FACEBOOK"){
@@ -118,7 +118,7 @@ public class mudaTipoMusico : MonoBehaviour {
 					}
 				}
 
-				if(test){
+				if(logado){
 					string face = PlayerPrefs.GetString(qualLoja.ToLower() + "Facebook");
 					StartCoroutine(Prime31.Facebook.instance.fetchImageAtUrl("https://graph.facebook.com/v2.0/" + face + "/picture?width=164&height=164", (tex) =>
 	                {   

@@ -88,8 +88,8 @@ public class carregaUpgrades : MonoBehaviour {
 		componente = guitarra.GetComponent<variaveisGuitarras>();
 		GameObject.Find("ProdutoNome").GetComponent<UILabel>().text = componente.nomeJogo;
 
-		GameObject child2 = GameObject.Find("adesivo");
-		child2.renderer.material.SetColor("_Color", new Color(0,0,0,0));
+		GameObject pecaAdesivo = GameObject.Find("adesivo");
+		pecaAdesivo.renderer.material.SetColor("_Color", new Color(0,0,0,0));
 
 		if(PlayerPrefs.HasKey("adesivoGuitarra"+PlayerPrefs.GetInt("guitarraEmUso").ToString()))
 		{

@@ -59,11 +59,11 @@ public class chartboostVideo : MonoBehaviour
 			DestroyImmediate (GameObject.Find ("PromptPadrao"));
 		}
 		
-		GameObject o = Instantiate(Resources.Load("UI/PromptPadrao"))as GameObject;
-		o.name = "PromptPadrao";
-		o.transform.parent = GameObject.Find("Camera").transform;
-		o.transform.localPosition = new Vector3(0f, 0f, -538f);
-		o.transform.localScale = new Vector3(1f, 1f, 1f);
+		GameObject promptPadrao = Instantiate(Resources.Load("UI/PromptPadrao"))as GameObject;
+		promptPadrao.name = "PromptPadrao";
+		promptPadrao.transform.parent = GameObject.Find("Camera").transform;
+		promptPadrao.transform.localPosition = new Vector3(0f, 0f, -538f);
+		promptPadrao.transform.localScale = new Vector3(1f, 1f, 1f);
 
 		//CARREGA PROMPT
 		carregaPrompt ();
@@ -77,21 +77,21 @@ public class chartboostVideo : MonoBehaviour
 	{
 		if(permissao == 1) //PODE TER O VIDEO NOVO (SE TEM <2 e <24h)
 		{
-			GameObject p = Resources.Load("UI/VideoVer") as GameObject;
-			GameObject s =  Instantiate(p)as GameObject;
-			s.transform.parent = GameObject.Find("PromptBox").transform;
-			s.name = "VideoVer";
-			s.transform.localPosition = new Vector3(0f, 0f, 0f);
-			s.transform.localScale = new Vector3(1f, 1f, 1f);
+			GameObject prefab = Resources.Load("UI/VideoVer") as GameObject;
+			GameObject filho =  Instantiate(prefab)as GameObject;
+			filho.transform.parent = GameObject.Find("PromptBox").transform;
+			filho.name = "VideoVer";
+			filho.transform.localPosition = new Vector3(0f, 0f, 0f);
+			filho.transform.localScale = new Vector3(1f, 1f, 1f);
 		}
 		else //NAO PODE TER O VIDEO NOVO
 		{
-			GameObject v = Resources.Load("UI/VideoVerNegado") as GameObject;
-			GameObject m =  Instantiate(v)as GameObject;
-			m.transform.parent = GameObject.Find("PromptBox").transform;
-			m.name = "VideoVer";
-			m.transform.localPosition = new Vector3(0f, 0f, 0f);
-			m.transform.localScale = new Vector3(1f, 1f, 1f);
+			GameObject prefab = Resources.Load("UI/VideoVerNegado") as GameObject;
+			GameObject filho =  Instantiate(prefab)as GameObject;
+			filho.transform.parent = GameObject.Find("PromptBox").transform;
+			filho.name = "VideoVer";
+			filho.transform.localPosition = new Vector3(0f, 0f, 0f);
+			filho.transform.localScale = new Vector3(1f, 1f, 1f);
 		}
 	}
 }

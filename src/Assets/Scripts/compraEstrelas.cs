@@ -82,11 +82,11 @@ public class compraEstrelas : MonoBehaviour {
 	void carregaPrompt()
 	{
 		GameObject prefab = Resources.Load("UI/CompraEfetuada") as GameObject;
-		GameObject obj = Instantiate(prefab) as GameObject;
-		obj.transform.parent = GameObject.Find("PromptBox").transform;
-		obj.name = "CompraEfetuada";
-		obj.transform.localPosition = new Vector3(0,0,0);
-		obj.transform.localScale = new Vector3(1f,1f,1f);
+		GameObject filho = Instantiate(prefab) as GameObject;
+		filho.transform.parent = GameObject.Find("PromptBox").transform;
+		filho.name = "CompraEfetuada";
+		filho.transform.localPosition = new Vector3(0,0,0);
+		filho.transform.localScale = new Vector3(1f,1f,1f);
 		
 		GameObject.Find ("ValorBanner").GetComponent<UILabel>().text = estrelas.ToString();
 		GameObject.Find ("NomeBanner").GetComponent<UILabel>().text = nome;

@@ -81,12 +81,12 @@ public class jogarGP : MonoBehaviour {
 							}
 							
 							
-							if(objPontos.GetComponent<somaPontos>().multiplayer != 1) {
+							if(objPontos.multiplayer != 1) {
 							
 								if(PlayerPrefs.GetInt("estamina") < 10) {
-									System.DateTime time1 = System.DateTime.Now;
-									System.DateTime time2 = System.DateTime.ParseExact (PlayerPrefs.GetString("estaminaTempo"), "dd/MM/yyyy-HH:mm:ss",null);
-									diferenca = (int)Mathf.Ceil((float)time2.Subtract(time1).TotalSeconds) + 400;
+									System.DateTime agora = System.DateTime.Now;
+									System.DateTime tempoEstamina = System.DateTime.ParseExact (PlayerPrefs.GetString("estaminaTempo"), "dd/MM/yyyy-HH:mm:ss",null);
+									diferenca = (int)Mathf.Ceil((float)tempoEstamina.Subtract(agora).TotalSeconds) + 400;
 									
 									
 								} else {
@@ -139,9 +139,9 @@ public class jogarGP : MonoBehaviour {
 							
 							
 				if(PlayerPrefs.GetInt("estamina") < 10) {
-					System.DateTime time1 = System.DateTime.Now;
-					System.DateTime time2 = System.DateTime.ParseExact (PlayerPrefs.GetString("estaminaTempo"), "dd/MM/yyyy-HH:mm:ss",null);
-					diferenca = (int)Mathf.Ceil((float)time2.Subtract(time1).TotalSeconds) + 400;
+					System.DateTime agora = System.DateTime.Now;
+					System.DateTime tempoEstamina = System.DateTime.ParseExact (PlayerPrefs.GetString("estaminaTempo"), "dd/MM/yyyy-HH:mm:ss",null);
+					diferenca = (int)Mathf.Ceil((float)tempoEstamina.Subtract(agora).TotalSeconds) + 400;
 				} else {
 					diferenca = 400;
 				}
@@ -183,10 +183,10 @@ public class jogarGP : MonoBehaviour {
 	private IEnumerator Jogar() {
 		if(retry == 1) {
 			if(specialretry == 1) {
-				objPontos.GetComponent<somaPontos>().specialretry = 1;
-				objPontos.GetComponent<somaPontos>().retry = 1;
+				objPontos.specialretry = 1;
+				objPontos.retry = 1;
 			} else {
-				objPontos.GetComponent<somaPontos>().retry = 1;
+				objPontos.retry = 1;
 			}
 		}
 		
@@ -196,7 +196,7 @@ public class jogarGP : MonoBehaviour {
 		
 		if(GameObject.Find("Stamina")) {
 			
-			if(objPontos.GetComponent<somaPontos>().multiplayer != 1 && objPontos.specialretry != 1) {
+			if(objPontos.multiplayer != 1 && objPontos.specialretry != 1) {
 				GameObject.Find("Stamina" + totalStamina).transform.Find("Flame").particleEmitter.emit = true;
 				yield return null;
 				GameObject.Find("Stamina" + totalStamina).transform.Find("Flame").particleEmitter.emit = false;
@@ -245,7 +245,7 @@ public class jogarGP : MonoBehaviour {
 			
 		if(qualHistoria != 0) {
 			if(specialretry != 1) {
-				GameObject prompt = Instantiate(Resources.Load("UI/Historias") as GameObject) as GameObject;
+				GameObject prompt = Instantiate(Resources.Load("UI/Historias")) as GameObject;
 				prompt.name = "Historias";
 				prompt.transform.parent = GameObject.Find("Camera").transform;
 				prompt.transform.localPosition = new Vector3(0,0,0);
@@ -287,7 +287,7 @@ public class jogarGP : MonoBehaviour {
 		}
 		
 		
-		if(objPontos.GetComponent<somaPontos>().multiplayer != 1) {
+		if(objPontos.multiplayer != 1) {
 			if(qualHistoria == 0) {
 				GameObject.Find("ObjTelaLoading").GetComponent<telaLoading>().qualFase = "GuitarUnity";
 				GameObject.Find("ObjTelaLoading").GetComponent<telaLoading>().StartCoroutine("carregaLoading");
@@ -310,12 +310,12 @@ public class jogarGP : MonoBehaviour {
 			Destroy(GameObject.Find("PromptStamina"));
 		}
 		
-		GameObject serverAlterado = Instantiate(Resources.Load("UI/PromptStamina") as GameObject) as GameObject;
-		serverAlterado.name = "PromptStamina";
-		serverAlterado.transform.parent = GameObject.Find("Camera").transform;
-		serverAlterado.transform.localPosition = new Vector3(0,0,0);
-		serverAlterado.transform.localScale = new Vector3(.001f,.001f,.001f);
-		iTween.ScaleTo (serverAlterado, iTween.Hash(
+		GameObject promptStamina = Instantiate(Resources.Load("UI/PromptStamina")) as GameObject;
+		promptStamina.name = "PromptStamina";
+		promptStamina.transform.parent = GameObject.Find("Camera").transform;
+		promptStamina.transform.localPosition = new Vector3(0,0,0);
+		promptStamina.transform.localScale = new Vector3(.001f,.001f,.001f);
+		iTween.ScaleTo (promptStamina, iTween.Hash(
 			"scale", new Vector3(1f,1f,1f),
 			"time", 1
 		));
@@ -327,7 +327,7 @@ public class jogarGP : MonoBehaviour {
 			DestroyImmediate(GameObject.Find("PromptPadrao"));
 		}
 		
-		GameObject prompt = Instantiate(Resources.Load("UI/PromptPadrao") as GameObject) as GameObject;
+		GameObject prompt = Instantiate(Resources.Load("UI/PromptPadrao")) as GameObject;
 		prompt.name = "PromptPadrao";
 		prompt.transform.parent = GameObject.Find("Camera").transform;
 		prompt.transform.localPosition = new Vector3(0,0,-300);
@@ -344,19 +344,19 @@ public class jogarGP : MonoBehaviour {
 	}
 	
 	private void carregaPrompt() {
-		GameObject prefabFase = Resources.Load("UI/DesconectadoGC") as GameObject;
-		GameObject fasePrefab = (GameObject) Instantiate(prefabFase);
-		fasePrefab.transform.parent = GameObject.Find("PromptBox").transform;
+		GameObject prefab = Resources.Load("UI/DesconectadoGC") as GameObject;
+		GameObject filho = (GameObject) Instantiate(prefab);
+		filho.transform.parent = GameObject.Find("PromptBox").transform;
 		
-		fasePrefab.name = "DesconectadoGC";
-		fasePrefab.transform.localPosition = new Vector3(0,0,0);
-		fasePrefab.transform.localScale = new Vector3(1,1,1);
+		filho.name = "DesconectadoGC";
+		filho.transform.localPosition = new Vector3(0,0,0);
+		filho.transform.localScale = new Vector3(1,1,1);
 	}
 	
 	private void BannerTier(int qualTier, int qualTierGuita) {
-		objPontos.GetComponent<somaPontos>().controlePrompts = 0;
+		objPontos.controlePrompts = 0;
 		
-		GameObject semEstagio = Instantiate(Resources.Load("UI/GuitaNaoPermitida") as GameObject) as GameObject;
+		GameObject semEstagio = Instantiate(Resources.Load("UI/GuitaNaoPermitida")) as GameObject;
 		semEstagio.name = "GuitaNaoPermitida";
 		semEstagio.transform.parent = GameObject.Find("Camera").transform;
 		semEstagio.transform.localPosition = new Vector3(0,0,-300);
@@ -429,7 +429,7 @@ public class jogarGP : MonoBehaviour {
 			DestroyImmediate(GameObject.Find("PromptPadrao"));
 		}
 		
-		GameObject prompt = Instantiate(Resources.Load("UI/PromptPadrao") as GameObject) as GameObject;
+		GameObject prompt = Instantiate(Resources.Load("UI/PromptPadrao")) as GameObject;
 		prompt.name = "PromptPadrao";
 		prompt.transform.parent = GameObject.Find("Camera").transform;
 		prompt.transform.localPosition = new Vector3(0,0,-300);
@@ -446,13 +446,13 @@ public class jogarGP : MonoBehaviour {
 	}
 	
 	private void carregaPromptDificil() {
-		GameObject prefabFase = Resources.Load("UI/FaseDificil") as GameObject;
-		GameObject fasePrefab = (GameObject) Instantiate(prefabFase);
-		fasePrefab.transform.parent = GameObject.Find("PromptBox").transform;
+		GameObject prefab = Resources.Load("UI/FaseDificil") as GameObject;
+		GameObject filho = (GameObject) Instantiate(prefab);
+		filho.transform.parent = GameObject.Find("PromptBox").transform;
 		
-		fasePrefab.name = "FaseDificil";
-		fasePrefab.transform.localPosition = new Vector3(0,0,0);
-		fasePrefab.transform.localScale = new Vector3(1,1,1);
+		filho.name = "FaseDificil";
+		filho.transform.localPosition = new Vector3(0,0,0);
+		filho.transform.localScale = new Vector3(1,1,1);
 	}
 	
 	private void AbrePromptClash() {
@@ -461,7 +461,7 @@ public class jogarGP : MonoBehaviour {
 			DestroyImmediate(GameObject.Find("PromptPadrao"));
 		}
 		
-		GameObject prompt = Instantiate(Resources.Load("UI/PromptPadrao") as GameObject) as GameObject;
+		GameObject prompt = Instantiate(Resources.Load("UI/PromptPadrao")) as GameObject;
 		prompt.name = "PromptPadrao";
 		prompt.transform.parent = GameObject.Find("Camera").transform;
 		prompt.transform.localPosition = new Vector3(0,0,-300);
@@ -478,12 +478,12 @@ public class jogarGP : MonoBehaviour {
 	}
 	
 	private void carregaPromptClash() {
-		GameObject prefabFase = Resources.Load("UI/ClashOfStars") as GameObject;
-		GameObject fasePrefab = (GameObject) Instantiate(prefabFase);
-		fasePrefab.transform.parent = GameObject.Find("PromptBox").transform;
+		GameObject prefab = Resources.Load("UI/ClashOfStars") as GameObject;
+		GameObject filho = (GameObject) Instantiate(prefab);
+		filho.transform.parent = GameObject.Find("PromptBox").transform;
 		
-		fasePrefab.name = "ClashOfStars";
-		fasePrefab.transform.localPosition = new Vector3(0,0,0);
-		fasePrefab.transform.localScale = new Vector3(1,1,1);
+		filho.name = "ClashOfStars";
+		filho.transform.localPosition = new Vector3(0,0,0);
+		filho.transform.localScale = new Vector3(1,1,1);
 	}
 }

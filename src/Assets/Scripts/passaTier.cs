@@ -130,7 +130,7 @@ public class passaTier : MonoBehaviour {
 	
 	private IEnumerator AbreHistoria() {
 		yield return new WaitForSeconds(1f);
-		GameObject prompt = Instantiate(Resources.Load("UI/Historias") as GameObject) as GameObject;
+		GameObject prompt = Instantiate(Resources.Load("UI/Historias")) as GameObject;
 		prompt.name = "Historias";
 		prompt.transform.parent = GameObject.Find("Camera").transform;
 		prompt.transform.localPosition = new Vector3(0,0,0);

@@ -195,7 +195,7 @@ public class verificaMP : MonoBehaviour {
 
 	private void carregaPrompt(){
 		GameObject prefab = (GameObject)Resources.Load("UI/AtualizaJogo");
-		GameObject go = (GameObject)Instantiate(prefab) as GameObject;
+		GameObject go = (GameObject)Instantiate(prefab);
 		go.transform.parent = GameObject.Find("PromptBox").transform;
 		go.name = "AtualizaJogo";
 		go.transform.localPosition = new Vector3(0,0,0);

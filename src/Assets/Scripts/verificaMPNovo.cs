@@ -396,12 +396,12 @@ public class verificaMPNovo : MonoBehaviour {
 	
 	void carregaPrompt()
 	{
-		GameObject teste = Resources.Load("UI/AtualizaJogo") as GameObject;
-		GameObject lost = Instantiate(teste) as GameObject;
-		lost.transform.parent = GameObject.Find("PromptBox").transform;
-		lost.name = "AtualizaJogo";
-		lost.transform.localPosition = new Vector3(0, 0, 0);
-		lost.transform.localScale = new Vector3(1f, 1f, 1f);
+		GameObject prefab = Resources.Load("UI/AtualizaJogo") as GameObject;
+		GameObject atualizaJogo = Instantiate(prefab) as GameObject;
+		atualizaJogo.transform.parent = GameObject.Find("PromptBox").transform;
+		atualizaJogo.name = "AtualizaJogo";
+		atualizaJogo.transform.localPosition = new Vector3(0, 0, 0);
+		atualizaJogo.transform.localScale = new Vector3(1f, 1f, 1f);
 	}
 	
 }

@@ -86,10 +86,10 @@ public class zoomGuitarra : MonoBehaviour
             {
                 if (PlayerPrefs.HasKey("adesivoGuitarra" + PlayerPrefs.GetInt("guitarraEmUso")))
                 {
-                    GameObject pdp = GameObject.Find(PlayerPrefs.GetString("adesivoGuitarra" + PlayerPrefs.GetInt("guitarraEmUso")));
+                    GameObject botaoAdesivo = GameObject.Find(PlayerPrefs.GetString("adesivoGuitarra" + PlayerPrefs.GetInt("guitarraEmUso")));
 
                     GameObject.Find("GridAdesivos").GetComponent<UICenterOnChild>().clicado = 1;
-                    GameObject.Find("GridAdesivos").GetComponent<UICenterOnChild>().objeto = pdp.transform;
+                    GameObject.Find("GridAdesivos").GetComponent<UICenterOnChild>().objeto = botaoAdesivo.transform;
                     GameObject.Find("GridAdesivos").GetComponent<UICenterOnChild>().Recenter();
 
                     

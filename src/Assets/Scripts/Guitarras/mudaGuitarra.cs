@@ -234,30 +234,30 @@ public class mudaGuitarra : MonoBehaviour {
 				{
 					conjCores[i] = componente.cores[i];
 					
-					GameObject grid = NGUITools.AddChild(GameObject.Find("GridCores"), listItemPrefab);
-					grid.name = "Cor" + (i+1);
+					GameObject iconeCor = NGUITools.AddChild(GameObject.Find("GridCores"), listItemPrefab);
+					iconeCor.name = "Cor" + (i+1);
 					
-					grid.GetComponent<mudaCor>().cor = conjCores[i];
+					iconeCor.GetComponent<mudaCor>().cor = conjCores[i];
 
-					if(grid.GetComponent<mudaCor>().cor.ToString() == "RGBA(0.984, 0.545, 0.004, 1.000)" || grid.GetComponent<mudaCor>().cor.ToString() == "RGBA(0.914, 0.529, 0.180, 1.000)")
+					if(iconeCor.GetComponent<mudaCor>().cor.ToString() == "RGBA(0.984, 0.545, 0.004, 1.000)" || iconeCor.GetComponent<mudaCor>().cor.ToString() == "RGBA(0.914, 0.529, 0.180, 1.000)")
                     {
-                        grid.transform.FindChild("EhSun").GetComponent<UILabel>().text = "S";
+                        iconeCor.transform.FindChild("EhSun").GetComponent<UILabel>().text = "S";
                     }
-                    else if(grid.GetComponent<mudaCor>().cor.ToString() == "RGBA(0.761, 0.561, 0.161, 1.000)" || grid.GetComponent<mudaCor>().cor.ToString() == "RGBA(0.761, 0.565, 0.173, 1.000)")
+                    else if(iconeCor.GetComponent<mudaCor>().cor.ToString() == "RGBA(0.761, 0.561, 0.161, 1.000)" || iconeCor.GetComponent<mudaCor>().cor.ToString() == "RGBA(0.761, 0.565, 0.173, 1.000)")
                     {
-                        grid.transform.FindChild("EhSun").GetComponent<UILabel>().text = "S";
+                        iconeCor.transform.FindChild("EhSun").GetComponent<UILabel>().text = "S";
                     }
-                    else if(grid.GetComponent<mudaCor>().cor.ToString() == "RGBA(0.965, 0.624, 0.110, 1.000)")
+                    else if(iconeCor.GetComponent<mudaCor>().cor.ToString() == "RGBA(0.965, 0.624, 0.110, 1.000)")
                     {
-                        grid.transform.FindChild("EhSun").GetComponent<UILabel>().text = "S";
+                        iconeCor.transform.FindChild("EhSun").GetComponent<UILabel>().text = "S";
                     }
-					else if(grid.GetComponent<mudaCor>().cor.ToString() == "RGBA(0.063, 0.353, 0.647, 1.000)")
+					else if(iconeCor.GetComponent<mudaCor>().cor.ToString() == "RGBA(0.063, 0.353, 0.647, 1.000)")
                     {
-                        grid.transform.FindChild("EhSun").GetComponent<UILabel>().text = "S";
+                        iconeCor.transform.FindChild("EhSun").GetComponent<UILabel>().text = "S";
                     }
 					
-					grid.GetComponent<UIDragPanelContents>().draggablePanel = GameObject.Find("UIPanelCores").GetComponent<UIDraggablePanel>() as UIDraggablePanel;
-					grid.transform.FindChild("Background").GetComponentInChildren<UISprite>().color = new Color(conjCores[i].r, conjCores[i].g, conjCores[i].b, 1);
+					iconeCor.GetComponent<UIDragPanelContents>().draggablePanel = GameObject.Find("UIPanelCores").GetComponent<UIDraggablePanel>();
+					iconeCor.transform.FindChild("Background").GetComponentInChildren<UISprite>().color = new Color(conjCores[i].r, conjCores[i].g, conjCores[i].b, 1);
 				}
 				
 				GameObject.Find("GridCores").GetComponent<UIGrid>().Reposition();

@@ -23,8 +23,7 @@ public class promptInstrumentos : MonoBehaviour {
 			GameObject.Find("Foto").GetComponent<UISprite>().spriteName = instrumento.ToUpper();
 			GameObject.Find("NomeInstrumento").GetComponent<UILabel>().text = componente.nomeJogo;
 			GameObject.Find("Skills").GetComponent<UILabel>().text = GameObject.Find("Skills").GetComponent<UILabel>().text + componente.pontos.ToString();
-			var tempo = componente.tempo;
-			System.TimeSpan t = System.TimeSpan.FromSeconds(tempo);
+			System.TimeSpan t = System.TimeSpan.FromSeconds(componente.tempo);
 			GameObject.Find("TempodeCompra").GetComponent<UILabel>().text = GameObject.Find("TempodeCompra").GetComponent<UILabel>().text + "\n" + t.ToString();
 			
 			if(tipoMoeda == "CompraDinheiro") {

@@ -25,12 +25,12 @@ public class carregaManagers : MonoBehaviour {
 		Resources.UnloadUnusedAssets();
 		System.GC.Collect();
 		
-		var audio = GameObject.Find ("ObjMusica").GetComponent<AudioSource>();
+		var musica = GameObject.Find ("ObjMusica").GetComponent<AudioSource>();
 
-		audio.clip = Resources.Load("Audio/Tema3") as AudioClip;
-		audio.audio.Play();
+		musica.clip = Resources.Load("Audio/Tema3") as AudioClip;
+		musica.audio.Play();
 		
-		iTween.AudioTo(GameObject.Find("ObjMusica"), iTween.Hash("audiosource", audio, "volume", 0.5f, "time", 1));
+		iTween.AudioTo(GameObject.Find("ObjMusica"), iTween.Hash("audiosource", musica, "volume", 0.5f, "time", 1));
 		GameObject.Find("Roadies").collider.enabled = false;	
 		GameObject.Find("Produtores").collider.enabled = false;
 		GameObject.Find("Empresarios").collider.enabled = false;

@@ -56,7 +56,7 @@ public class GuitarGameplay : MonoBehaviour
 	private GameObject prompt;
 	private int controlePrimeiraNota;
 	private int ondeTutorial;
-	private GameObject BonesPedal;
+	private GameObject BonusPedal;
 	private GameObject Bonus2x;
 	private GameObject BarraMeta;
 	private GameObject BarraMusica;
@@ -90,7 +90,7 @@ public class GuitarGameplay : MonoBehaviour
 		    System.GC.Collect();
 		}
 		
-		BonesPedal		= GameObject.Find("BonusPedal");
+		BonusPedal		= GameObject.Find("BonusPedal");
 		Bonus2x			= GameObject.Find("Bonus2x");
 		BarraMeta		= GameObject.Find("BarraMeta");
 		BarraMusica		= GameObject.Find("BarraMusica");
@@ -379,11 +379,11 @@ public class GuitarGameplay : MonoBehaviour
 	}
 	
 	IEnumerator EvitaEngasgo(){
-		BonesPedal.renderer.enabled = true;
+		BonusPedal.renderer.enabled = true;
 		Bonus2x.renderer.enabled = true;
 		yield return null;
 		Bonus2x.renderer.enabled = false;
-		BonesPedal.renderer.enabled = false;
+		BonusPedal.renderer.enabled = false;
 		
 	}
 	
@@ -722,9 +722,9 @@ public class GuitarGameplay : MonoBehaviour
 	// Começa a rotina que gerencia as partículas caso a nota seja grande.
 	protected void StartTrailHitRoutineForNote(int index)
 	{
-		GameObject noteObject = NoteObjects[index].transform.Find("Trail").gameObject;
+		GameObject trail = NoteObjects[index].transform.Find("Trail").gameObject;
 		
-		StartCoroutine(TrailHitRoutine(index, noteObject));
+		StartCoroutine(TrailHitRoutine(index, trail));
 	}
 	
 	// Mostra um pouco de Particles (partículas) de fogo quando uma nota é acertada.

@@ -65,8 +65,8 @@ public class mudaUpgrades : MonoBehaviour {
 			if(GameObject.Find("adesivo")){
 				
 				if(!PlayerPrefs.HasKey("adesivoGuitarra"+PlayerPrefs.GetInt("guitarraEmUso"))){
-					GameObject teste = GameObject.Find("adesivo");
-					teste.renderer.material.SetColor("_Color", new Color(0,0,0,0));
+					GameObject adesivo = GameObject.Find("adesivo");
+					adesivo.renderer.material.SetColor("_Color", new Color(0,0,0,0));
 				}
 				
 			}
@@ -118,8 +118,8 @@ public class mudaUpgrades : MonoBehaviour {
 			if(GameObject.Find("adesivo")){
 				
 				if(!PlayerPrefs.HasKey("adesivoGuitarra"+PlayerPrefs.GetInt("guitarraEmUso"))){
-					GameObject teste = GameObject.Find("adesivo");
-					teste.renderer.material.SetColor("_Color", new Color(0,0,0,0));
+					GameObject adesivo = GameObject.Find("adesivo");
+					adesivo.renderer.material.SetColor("_Color", new Color(0,0,0,0));
 				}
 				
 			}
@@ -209,9 +209,9 @@ public class mudaUpgrades : MonoBehaviour {
 			}
 
 			loja = (GameObject)Resources.Load("LojaUpgrades/UIPanel"+qualLoja);
-			GameObject obj2 = NGUITools.AddChild(GameObject.Find ("AnchorLoja"),loja);
-			obj2.transform.parent = GameObject.Find ("AnchorLoja").transform;
-			obj2.transform.localPosition = new Vector3(900,0,0);
+			GameObject novaLoja = NGUITools.AddChild(GameObject.Find ("AnchorLoja"),loja);
+			novaLoja.transform.parent = GameObject.Find ("AnchorLoja").transform;
+			novaLoja.transform.localPosition = new Vector3(900,0,0);
 			
 			if(GameObject.Find("ObjCarregaXML")){
 				
@@ -225,9 +225,9 @@ public class mudaUpgrades : MonoBehaviour {
 
 
 			
-			obj2.name = "Loja"+qualLoja;
+			novaLoja.name = "Loja"+qualLoja;
 			
-			iTween.MoveTo(obj2, iTween.Hash("position", new Vector3(0,0,0),"time",0.3f,"islocal",true));
+			iTween.MoveTo(novaLoja, iTween.Hash("position", new Vector3(0,0,0),"time",0.3f,"islocal",true));
 			
 			encerra = 0;
 			if(PlayerPrefs.HasKey(qualLoja.ToLower() + PlayerPrefs.GetInt("guitarraEmUso"))){
@@ -313,10 +313,10 @@ public class mudaUpgrades : MonoBehaviour {
 		}
 		else{
 			loja = (GameObject)Resources.Load("LojaUpgrades/UIPanelAdesivos");
-			GameObject obj2 = NGUITools.AddChild(GameObject.Find ("AnchorLoja"),loja);
-			obj2.transform.parent = GameObject.Find ("AnchorLoja").transform;
-			obj2.transform.localPosition = new Vector3(0,184,-80);
-			obj2.name = "Loja"+qualLoja;
+			GameObject novaLoja = NGUITools.AddChild(GameObject.Find ("AnchorLoja"),loja);
+			novaLoja.transform.parent = GameObject.Find ("AnchorLoja").transform;
+			novaLoja.transform.localPosition = new Vector3(0,184,-80);
+			novaLoja.name = "Loja"+qualLoja;
 			
 			
 			GameObject.Find("GridAdesivos").GetComponent<UICenterOnChild>().enabled = true;

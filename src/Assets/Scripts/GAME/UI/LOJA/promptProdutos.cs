@@ -20,11 +20,11 @@ public class promptProdutos : MonoBehaviour {
 
 
 
-		GameObject obj = (GameObject)Instantiate(Resources.Load("UI/PromptPadrao")) as GameObject;
-		obj.name = "PromptPadrao";
-		obj.transform.parent = GameObject.Find("Camera").transform;
-		obj.transform.localPosition = new Vector3(0,0,-300);
-		obj.transform.localScale = new Vector3(1,1,1);
+		GameObject promptPadrao = (GameObject)Instantiate(Resources.Load("UI/PromptPadrao"));
+		promptPadrao.name = "PromptPadrao";
+		promptPadrao.transform.parent = GameObject.Find("Camera").transform;
+		promptPadrao.transform.localPosition = new Vector3(0,0,-300);
+		promptPadrao.transform.localScale = new Vector3(1,1,1);
 		carregaPrompt();
 
 
@@ -38,13 +38,13 @@ public class promptProdutos : MonoBehaviour {
 	void carregaPrompt(){
 		
 
-		GameObject qualPromptLoad = (GameObject)Resources.Load("UI/"+qualPrompt) as GameObject;
-		GameObject obj = (GameObject)Instantiate(qualPromptLoad) as GameObject;
+		GameObject prefab = (GameObject)Resources.Load("UI/"+qualPrompt);
+		GameObject filho = (GameObject)Instantiate(prefab);
 		
-		obj.transform.parent = GameObject.Find("PromptBox").transform;
-		obj.name = qualPromptLoad.name;
-		obj.transform.localPosition = new Vector3(0,0,0);
-		obj.transform.localScale = new Vector3(1,1,1);
+		filho.transform.parent = GameObject.Find("PromptBox").transform;
+		filho.name = prefab.name;
+		filho.transform.localPosition = new Vector3(0,0,0);
+		filho.transform.localScale = new Vector3(1,1,1);
 		
 	}
 }

@@ -44,7 +44,7 @@ public class mudaTipoManager : MonoBehaviour {
 	
 		//Carregando a loja escolhida
 		loja = (GameObject)Resources.Load("LojaManagers/UIPanel"+qualLoja);
-		GameObject item = (GameObject) NGUITools.AddChild(GameObject.Find("AnchorLoja"),loja);
+		GameObject item = NGUITools.AddChild(GameObject.Find("AnchorLoja"),loja);
 		item.transform.parent = GameObject.Find("AnchorLoja").transform;
      	item.transform.localPosition = new Vector3(900,0,0);
 		item.name = "Loja";

@@ -40,7 +40,7 @@ public class carregaMusicos : MonoBehaviour {
 		yield return new WaitForSeconds(1F);
 		loja = (GameObject)Resources.Load("LojaMusicos/UIPanelVocais");
 		
-		GameObject item = (GameObject) NGUITools.AddChild(GameObject.Find("AnchorLoja"),loja);
+		GameObject item = NGUITools.AddChild(GameObject.Find("AnchorLoja"),loja);
 		item.transform.parent = GameObject.Find("AnchorLoja").transform;
       	item.transform.localPosition = new Vector3(900,0,0);
 		item.name = "Loja";
