@@ -30,25 +30,25 @@ public class variaveisMP : MonoBehaviour {
 	
 	public void recebeDados(string dados){
 		
-		string[] meusDados = dados.Split( new string[] { "*|/" }, System.StringSplitOptions.None );
+		string[] dadosOP = dados.Split( new string[] { "*|/" }, System.StringSplitOptions.None );
 		//Ta chegando *|/NomeGC*|/NomeBanda*|/vocal*|/baixista*|/baterista*|/guitarra*|/cor*|/adesivo*|/pontos*|/fans*|/facebook*|/facebookBaixista*|/facebookBaterista*|/Rank*|/versao
 		
-		personagemOP = meusDados[0].ToString().Trim();
-		nomeGCOP = meusDados[1].ToString().Trim();
-		nomeBandaOP = meusDados[2].ToString().Trim();
-		vocalOP = meusDados[3].ToString().Trim();
-		baixistaOP = meusDados[4].ToString().Trim();
-		bateristaOP = meusDados[5].ToString().Trim();
-		guitarraOP = meusDados[6].ToString().Trim();
-		corOP = meusDados[7].ToString().Trim();
-		adesivoOP = meusDados[8].ToString().Trim();
-		pontosOP = meusDados[9].ToString().Trim();
-		fansOP = meusDados[10].ToString().Trim();
-		facebookOP = meusDados[11].ToString().Trim();
-		facebookBaixistaOP = meusDados[12].ToString().Trim();
-		facebookBateristaOP = meusDados[13].ToString().Trim();
-		GameObject.Find("RankOP").GetComponent<UILabel>().text = GameObject.Find("RankOP").GetComponent<UILabel>().text + meusDados[14].ToString().Trim();
-		versaoOP = meusDados[15].ToString().Trim();
+		personagemOP = dadosOP[0].ToString().Trim();
+		nomeGCOP = dadosOP[1].ToString().Trim();
+		nomeBandaOP = dadosOP[2].ToString().Trim();
+		vocalOP = dadosOP[3].ToString().Trim();
+		baixistaOP = dadosOP[4].ToString().Trim();
+		bateristaOP = dadosOP[5].ToString().Trim();
+		guitarraOP = dadosOP[6].ToString().Trim();
+		corOP = dadosOP[7].ToString().Trim();
+		adesivoOP = dadosOP[8].ToString().Trim();
+		pontosOP = dadosOP[9].ToString().Trim();
+		fansOP = dadosOP[10].ToString().Trim();
+		facebookOP = dadosOP[11].ToString().Trim();
+		facebookBaixistaOP = dadosOP[12].ToString().Trim();
+		facebookBateristaOP = dadosOP[13].ToString().Trim();
+		GameObject.Find("RankOP").GetComponent<UILabel>().text = GameObject.Find("RankOP").GetComponent<UILabel>().text + dadosOP[14].ToString().Trim();
+		versaoOP = dadosOP[15].ToString().Trim();
 
 		
 		dispara = GameObject.Find("Main Camera").GetComponent<verificaMP>();

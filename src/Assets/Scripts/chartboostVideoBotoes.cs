@@ -36,7 +36,7 @@ public class chartboostVideoBotoes : MonoBehaviour
 		#endif
 
 		//CLICOU NO BOTAO DE VER, ENTAO MOSTRA O VIDEO NORMALMENTE
-		if (base.name == "Ver") 
+		if (name == "Ver") 
 		{
 			#if !UNITY_WEBGL
 			//A LOGICA AQUI E FAZER O VIDEO APARECER IMEDIATAMENTE PARA QUE A PROXIMA VEZ A CHAMADA VENHA PRONTA. :D
@@ -113,7 +113,7 @@ public class chartboostVideoBotoes : MonoBehaviour
 			}
 			#endif
 		} 
-		else if (base.name == "Cancel") 
+		else if (name == "Cancel") 
 		{
 			iTween.ScaleTo (GameObject.Find("PromptBox"), iTween.Hash("scale", new Vector3(0f,0f,0f), "time", 0.5f, "easetype", "easeInBack", "oncomplete", "FechaPrompt", "oncompletetarget", this.gameObject));
 		}

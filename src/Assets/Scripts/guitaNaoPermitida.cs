@@ -5,7 +5,7 @@ public class guitaNaoPermitida : MonoBehaviour
 	
 	void OnClick() 
 	{
-		if (base.name == "IrMinhaBanda") 
+		if (name == "IrMinhaBanda") 
 		{
 			GameObject.Find("ObjTelaLoading").GetComponent<telaLoading> ().qualFase = "LojaGuitarras";
 			GameObject.Find("ObjTelaLoading").GetComponent<telaLoading> ().StartCoroutine ("carregaLoading");

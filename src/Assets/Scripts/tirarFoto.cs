@@ -38,7 +38,7 @@ public class tirarFoto : MonoBehaviour
         EtceteraAndroid.saveImageToGallery(foto, "Rock Life");
         imagePickerChoseImageEvent(foto);
     }
-    void imagePickerChoseImageEvent(string ok)
+    void imagePickerChoseImageEvent(string foto)
     {
         iTween.ScaleTo(GameObject.Find("Logo"), iTween.Hash("scale", new Vector3 (0, 0, 0), "time", 0.3f ));
         iTween.ScaleTo(GameObject.Find("Zoom"), iTween.Hash("scale", new Vector3(1, 1, 1), "time", 0.5f));

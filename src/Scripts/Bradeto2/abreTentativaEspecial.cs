@@ -34,12 +34,11 @@ public class abreTentativaEspecial : MonoBehaviour {
 			DestroyImmediate(GameObject.Find ("PromptPadrao"));
 		}
 		
-		GameObject telaAmpli;
-		telaAmpli = Instantiate(Resources.Load("UI/PromptPadrao")) as GameObject;
-		telaAmpli.name = "PromptPadrao";
-		telaAmpli.transform.parent = GameObject.Find("Camera").transform;
-		telaAmpli.transform.localPosition = new Vector3(0, 0 ,-338);
-		telaAmpli.transform.localScale = new Vector3(1,1,1);
+				GameObject promptPadrao = Instantiate(Resources.Load("UI/PromptPadrao")) as GameObject;
+		promptPadrao.name = "PromptPadrao";
+		promptPadrao.transform.parent = GameObject.Find("Camera").transform;
+		promptPadrao.transform.localPosition = new Vector3(0, 0 ,-338);
+		promptPadrao.transform.localScale = new Vector3(1,1,1);
 		
 		carregaPrompt();
 		
@@ -49,11 +48,11 @@ public class abreTentativaEspecial : MonoBehaviour {
 	}
 		
 	void carregaPrompt(){
-		GameObject prefabRamp = Resources.Load("UI/TentativaEspecial") as GameObject;
-		GameObject Lista1 = Instantiate (prefabRamp) as GameObject;
-		Lista1.transform.parent = GameObject.Find ("PromptBox").transform;
-		Lista1.name = "TentativaEspecial";
-		Lista1.transform.localPosition = new Vector3 (0, 0, 0);
-		Lista1.transform.localScale = new Vector3 (1f, 1f, 1f);
+		GameObject prefab = Resources.Load("UI/TentativaEspecial") as GameObject;
+		GameObject filho = Instantiate (prefab) as GameObject;
+		filho.transform.parent = GameObject.Find ("PromptBox").transform;
+		filho.name = "TentativaEspecial";
+		filho.transform.localPosition = new Vector3 (0, 0, 0);
+		filho.transform.localScale = new Vector3 (1f, 1f, 1f);
 	}
 }

@@ -52,14 +52,13 @@ public class compraAjuda : MonoBehaviour {
 		Resources.UnloadUnusedAssets ();
 	}
 	void SemDinheiro(){
-		GameObject telaAmpli;
-		telaAmpli = Instantiate(Resources.Load("UI/DinheiroInsuficiente")) as GameObject;
-		telaAmpli.name = "DinheiroInsuficiente";
-		telaAmpli.transform.parent = GameObject.Find("PromptBox").transform;
-		telaAmpli.transform.localPosition = new Vector3(0, 0 ,0);
-		telaAmpli.transform.localScale = new Vector3(1,1,1);
+				GameObject aviso = Instantiate(Resources.Load("UI/DinheiroInsuficiente")) as GameObject;
+		aviso.name = "DinheiroInsuficiente";
+		aviso.transform.parent = GameObject.Find("PromptBox").transform;
+		aviso.transform.localPosition = new Vector3(0, 0 ,0);
+		aviso.transform.localScale = new Vector3(1,1,1);
 		
-		iTween.ScaleFrom(telaAmpli,iTween.Hash("scale",new Vector3 (0f,0f,0f),"time",0.5f,"easetype","easeOutBack"));
+		iTween.ScaleFrom(aviso,iTween.Hash("scale",new Vector3 (0f,0f,0f),"time",0.5f,"easetype","easeOutBack"));
 		
 	}
 	

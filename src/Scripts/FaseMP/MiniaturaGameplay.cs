@@ -59,7 +59,7 @@ public class MiniaturaGameplay : MonoBehaviour {
 						}else if (corTemp.ToString() == "RGBA(0.965, 0.624, 0.110, 1.000)"){
 							t.renderer.material.mainTexture = Resources.Load("Textures/LesPaulBaseSun") as Texture;
 						}else if (corTemp.ToString() == "RGBA(0.063, 0.353, 0.647, 1.000)"){
-							t.renderer.material.mainTexture = Resources.Load("Textures/LesPaulBaseSunAzul") as Texture;;
+							t.renderer.material.mainTexture = Resources.Load("Textures/LesPaulBaseSunAzul") as Texture;
 						}
 					}
 				}

@@ -41,13 +41,11 @@ public class baixistaFacebook : MonoBehaviour {
 
 			if(GameObject.Find("ObjCarregaXML")){
 
-					GameObject objeto = GameObject.Find("ObjCarregaXML");
+					GameObject objetoLingua = GameObject.Find("ObjCarregaXML");
 
-					carregaXML texto = objeto.GetComponent<carregaXML>();
+					carregaXML xmlScript = objetoLingua.GetComponent<carregaXML>();
 
-					string arq = texto.xmldoc.SelectSingleNode("rockLife/telas/string[@id='facebook5']/text").InnerText;
-
-			 		mensagem = arq;
+					mensagem = xmlScript.xmldoc.SelectSingleNode("rockLife/telas/string[@id='facebook5']/text").InnerText;
 
 			}
 
@@ -176,11 +174,11 @@ public class baixistaFacebook : MonoBehaviour {
 											
 																if(jaEhFace != 1){
 
-																		foreach(GameObject obj in GameObject.FindGameObjectsWithTag("Marcas")){
+																		foreach(GameObject marca in GameObject.FindGameObjectsWithTag("Marcas")){
 																				
-																					if(obj.name == "Marcado"){
+																					if(marca.name == "Marcado"){
 																					
-																								obj.GetComponent<UISprite>().color = new Color(1f,1f,1f,0f);
+																								marca.GetComponent<UISprite>().color = new Color(1f,1f,1f,0f);
 																					}
 																				
 
@@ -240,14 +238,14 @@ public class baixistaFacebook : MonoBehaviour {
 						}
 
 
-							GameObject obj = Instantiate(Resources.Load("UI/PromptPadrao")) as GameObject;
+							GameObject promptPadrao = Instantiate(Resources.Load("UI/PromptPadrao")) as GameObject;
 	
 						
-						obj.name = "PromptPadrao";
-						obj.transform.parent = GameObject.Find("Camera").transform;
+						promptPadrao.name = "PromptPadrao";
+						promptPadrao.transform.parent = GameObject.Find("Camera").transform;
 						
-						obj.transform.localPosition = new Vector3 (0, 0, -300);
-						obj.transform.localScale = new Vector3 (1, 1, 1);
+						promptPadrao.transform.localPosition = new Vector3 (0, 0, -300);
+						promptPadrao.transform.localScale = new Vector3 (1, 1, 1);
 	
 						carregaPrompt();
 						

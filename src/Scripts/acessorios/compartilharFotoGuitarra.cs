@@ -70,15 +70,15 @@ public class compartilharFotoGuitarra : MonoBehaviour {
 			imagePickerChoseImageEvent(foto);
 	}
 	
-	void imagePickerChoseImageEvent(string ok){
+	void imagePickerChoseImageEvent(string foto){
 		
 		
 
     if(GameObject.Find("ObjCarregaXML")){
 
-					GameObject objeto = GameObject.Find("ObjCarregaXML");
+					GameObject objetoLingua = GameObject.Find("ObjCarregaXML");
 
-					xmlScript = objeto.GetComponent<carregaXML>();
+					xmlScript = objetoLingua.GetComponent<carregaXML>();
 
 			}
 
@@ -110,14 +110,14 @@ public class compartilharFotoGuitarra : MonoBehaviour {
 						}
 
 
-						GameObject obj = Instantiate(Resources.Load("UI/PromptPadrao")) as GameObject;
+						GameObject promptPadrao = Instantiate(Resources.Load("UI/PromptPadrao")) as GameObject;
 	
 						
-						obj.name = "PromptPadrao";
-						obj.transform.parent = GameObject.Find("Camera").transform;
+						promptPadrao.name = "PromptPadrao";
+						promptPadrao.transform.parent = GameObject.Find("Camera").transform;
 						
-						obj.transform.localPosition = new Vector3 (0, 0, -300);
-						obj.transform.localScale = new Vector3 (1, 1, 1);
+						promptPadrao.transform.localPosition = new Vector3 (0, 0, -300);
+						promptPadrao.transform.localScale = new Vector3 (1, 1, 1);
 	
 						carregaPrompt();
 						

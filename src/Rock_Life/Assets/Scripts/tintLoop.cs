@@ -8,10 +8,10 @@ public class tintLoop : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		UITexture yourSprite =  GetComponent<UITexture>();
+		UITexture textura =  GetComponent<UITexture>();
 		
 		Hashtable table = new Hashtable();
-		table.Add("from", yourSprite.color);
+		table.Add("from", textura.color);
 		table.Add("to", Color);
 		table.Add("time", Duration);
 		table.Add("OnUpdate", "updateSpriteColor");
@@ -24,7 +24,7 @@ public class tintLoop : MonoBehaviour {
 	
 	
 	void updateSpriteColor(Color color){
-		UITexture yourSprite =  GetComponent<UITexture>();
-		yourSprite.color = color;
+		UITexture textura =  GetComponent<UITexture>();
+		textura.color = color;
 	}
 }

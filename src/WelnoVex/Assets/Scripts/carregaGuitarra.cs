@@ -34,10 +34,7 @@ public class carregaGuitarra : MonoBehaviour
 		musica.audio.Play();
 		iTween.AudioTo(GameObject.Find("ObjMusica"),iTween.Hash("audiosource",musica,"volume",0.5f,"time",1));
 		
-		int t;
-		
-		t = PlayerPrefs.GetInt("tier");
-		switch(t)
+		switch(PlayerPrefs.GetInt("tier"))
 		{
 			case 1:
 			guitarraAtual = "KramerStriker";

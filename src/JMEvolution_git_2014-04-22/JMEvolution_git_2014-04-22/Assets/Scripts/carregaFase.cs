@@ -9,11 +9,11 @@ public class carregaFase : MonoBehaviour
 	void Start ()
 	{
 		if (GameObject.Find ("ObjMusica")) {
-			som = GameObject.Find ("ObjMusica").GetComponent<AudioSource> () as AudioSource;
+			som = GameObject.Find ("ObjMusica").GetComponent<AudioSource> ();
 		
-			string qualFase = (GameObject.Find ("ObjTelaLoading").GetComponent<telaLoading> () as telaLoading).qualFase;
+			string qualFase = GameObject.Find ("ObjTelaLoading").GetComponent<telaLoading> ().qualFase;
 		
-			if (qualFase == "GuitarUnity" || qualFase == "GuitarUnity" || qualFase == "LojaUpgrades" || qualFase == "LojaManagers" || qualFase == "LojaMusicos" || qualFase == "LojaInstrumentos" || qualFase == "LojaGuitarras" || qualFase == "Tiers") {
+			if (qualFase == "GuitarUnity" || qualFase == "LojaUpgrades" || qualFase == "LojaManagers" || qualFase == "LojaMusicos" || qualFase == "LojaInstrumentos" || qualFase == "LojaGuitarras" || qualFase == "Tiers") {
 				iTween.AudioTo (GameObject.Find ("ObjMusica"), iTween.Hash ("audiosource", som, "volume", 0, "time", 1));
 			}
 		}
@@ -25,6 +25,6 @@ public class carregaFase : MonoBehaviour
 	public IEnumerator carregaNovaFase ()
 	{
 		yield return new WaitForSeconds (1.5f);
-		Application.LoadLevel ((GameObject.Find ("ObjTelaLoading").GetComponent<telaLoading> () as telaLoading).qualFase);
+		Application.LoadLevel (GameObject.Find ("ObjTelaLoading").GetComponent<telaLoading> ().qualFase);
 	}
 }

@@ -25,7 +25,7 @@ public class carregaMiniatura : MonoBehaviour
 			guitarra.transform.localPosition = new Vector3 (0, -107, -20);
 			guitarra.transform.localScale = new Vector3 (0, 0, 0);
 			guitarra.transform.eulerAngles = new Vector3 (0, 180, 180);
-			guita = guitarra.GetComponent<variaveisGuitarras> () as variaveisGuitarras;
+			guita = guitarra.GetComponent<variaveisGuitarras> ();
 			guitarra.layer = LayerMask.NameToLayer ("NGUI");
 			guitarra.GetComponent<giraGuitarras> ().enabled = false;
 			guitarra.AddComponent ("giraMiniatura");

@@ -8,7 +8,7 @@ public class passaLevel : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		objPontos = GameObject.Find ("ObjPontos").GetComponent<somaPontos> () as somaPontos;
+		objPontos = GameObject.Find ("ObjPontos").GetComponent<somaPontos> ();
 	}
 	
 	void OnClick ()

@@ -6,7 +6,7 @@ public class trocaTier : MonoBehaviour {
 
 	public int controle;
 	public string qualTier;
-	string n;
+	string textoTier;
 	
 	public AudioClip audioClip;
 	int tierAnterior;
@@ -268,9 +268,9 @@ public class trocaTier : MonoBehaviour {
 			carregaXML xmlScript = objetoLingua.GetComponent<carregaXML>();
 			
 			if( int.Parse(qualTier) < 6 ) {
-				n = xmlScript.xmldoc.SelectSingleNode("rockLife/telas/string[@id='tier"+qualTier+"']/text").InnerText;
+				textoTier = xmlScript.xmldoc.SelectSingleNode("rockLife/telas/string[@id='tier"+qualTier+"']/text").InnerText;
 			} else {
-				n = xmlScript.xmldoc.SelectSingleNode("rockLife/telas/string[@id='tiernovo"+qualTier+"']/text").InnerText;
+				textoTier = xmlScript.xmldoc.SelectSingleNode("rockLife/telas/string[@id='tiernovo"+qualTier+"']/text").InnerText;
 			}
 			
 			
